@@ -1,0 +1,14 @@
+using FluentNHibernate.Mapping;
+using Hyperion.Common.Domain.Entity;
+
+
+namespace Hyperion.Common.Domain.Mappings
+{
+    public class DmpModemErrorMap : ClassMap<DmpModemError>
+    {
+        /// <summary>
+        /// Matches the entity class name, as with the other table constants.
+        /// </summary>
+        public const string TABLE_NAME = "DmpModemError";
+    }
+}

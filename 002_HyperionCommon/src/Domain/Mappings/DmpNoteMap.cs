@@ -1,0 +1,14 @@
+using FluentNHibernate.Mapping;
+using Hyperion.Common.Domain.Entity;
+
+
+namespace Hyperion.Common.Domain.Mappings
+{
+    public class DmpNoteMap : ClassMap<DmpNote>
+    {
+        /// <summary>
+        /// One of several note tables, alongside DeviceNote, ReadingNote and ReportNote.
+        /// </summary>
+        public const string TABLE_NAME = "DmpNote";
+    }
+}

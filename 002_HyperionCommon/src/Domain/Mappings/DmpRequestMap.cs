@@ -1,0 +1,14 @@
+using FluentNHibernate.Mapping;
+using Hyperion.Common.Domain.Entity;
+
+
+namespace Hyperion.Common.Domain.Mappings
+{
+    public class DmpRequestMap : ClassMap<DmpRequest>
+    {
+        /// <summary>
+        /// Separate from DmpRequestParameter and DmpRequestValue, which have their own tables.
+        /// </summary>
+        public const string TABLE_NAME = "DmpRequest";
+    }
+}

@@ -1,0 +1,14 @@
+using FluentNHibernate.Mapping;
+using Hyperion.Common.Domain.Entity;
+
+
+namespace Hyperion.Common.Domain.Mappings
+{
+    public class ExportFieldMap : ClassMap<ExportField>
+    {
+        /// <summary>
+        /// Separate from DmpExportField, which has its own map and table.
+        /// </summary>
+        public const string TABLE_NAME = "ExportField";
+    }
+}

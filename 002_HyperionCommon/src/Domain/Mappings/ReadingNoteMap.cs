@@ -1,0 +1,14 @@
+using FluentNHibernate.Mapping;
+using Hyperion.Common.Domain.Entity;
+
+
+namespace Hyperion.Common.Domain.Mappings
+{
+    public class ReadingNoteMap : ClassMap<ReadingNote>
+    {
+        /// <summary>
+        /// Separate from Reading; notes on readings keep their own table.
+        /// </summary>
+        public const string TABLE_NAME = "ReadingNote";
+    }
+}

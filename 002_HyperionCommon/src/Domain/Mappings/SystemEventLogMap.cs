@@ -1,0 +1,14 @@
+using Hyperion.Common.Domain.Entity;
+using FluentNHibernate.Mapping;
+
+
+namespace Hyperion.Common.Domain.Mappings
+{
+    public class SystemEventLogMap : ClassMap<SystemEventLog>
+    {
+        /// <summary>
+        /// Matches the SystemEventLog entity name; UserActionLog has its own table.
+        /// </summary>
+        public const string TABLE_NAME = "SystemEventLog";
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Hyperion.Common.Messaging
+{
+    /// <summary>
+    /// Three packed bytes, each holding two 4-bit counts, so every count is 0 to 15. Pack = 1 keeps
+    /// field order and makes SIZE 3 bytes for marshalling.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct BinaryMessageChannelCount
+    {
+        public static readonly Int32 SIZE = Marshal.SizeOf(typeof(BinaryMessageChannelCount));
+
+        Byte _1;
+
+        Byte _2;
+
+        Byte _3;
+
+        public Int32 I2CCount
+        {
+            get
+            {
+                // High nibble of the first byte: 0x32 gives 3 here and 2 for AnalogueInputCount.
+                return (this._1 & 0xF0) >> 4;
+            }
+        }
+
+        public Int32 AnalogueInputCount
+        {
+            get
+            {
+                return (this._1 & 0x0F);
+            }
+        }
+
+        public Int32 AnaloguePressureCount
+        {
+            get
+            {
+                return (this._2 & 0xF0) >> 4;
+            }
+        }
+
+        public Int32 DigitalInputCount
+        {
+            get
+            {
+                return (this._2 & 0x0F);
+            }
+        }
+
+        public Int32 DigitalOutputCount
+        {
+            get
+            {
+                return (this._3 & 0xF0) >> 4;
+            }
+        }
+
+        /// <summary>
+        /// Sum of the five counts, so at most 75.
+        /// </summary>
+        public Int32 Count
+        {
+            get
+            {
+                Int32 count = 0;
+
+                count += this.I2CCount;
+                count += this.AnalogueInputCount;
+                count += this.AnaloguePressureCount;
+                count += this.DigitalInputCount;
+                count += this.DigitalOutputCount;
+
+                return count;
+            }
+        }
+    }
+}

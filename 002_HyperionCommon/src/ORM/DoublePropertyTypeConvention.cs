@@ -1,0 +1,22 @@
+using FluentNHibernate.Conventions;
+using FluentNHibernate.Conventions.Instances;
+using FluentNHibernate.Conventions.Inspections;
+
+namespace Hyperion.Common.ORM
+{
+  /// <summary>
+  /// Gives every double property the "float" custom type.
+  /// </summary>
+  public class DoublePropertyTypeConvention : IPropertyConvention
+  {
+    public void Apply(IPropertyInstance instance)
+    {
+      // Only properties typed exactly double match. A nullable double is a different type and
+      // keeps its default mapping.
+      if (((IExposedThroughPropertyInspector)instance).Property.PropertyType == typeof(double))
+      {
+        instance.CustomType("float");
+      }
+    }
+  }
+}

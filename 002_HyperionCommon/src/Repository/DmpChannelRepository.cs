@@ -1,0 +1,30 @@
+using Hyperion.Common.Core;
+using NHibernate;
+using NHibernate.Criterion;
+using Hyperion.Common.UnitOfWork;
+using Hyperion.Common.Domain.Entity;
+
+namespace Hyperion.Common.Repository
+{
+    /// <summary>
+    /// Implements the IDmpChannelRepository interface
+    /// </summary>
+    public class DmpChannelRepository : NHibernateRepositoryBase<DmpChannel>, IDmpChannelRepository
+    {
+        public DmpChannelRepository(IUnitOfWork unitOfWork) : base(unitOfWork) { }
+
+        /// <summary>
+        /// Deletes all DmpChannel entities associated with the given Dmp
+        /// </summary>
+        /// <param name="dmp"></param>
+        public void DeleteDmpChannels(Dmp dmp)
+        {
+            // Matches on the Dmp Id held in each channel's composite key and deletes the matches
+            // one at a time; dmp must not be null.
+            foreach (DmpChannel entity in Where(x => x.Id.Dmp.Id == dmp.Id))
+            {
+                Delete(entity);
+            }
+        }
+    }
+}
