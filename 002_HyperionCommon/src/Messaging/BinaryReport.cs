@@ -46,7 +46,7 @@ namespace Hyperion.Common.Messaging
       if (ProcessDailyHeader() == false)
         return;
 
-      BinaryMessageChannelCount channelCount = null;
+      BinaryMessageChannelCount channelCount;
       // Read channel counts
       try
       {

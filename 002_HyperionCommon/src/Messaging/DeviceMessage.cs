@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Hyperion.Common.Core;
 using Hyperion.Common.Core.IO;
-using Hyperion.Common.Core.Misc;
 using Hyperion.Common.Extensions;
 
 namespace Hyperion.Common.Messaging

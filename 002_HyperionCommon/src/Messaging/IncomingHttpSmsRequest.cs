@@ -2,9 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using Hyperion.Common.Core;
-using Hyperion.Common.Contracts;
-using Hyperion.Common.CoreDatabase.DataSets;
-using Hyperion.Common.CoreDatabase.DataSets.CoreDatabaseDataSetTableAdapters;
 using Hyperion.Common.Domain.Entity;
 using Hyperion.Common.UnitOfWork;
 namespace Hyperion.Common.Messaging
@@ -22,6 +19,29 @@ namespace Hyperion.Common.Messaging
     public IncomingHttpSmsRequest(HttpRequestBase request, SmsProviderId providerId) : base(request, 0)
     {
       _providerId = providerId;
+    }
+
+    /// <summary>
+    /// Reads the sender, text and timestamp from the provider's query-string keys, then the device
+    /// id from the text. Failures are recorded in Errors.
+    /// </summary>
+    public override void ProcessRequest()
+    {
+      if (_request == null)
+      {
+        Errors.Add(new ErrorInformation("Invalid request object"));
+        return;
+      }
+
+      if (!ValidateTokens())
+      {
+        Errors.Add(String.Format("Request does not carry the query-string keys of SMS provider {0}", _providerId));
+        return;
+      }
+
+      ProcessTokens();
+
+      GetDeviceIdFromContent();
     }
 
     /// <summary>
