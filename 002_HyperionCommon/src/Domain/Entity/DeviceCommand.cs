@@ -19,6 +19,10 @@ namespace Hyperion.Common.Domain.Entity
             this.Id.CommandId = commandId;
         }
 
+        protected override void Validate()
+        {
+        }
+
         public override string ToString()
         {
             return this.Id.ToString();

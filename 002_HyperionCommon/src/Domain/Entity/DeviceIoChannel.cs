@@ -17,6 +17,10 @@ namespace Hyperion.Common.Domain.Entity
             this.Id.ChannelId = channelId;
         }
 
+        protected override void Validate()
+        {
+        }
+
         public override string ToString()
         {
             return this.Id.ToString();

@@ -35,5 +35,9 @@ namespace Hyperion.Common.Domain.Entity
 						UnitOfMeasurement = null;
 						DmpChannels = new List<DmpChannel>();
 				}
+
+				protected override void Validate()
+				{
+				}
 		}
 }

@@ -57,6 +57,21 @@ namespace Hyperion.Common.Domain.Entity
 				{
 						ModemErrors.Add(new DmpModemError { ErrorType = errorType, Value = value, DmpError = this });
 				}
+
+				protected override void Validate()
+				{
+						ClearBrokenRules();
+
+						if (FirmwareVersion.Length > FIRMWARE_VERSION_LENGTH)
+						{
+								AddBrokenRule("FirmwareVersion", string.Format("FirmwareVersion is too long (max. {0})", FIRMWARE_VERSION_LENGTH));
+						}
+
+						if (ErrorCode.Length > ERROR_CODE_LENGTH)
+						{
+								AddBrokenRule("ErrorCode", string.Format("ErrorCode is too long (max. {0})", ERROR_CODE_LENGTH));
+						}
+				}
 						
 		}
 }

@@ -30,6 +30,16 @@ namespace Hyperion.Common.Domain.Entity
 						ExportField					= null;
 						Value						= "";
 				}
+
+				protected override void Validate()
+				{
+						ClearBrokenRules();
+
+						if (Value.Length > Mappings.DmpExportFieldMap.VALUE_MAX_LENGTH)
+						{
+								AddBrokenRule("Value", string.Format("Value is too long (max. {0})", Mappings.DmpExportFieldMap.VALUE_MAX_LENGTH));
+						}
+				}
 		}
 
 		public class DmpExportFieldId

@@ -40,5 +40,9 @@ namespace Hyperion.Common.Domain.Entity
 						ReadingStatus	= ReadingStatusCode.Unknown;
 						Notes			= new List<ReadingNote>();
 				}
+
+				protected override void Validate()
+				{
+				}
 		}
 }

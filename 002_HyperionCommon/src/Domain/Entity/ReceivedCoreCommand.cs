@@ -48,5 +48,25 @@ namespace Hyperion.Common.Domain.Entity
           Content = "";
           Information = "";
         }
+
+        protected override void Validate()
+        {
+          ClearBrokenRules();
+
+          if (ReceivedFrom.Length > RECEIVED_FROM_MAX_LENGTH)
+          {
+            AddBrokenRule("ReceivedFrom", string.Format("ReceivedFrom is too long (max. {0})", RECEIVED_FROM_MAX_LENGTH));
+          }
+
+          if (Content.Length > CONTENT_MAX_LENGTH)
+          {
+            AddBrokenRule("Content", string.Format("Content is too long (max. {0})", CONTENT_MAX_LENGTH));
+          }
+
+          if (Information.Length > INFORMATION_MAX_LENGTH)
+          {
+            AddBrokenRule("Information", string.Format("Information is too long (max. {0})", INFORMATION_MAX_LENGTH));
+          }
+        }
     }
 }

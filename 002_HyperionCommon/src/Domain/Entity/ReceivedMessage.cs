@@ -93,5 +93,19 @@ namespace Hyperion.Common.Domain.Entity
         }
 
         #endregion
+
+        #region Validation
+
+        protected override void Validate()
+        {
+            ClearBrokenRules();
+
+            if (this.ReceivedFrom.Length > RECEIVED_FROM_MAX_LENGTH)
+            {
+                AddBrokenRule("ReceivedFrom", String.Format("ReceivedFrom is too long (max. {0})", RECEIVED_FROM_MAX_LENGTH));
+            }
+        }
+
+        #endregion
     }
 }

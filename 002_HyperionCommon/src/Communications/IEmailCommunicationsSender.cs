@@ -1,0 +1,9 @@
+namespace Hyperion.Common.Communications
+{
+    /// <summary>
+    /// A communications sender that delivers messages by e-mail.
+    /// </summary>
+    public interface IEmailCommunicationsSender : ICommunicationsSender
+    {
+    }
+}

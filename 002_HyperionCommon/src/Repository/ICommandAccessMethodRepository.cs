@@ -1,0 +1,12 @@
+using Hyperion.Common.Domain.Entity;
+
+namespace Hyperion.Common.Repository
+{
+    /// <summary>
+    /// Repository providing access into the database for the CommandAccessMethod entity; the base members
+    /// are all it needs.
+    /// </summary>
+    public interface ICommandAccessMethodRepository : IRepository<CommandAccessMethod>, IReadOnlyRepository<CommandAccessMethod>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Hyperion.Common.Domain.Entity;
+
+namespace Hyperion.Common.Repository
+{
+    /// <summary>
+    /// Repository providing access into the database for the DmpExportField entity; the base members
+    /// are all it needs.
+    /// </summary>
+    public interface IDmpExportFieldRepository : IRepository<DmpExportField>, IReadOnlyRepository<DmpExportField>
+    {
+    }
+}
