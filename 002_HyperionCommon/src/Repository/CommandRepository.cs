@@ -3,6 +3,9 @@ using Hyperion.Common.Core;
 using Hyperion.Common.Domain.Entity;
 using Hyperion.Common.UnitOfWork;
 using NHibernate.Criterion;
+using System;
+using System.Linq;
+using NHibernate.Linq;
 
 namespace Hyperion.Common.Repository
 {
@@ -31,6 +34,37 @@ namespace Hyperion.Common.Repository
                 return false;
             }
             return command.IsRequest;
+        }
+
+        /// <summary>
+        /// The distinct commands that have status items for the Dmp.
+        /// </summary>
+        public IList<Command> GetCommandsUsedInDmpStatus(Guid dmpId)
+        {
+            IList<int> commandIds = _unitOfWork.Session.Query<DmpStatus>()
+                .Where(x => x.Id.DmpCommand.Id.Dmp.Id == dmpId)
+                .Select(x => x.Id.DmpCommand.Id.Command.Id)
+                .Distinct()
+                .ToList();
+
+            if (commandIds.Count == 0)
+            {
+                return new List<Command>();
+            }
+
+            return _unitOfWork.Session.Query<Command>().Where(x => commandIds.Contains(x.Id)).ToList();
+        }
+
+        /// <summary>
+        /// The command with its access methods loaded, or null for an unknown id.
+        /// </summary>
+        public Command GetCommandWithAccessMethods(int commandId)
+        {
+            return _unitOfWork.Session.Query<Command>()
+                .Where(x => x.Id == commandId)
+                .FetchMany(x => x.AccessMethods)
+                .ToList()
+                .FirstOrDefault();
         }
     }
 }

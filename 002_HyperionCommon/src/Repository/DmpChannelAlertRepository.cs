@@ -1,5 +1,8 @@
 using Hyperion.Common.UnitOfWork;
 using Hyperion.Common.Domain.Entity;
+using System;
+using System.Collections.Generic;
+using Hyperion.Common.Core;
 namespace Hyperion.Common.Repository
 {
     public class DmpChannelAlertRepository : NHibernateRepositoryBase<DmpChannelAlert>, IDmpChannelAlertRepository
@@ -18,6 +21,16 @@ namespace Hyperion.Common.Repository
             {
                 Delete(alert);
             }
+        }
+
+        /// <summary>
+        /// Alerts sent to the device whose response has been awaited for more than the given hours.
+        /// </summary>
+        public IList<DmpChannelAlert> GetOverdueAlertResponses(int hours)
+        {
+            DateTime overdue = DateTime.UtcNow.AddHours(-hours);
+
+            return Where(x => x.Status == ExchangeStatusId.ResponsePending && x.LastUpdated < overdue);
         }
     }
 }

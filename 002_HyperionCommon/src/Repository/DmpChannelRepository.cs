@@ -3,6 +3,8 @@ using NHibernate;
 using NHibernate.Criterion;
 using Hyperion.Common.UnitOfWork;
 using Hyperion.Common.Domain.Entity;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Hyperion.Common.Repository
 {
@@ -25,6 +27,18 @@ namespace Hyperion.Common.Repository
             {
                 Delete(entity);
             }
+        }
+
+        /// <summary>
+        /// At most max channels of the Dmp whose settings are to be requested from the device.
+        /// </summary>
+        public IList<DmpChannel> GetPendingRequests(Dmp dmp, int max)
+        {
+            return _unitOfWork.Session.Query<DmpChannel>()
+                .Where(x => x.Id.Dmp.Id == dmp.Id && x.Request)
+                .OrderBy(x => x.Id.ChannelNumber)
+                .Take(max)
+                .ToList();
         }
     }
 }

@@ -2,6 +2,9 @@
 
 using Hyperion.Common.Domain.Entity;
 using Hyperion.Common.UnitOfWork;
+using System.Collections.Generic;
+using System.Linq;
+using Hyperion.Common.Core;
 
 #endregion
 
@@ -19,6 +22,50 @@ namespace Hyperion.Common.Repository
             // loaded, then deleted singly.
             foreach (DmpCommand dmpCommand in Where(x => x.Id.Dmp.Id == dmp.Id))
                 Delete(dmpCommand);
+        }
+
+        /// <summary>
+        /// The Dmp's command with the given id, or null when the Dmp has no such command.
+        /// </summary>
+        public DmpCommand GetCommandForProcessing(Dmp dmp, int commandId)
+        {
+            return Where(x => x.Id.Dmp.Id == dmp.Id && x.Id.Command.Id == commandId).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// At most maxCommands of the Dmp's commands that have a value waiting to be sent
+        /// (ExchangeStatusId.ChangePending).
+        /// </summary>
+        public IList<DmpCommand> GetModifiedCommands(Dmp dmp, int maxCommands)
+        {
+            IList<int> commandIds = _unitOfWork.Session.Query<DmpStatusValue>()
+                .Where(x => x.Id.DmpStatus.Id.DmpCommand.Id.Dmp.Id == dmp.Id && x.Status == ExchangeStatusId.ChangePending)
+                .Select(x => x.Id.DmpStatus.Id.DmpCommand.Id.Command.Id)
+                .Distinct()
+                .ToList();
+
+            if (commandIds.Count == 0)
+            {
+                return new List<DmpCommand>();
+            }
+
+            return _unitOfWork.Session.Query<DmpCommand>()
+                .Where(x => x.Id.Dmp.Id == dmp.Id && commandIds.Contains(x.Id.Command.Id))
+                .OrderBy(x => x.Id.Command.Id)
+                .Take(maxCommands)
+                .ToList();
+        }
+
+        /// <summary>
+        /// At most maxRequests of the Dmp's request commands that are OK to send.
+        /// </summary>
+        public IList<DmpCommand> GetPendingRequests(Dmp dmp, int maxRequests)
+        {
+            return _unitOfWork.Session.Query<DmpCommand>()
+                .Where(x => x.Id.Dmp.Id == dmp.Id && x.Request && x.CommandStatus == CommandStatusId.OK)
+                .OrderBy(x => x.Id.Command.Id)
+                .Take(maxRequests)
+                .ToList();
         }
     }
 }

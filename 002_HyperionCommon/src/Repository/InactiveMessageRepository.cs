@@ -66,5 +66,13 @@ namespace Hyperion.Common.Repository
             else
                 return session.QueryOver<InactiveMessage>().OrderBy(Projections.Property(sortColumn)).Desc.Skip(currentPage * pageSize).Take(pageSize).List();
         }
+
+        /// <summary>
+        /// Number of inactive messages in the data store
+        /// </summary>
+        public int GetInactiveMessageCount()
+        {
+            return _unitOfWork.Session.QueryOver<InactiveMessage>().RowCount();
+        }
     }
 }

@@ -51,5 +51,13 @@ namespace Hyperion.Common.Repository {
         }
 
         #endregion
+
+        /// <summary>
+        /// Number of invalid messages in the data store
+        /// </summary>
+        public int GetInvalidMessageCount()
+        {
+            return _unitOfWork.Session.QueryOver<InvalidMessage>().RowCount();
+        }
     }
 }

@@ -4,6 +4,9 @@ using Hyperion.Common.UnitOfWork;
 using NHibernate;
 using NHibernate.Criterion;
 using Hyperion.Common.Core;
+using System;
+using System.Linq;
+using System.Linq.Expressions;
 
 namespace Hyperion.Common.Repository
 {
@@ -161,6 +164,15 @@ namespace Hyperion.Common.Repository
             // as eight hex digits.
             return string.Format("{0} => UOW=0x{1:X8},Session=0x{2:X8}", GetType().ToString(),
                                  _unitOfWork.GetHashCode(), _unitOfWork.Session.GetHashCode());
+        }
+
+        /// <summary>
+        /// Returns all entities matching the expression. It runs as a LINQ query, so it may follow
+        /// references inside composite keys, such as x.Id.Dmp.Id.
+        /// </summary>
+        public IList<TEntity> Where(Expression<Func<TEntity, bool>> expression)
+        {
+            return _unitOfWork.Session.Query<TEntity>().Where(expression).ToList();
         }
     }
 }

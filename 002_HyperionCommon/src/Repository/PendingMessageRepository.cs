@@ -2,6 +2,7 @@ using System;
 using Hyperion.Common.Core;
 using Hyperion.Common.Domain.Entity;
 using Hyperion.Common.UnitOfWork;
+using System.Collections.Generic;
 
 namespace Hyperion.Common.Repository
 {
@@ -42,6 +43,21 @@ namespace Hyperion.Common.Repository
         public object Add(PendingMessage pendingMessage)
         {
             return Create(pendingMessage);
+        }
+
+        /// <summary>
+        /// At most maxMessages messages that are due to be sent (ResendAt not after now, UTC), oldest
+        /// first.
+        /// </summary>
+        public IList<PendingMessage> GetPendingMessages(int maxMessages)
+        {
+            DateTime now = DateTime.UtcNow;
+
+            return _unitOfWork.Session.QueryOver<PendingMessage>()
+                .Where(x => x.ResendAt <= now)
+                .OrderBy(x => x.ResendAt).Asc
+                .Take(maxMessages)
+                .List();
         }
     }
 }

@@ -3,6 +3,8 @@ using Hyperion.Common.Core;
 using Hyperion.Common.Domain.Entity;
 using Hyperion.Common.UnitOfWork;
 using NHibernate;
+using System.Collections.Generic;
+using NHibernate.Criterion;
 
 namespace Hyperion.Common.Repository {
 	public class ReceivedMessageRepository : NHibernateRepositoryBase<ReceivedMessage>, IReceivedMessageRepository {
@@ -60,5 +62,39 @@ namespace Hyperion.Common.Repository {
 		}
 
 		#endregion
+
+		public int GetProcessedMessageCount()
+		{
+			return _unitOfWork.Session.QueryOver<ReceivedMessage>().Where(x => x.Processed).RowCount();
+		}
+
+		public int GetUnprocessedMessageCount()
+		{
+			return _unitOfWork.Session.QueryOver<ReceivedMessage>().Where(x => !x.Processed).RowCount();
+		}
+
+		/// <summary>
+		/// currentPage is zero-based. sortColumn must name a mapped ReceivedMessage property, and any
+		/// SortOrder other than Ascending sorts descending.
+		/// </summary>
+		public IList<ReceivedMessage> GetProcessedMessages(int currentPage, int pageSize, string sortColumn, SortOrder sortOrder)
+		{
+			return GetMessages(true, currentPage, pageSize, sortColumn, sortOrder);
+		}
+
+		public IList<ReceivedMessage> GetUnprocessedMessages(int currentPage, int pageSize, string sortColumn, SortOrder sortOrder)
+		{
+			return GetMessages(false, currentPage, pageSize, sortColumn, sortOrder);
+		}
+
+		private IList<ReceivedMessage> GetMessages(bool processed, int currentPage, int pageSize, string sortColumn, SortOrder sortOrder)
+		{
+			IQueryOver<ReceivedMessage, ReceivedMessage> query = _unitOfWork.Session.QueryOver<ReceivedMessage>().Where(x => x.Processed == processed);
+
+			if (sortOrder == SortOrder.Ascending)
+				return query.OrderBy(Projections.Property(sortColumn)).Asc.Skip(currentPage * pageSize).Take(pageSize).List();
+			else
+				return query.OrderBy(Projections.Property(sortColumn)).Desc.Skip(currentPage * pageSize).Take(pageSize).List();
+		}
 	}
 }

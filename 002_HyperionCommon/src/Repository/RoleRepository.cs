@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using NHibernate;
-using NHibernate.Linq;
 using NHibernate.Criterion;
 using NHibernate.Transform;
 

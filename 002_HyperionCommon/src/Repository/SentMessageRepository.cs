@@ -76,5 +76,13 @@ namespace Hyperion.Common.Repository
             // Returns whatever Create gives back for the new entity.
             return messageId;
         }
+
+        /// <summary>
+        /// Number of sent messages in the data store
+        /// </summary>
+        public int GetMessageCount()
+        {
+            return _unitOfWork.Session.QueryOver<SentMessage>().RowCount();
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 
 using NHibernate;
 using NHibernate.Criterion;
-using NHibernate.Linq;
 
 using Hyperion.Common.Domain.Entity;
 using Hyperion.Common.UnitOfWork;
@@ -45,6 +44,16 @@ namespace Hyperion.Common.Repository
 
 						return session.QueryOver<SystemEventLog>().OrderBy(Projections.Property(sortColumn)).Desc.Skip(currentPage * pageSize)
 								.Take(pageSize).List();
+				}
+
+				public IList<SystemEventLog> GetLogsTimestampDescending()
+				{
+						return _unitOfWork.Session.QueryOver<SystemEventLog>().OrderBy(x => x.Timestamp).Desc.List();
+				}
+
+				public int GetEventCount()
+				{
+						return _unitOfWork.Session.QueryOver<SystemEventLog>().RowCount();
 				}
 		}
 }
