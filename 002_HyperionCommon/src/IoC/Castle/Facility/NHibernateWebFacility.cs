@@ -5,7 +5,8 @@ using NHibernate;
 namespace Hyperion.Common.IoC.Castle.Facility
 {
     /// <summary>
-    /// NHibernate facility for ASP.NET applications: one session per web request.
+    /// NHibernate facility for ASP.NET applications: one session per web request. The application
+    /// registers WebRequestScopeModule in web.config.
     /// </summary>
     public class NHibernateWebFacility : NHibernateFacilityBase
     {
@@ -17,7 +18,7 @@ namespace Hyperion.Common.IoC.Castle.Facility
         /// <summary>
         /// The database configuration must be built before registering, because the session factory
         /// lambda reads _configuration. Every ISession resolved while one request runs is the same
-        /// session; it is disposed when the request ends.
+        /// session; WebRequestScopeModule disposes it when the request ends.
         /// </summary>
         protected override void Init()
         {

@@ -6,8 +6,8 @@ using Castle.MicroKernel.Lifestyle.Scoped;
 namespace Hyperion.Common.IoC.Castle.Facility
 {
     /// <summary>
-    /// Gives each ASP.NET request its own lifetime scope, kept in the request's Items and disposed,
-    /// with the components it holds, when the request's pipeline completes.
+    /// Gives each ASP.NET request its own lifetime scope, kept in the request's Items.
+    /// WebRequestScopeModule disposes it, with the components it holds, when the request ends.
     /// </summary>
     public class WebRequestScopeAccessor : IScopeAccessor
     {
@@ -29,10 +29,22 @@ namespace Hyperion.Common.IoC.Castle.Facility
             {
                 scope = new DefaultLifetimeScope();
                 httpContext.Items[ScopeKey] = scope;
-                httpContext.DisposeOnPipelineCompleted(scope);
             }
 
             return scope;
+        }
+
+        /// <summary>
+        /// Disposes the request's scope, if one was made.
+        /// </summary>
+        public static void EndScope(HttpContext httpContext)
+        {
+            ILifetimeScope scope = httpContext.Items[ScopeKey] as ILifetimeScope;
+            if (scope != null)
+            {
+                httpContext.Items.Remove(ScopeKey);
+                scope.Dispose();
+            }
         }
 
         public void Dispose()
