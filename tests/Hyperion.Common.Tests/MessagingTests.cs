@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Hyperion.Common.Core;
@@ -95,6 +96,21 @@ namespace Hyperion.Common.Tests
                 Assert.IsType<BinaryUnrecognised>(processor.Process());
                 Assert.Contains(processor.Errors, e => e.Message == "Unrecognised Ident=0x4353532C");
             }
+        }
+
+        [Fact]
+        public void TextCommandFindsEachSupportedTokenOnceAndCutsAnOpenQuoteAtTheNextToken()
+        {
+            var command = new IncomingTextCommand(0, "CSS,01,42,1A,B=\"xy,C=5,A={1,2}", new List<string> { "A", "C", "B", "C" });
+
+            command.Process();
+
+            Assert.False(command.HasErrors);
+            Assert.Equal(0x1A, command.Header.CommandId);
+            Assert.Equal(3, command.Parameters.Count);
+            Assert.Equal("xy", command.Parameters["B"].Value);
+            Assert.Equal("5", command.Parameters["C"].Value);
+            Assert.Equal(new[] { "1", "2" }, command.Parameters["A"].Split());
         }
     }
 }
