@@ -18,18 +18,13 @@ using PCAT.Commands;
 using PCAT.Logging;
 using PCAT.Settings;
 using PCAT.UI;
-using PCAT.Core.ViewModels;
-using PCAT.Services;
 using log4net;
 using log4net.Config;
-using PCAT.Data.Enumerators;
 using Newtonsoft.Json.Linq;
 using PCAT.Device;
 using PCAT.Security;
-using PCAT.Core.ViewModels.Device;
 using PCAT.Messaging;
 using System.Drawing.Text;
-using PCAT.Core.Services;
 
 namespace PCAT {
     public partial class MainForm {

@@ -1,4 +1,3 @@
-using PCAT.Communications;
 using PCAT.Core;
 using PCAT.Logging;
 

@@ -47,7 +47,7 @@ namespace PCAT.PressureGauge
 
                 for (int i=0; i < moduleCount; i++)
                 {
-                    string command = string.Format(Commands[model][CommandId.SetUnitOfMeasurementF], i + 1, GAUGE_UNITS_OF_MEASUREMENT[unitOfMeasurement]);
+                    string command = string.Format(PaceCommands.Commands[model][CommandId.SetUnitOfMeasurementF], i + 1, GAUGE_UNITS_OF_MEASUREMENT[unitOfMeasurement]);
                     port.WriteLine(command);
                     // The 200 ms pause is per module, so setting 4 modules takes at least 800 ms.
                     Thread.Sleep(200);    // the reply from the gauge is immediate, however it still needs time internally to process the request as some of the sub command could be lengthy
@@ -78,7 +78,7 @@ namespace PCAT.PressureGauge
                 if (!port.IsOpen)
                     port.Open();
 
-                string command = string.Format(Commands[model][CommandId.SetUnitOfMeasurementF], module.Number, GAUGE_UNITS_OF_MEASUREMENT[unitOfMeasurement]);
+                string command = string.Format(PaceCommands.Commands[model][CommandId.SetUnitOfMeasurementF], module.Number, GAUGE_UNITS_OF_MEASUREMENT[unitOfMeasurement]);
                 port.WriteLine(command);
                 Thread.Sleep(200);    // the reply from the gauge is immediate, however it still needs time internally to process the request as some of the sub command could be lengthy
             }
@@ -332,10 +332,10 @@ namespace PCAT.PressureGauge
                 // surfaces as "operation timed out".
                 if (model == PressureGaugeModel.Pace1000)
                 {
-                    command = string.Format(Commands[model][CommandId.SetRangeF], module.Description);
+                    command = string.Format(PaceCommands.Commands[model][CommandId.SetRangeF], module.Description);
                     port.WriteLine(command);
 
-                    port.WriteLine(Commands[model][CommandId.GetRange]);
+                    port.WriteLine(PaceCommands.Commands[model][CommandId.GetRange]);
                     if (!port.ReadLine().Contains(module.Description))
                         throw new PressureGaugeException("Failed to set pressure gauge's module ");
                 }
@@ -343,12 +343,12 @@ namespace PCAT.PressureGauge
                 switch (model)
                 {
                     case PressureGaugeModel.Pace1000:
-                        command = Commands[PressureGaugeModel.Pace1000][CommandId.ReadPressure];
+                        command = PaceCommands.Commands[PressureGaugeModel.Pace1000][CommandId.ReadPressure];
                         break;
                     case PressureGaugeModel.Pace5000:
                     case PressureGaugeModel.Pace6000:
                         // The PACE 5000 and 6000 read a module directly by its number.
-                        command = string.Format(Commands[model][CommandId.ReadPressureF], module.Number);
+                        command = string.Format(PaceCommands.Commands[model][CommandId.ReadPressureF], module.Number);
                         break;
                     default:
                         throw new UnsupportedPressureGaugeException(model);
@@ -424,7 +424,7 @@ namespace PCAT.PressureGauge
             List<GaugeModule> modules = new List<GaugeModule>();
 
             //GPC submodule query: "QSM"
-            string command = Commands[PressureGaugeModel.Pace1000][CommandId.GetModules];
+            string command = PaceCommands.Commands[PressureGaugeModel.Pace1000][CommandId.GetModules];
             port.WriteLine(command);
 
             // 1)1,#(P5} "barg"',"P4","P7","+/-4","P3","P1","P2","2.0 bara","5.0 barg"
@@ -495,7 +495,7 @@ namespace PCAT.PressureGauge
             {
                 do
                 {
-                    string command = string.Format(Commands[model][CommandId.CatalogSensorF], moduleIdx);
+                    string command = string.Format(PaceCommands.Commands[model][CommandId.CatalogSensorF], moduleIdx);
                     port.WriteLine(command);
 
                     try
@@ -555,7 +555,7 @@ namespace PCAT.PressureGauge
                 port.Open();
 
             // transmit command
-            string command = string.Format(Commands[model][CommandId.SetOutputStateF], module.Number, (state == PressureGaugeOutputState.On ? "ON" : "OFF"));
+            string command = string.Format(PaceCommands.Commands[model][CommandId.SetOutputStateF], module.Number, (state == PressureGaugeOutputState.On ? "ON" : "OFF"));
             port.WriteLine(command);
 
             Thread.Sleep(ApplicationSettingsManager.Instance.PressureGaugeOutputControlSettleTime);
@@ -579,7 +579,7 @@ namespace PCAT.PressureGauge
             if (!port.IsOpen)
                 port.Open();
 
-            string command = string.Format(Commands[model][CommandId.GetOutputStateF], module.Number);
+            string command = string.Format(PaceCommands.Commands[model][CommandId.GetOutputStateF], module.Number);
             port.WriteLine(command);
 
             // this response should be equal to:
@@ -631,7 +631,7 @@ namespace PCAT.PressureGauge
                 // 1) requested output pressure will be truncated to 3dp
                 // 2) when output pressure is set to a setpoint beyond the limits of the gauge output pressure module,
                 // it will set to offscale high/low
-                string command = string.Format(Commands[model][CommandId.SetPressureF], module.Number, targetPressure);
+                string command = string.Format(PaceCommands.Commands[model][CommandId.SetPressureF], module.Number, targetPressure);
                 port.WriteLine(command);
 
                 Stopwatch sw = new Stopwatch();
@@ -710,11 +710,11 @@ namespace PCAT.PressureGauge
             if (!port.IsOpen)
                 port.Open();
 
-            var command = string.Format(Commands[PressureGaugeModel.Pace1000][CommandId.SetRangeF], range);
+            var command = string.Format(PaceCommands.Commands[PressureGaugeModel.Pace1000][CommandId.SetRangeF], range);
             port.WriteLine(command);
 
             // verify
-            port.WriteLine(Commands[PressureGaugeModel.Pace1000][CommandId.GetRange]);
+            port.WriteLine(PaceCommands.Commands[PressureGaugeModel.Pace1000][CommandId.GetRange]);
             if (!port.ReadLine().Contains(range))
                 throw new PressureGaugeException("Failed to set pressure gauge's module ");
         }
@@ -732,13 +732,13 @@ namespace PCAT.PressureGauge
             switch (model)
             {
                 case PressureGaugeModel.Pace1000:
-                    command = Commands[PressureGaugeModel.Pace1000][CommandId.TareSensor];
-                    queryCommand = Commands[PressureGaugeModel.Pace1000][CommandId.QueryTareState];
+                    command = PaceCommands.Commands[PressureGaugeModel.Pace1000][CommandId.TareSensor];
+                    queryCommand = PaceCommands.Commands[PressureGaugeModel.Pace1000][CommandId.QueryTareState];
                     break;
                 case PressureGaugeModel.Pace5000:
                 case PressureGaugeModel.Pace6000:
-                    command = string.Format(Commands[model][CommandId.TareSensorF], module.Number);
-                    queryCommand = string.Format(Commands[model][CommandId.QueryTareStateF], module.Number);
+                    command = string.Format(PaceCommands.Commands[model][CommandId.TareSensorF], module.Number);
+                    queryCommand = string.Format(PaceCommands.Commands[model][CommandId.QueryTareStateF], module.Number);
                     break;
                 default:
                     throw new UnsupportedPressureGaugeException(model);

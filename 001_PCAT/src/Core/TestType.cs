@@ -1,0 +1,15 @@
+namespace PCAT.Core
+{
+    /// <summary>
+    /// The kind of test a job runs; the name is written to the screen and device logs.
+    /// </summary>
+    public enum TestType
+    {
+        Panel,
+        Final,
+        Osprey,
+        Mca,
+        Unit,
+        Box
+    }
+}

@@ -1,0 +1,9 @@
+namespace PCAT
+{
+    /// <summary>
+    /// One row of the sensor calibration grid.
+    /// </summary>
+    public class SensorCalibrationObj
+    {
+    }
+}
