@@ -1,4 +1,3 @@
-using Valvitix.CommonClasses.Json;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

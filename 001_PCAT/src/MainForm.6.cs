@@ -24,7 +24,7 @@ namespace PCAT
         /// Titania 2 be checked. Any exception, from the network, the JSON or the length setting,
         /// is only shown to the user and never rethrown.
         /// </summary>
-        private void GetFirmwareVersionFromTelveZa()
+        private void GetFirmwareVersionFromPressureTrac()
         {
             string jsonResponse;
             string titania1FirmwareString = string.Empty;

@@ -930,6 +930,14 @@ namespace PCAT
 
 		}
 
+		private void btnGotoPressure_Click(object sender, EventArgs e)
+		{
+		}
+
+		private void buttonTest_Click(object sender, EventArgs e)
+		{
+		}
+
 		private void SetGraphBounds()
 		{
 			chart1.ChartAreas[0].AxisY.Title = "Pressure (mbar)";

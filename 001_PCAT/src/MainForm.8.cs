@@ -1,4 +1,3 @@
-using Valvitix.CommonClasses.Services.BarcodeScanner;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using PCAT.Core;

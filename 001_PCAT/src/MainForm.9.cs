@@ -765,19 +765,6 @@ namespace PCAT
             }
         }
         #endregion Utilities
-
-        /// <summary>
-        /// Disposes designer-created components only when called from Dispose(), not from the
-        /// finalizer.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
         #endregion Methods
     }
 }

@@ -1,6 +1,3 @@
-using Valvitix.CommonClasses.Messages;
-using Valvitix.CommonClasses.Messages.ConnectValvitix.Commands.Gps;
-using Valvitix.CommonClasses.Osprey.Definitions;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -40,7 +37,6 @@ namespace PCAT
         private bool _deviceConnected = false;
         private Control _focusedControl;
 
-        private IContainer components;
         private MenuStrip _pcatMenu;
         private SerialPort _threadPort;
         private SerialPort _gaugePort;

@@ -1,4 +1,3 @@
-using Valvitix.CommonClasses.SensorSchemaService;
 using PCAT.Device;
 using PCAT.Properties;
 using PCAT.UI;
