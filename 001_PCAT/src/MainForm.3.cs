@@ -186,8 +186,8 @@ namespace PCAT
             }
             catch (Exception e)
             {
-                _logger.Error("Failed to set factory mode OFF", e);
-                ScreenLogger.WriteLine("Failed to set factory mode OFF: {0}", e.Message);
+                _logger.Error("Failed to send power down command", e);
+                ScreenLogger.WriteLine("Failed to send power down command: {0}", e.Message);
             }
 
            // The port is closed after both success and failure, because the catch does not

@@ -592,7 +592,7 @@ namespace PCAT
 		}
 
 		#region Test Running
-		private void SetTestControlStates( bool testRunning, Control focusedControl = null )
+		private void SetTestControlStates( bool testRunning = false, Control focusedControl = null )
 		{
 			if ( testRunning )
 			{

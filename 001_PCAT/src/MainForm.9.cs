@@ -465,8 +465,10 @@ namespace PCAT
                     case TestType.Panel:
                         command = Commands_Osprey.SelfTestPanel;
                         break;
+                    // A whole unit (box, unit, final and MCA tests) takes the box self-test.
                     case TestType.Box:
-                    // Box and MCA units share the same self-test command.
+                    case TestType.Unit:
+                    case TestType.Final:
                     case TestType.Mca:
                         command = Commands_Osprey.SelfTestBox;
                         break;
