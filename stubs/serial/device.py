@@ -6,7 +6,7 @@ socat runs it behind a pseudo-terminal (see `start`): commands arrive on stdin, 
 and replies go to stdout as CRLF lines. It answers the commands of 001_PCAT/src/Commands_Osprey.resx
 and the CommandText values of TestCommands.json, and computes each reply from the command and its
 own state, which lives in a JSON file (PCAT_DEVICE_STATE, default stubs/run/device-state.json):
-re-read when it changes, so that a test can flip a setting (e.g. "fail": ["FLASH"], "mca": false,
+re-read before each command, so that a test can flip a setting (e.g. "fail": ["FLASH"], "mca": false,
 "sensor_config_firmware": true, a channel's "offset"), and written back after each change.
 
 The pressure on every channel is the bench pressure, in mbar, read from the file named by
@@ -54,22 +54,18 @@ def default_state():
 
 class Device:
     def __init__(self):
-        self.mtime = None
         self.state = None
         self.load()
 
     # ---- state -------------------------------------------------------------------------------
     def load(self):
+        """Read before every command, so that a change made to the file takes effect at once."""
         try:
-            mtime = os.stat(STATE_FILE).st_mtime_ns
-        except OSError:
-            self.state = default_state()
-            self.save()
-            return
-        if mtime != self.mtime:
             with open(STATE_FILE) as f:
                 self.state = json.load(f)
-            self.mtime = mtime
+        except (OSError, ValueError):
+            self.state = default_state()
+            self.save()
 
     def save(self):
         os.makedirs(os.path.dirname(os.path.abspath(STATE_FILE)), exist_ok=True)
@@ -77,7 +73,6 @@ class Device:
         with open(tmp, 'w') as f:
             json.dump(self.state, f, indent=1)
         os.replace(tmp, STATE_FILE)
-        self.mtime = os.stat(STATE_FILE).st_mtime_ns
 
     def failing(self, part):
         return part.upper() in [p.upper() for p in self.state.get('fail', [])]
