@@ -198,7 +198,7 @@ namespace PCAT
 
         #region Calibration chart
         /// <summary>
-        /// Starts the chart afresh for the selected channel: the expected readings only.
+        /// Starts the chart afresh for the selected channel.
         /// </summary>
         public static void UpdateGraphDataPreReq(ComboBox channels, NumericUpDown max, NumericUpDown min, NumericUpDown tolerance, NumericUpDown steps, Chart chart)
         {
@@ -212,9 +212,9 @@ namespace PCAT
         /// </summary>
         public static void UpdateGraphData(ComboBox channels, NumericUpDown max, NumericUpDown min, NumericUpDown tolerance, NumericUpDown steps, Chart chart)
         {
-            var expected = new Series("data") { ChartType = SeriesChartType.Line };
-            var upper = new Series("upper") { ChartType = SeriesChartType.Line };
-            var lower = new Series("lower") { ChartType = SeriesChartType.Line };
+            Series expected = chart.Series.Add("data");
+            Series upper = chart.Series.Add("upper");
+            Series lower = chart.Series.Add("lower");
 
             foreach (var point in StepValues(max.Value, min.Value, steps.Value).Select((value, index) => new { value, index }))
             {
@@ -222,10 +222,6 @@ namespace PCAT
                 upper.Points.AddXY(point.index, (double)(point.value + tolerance.Value));
                 lower.Points.AddXY(point.index, (double)(point.value - tolerance.Value));
             }
-
-            chart.Series.Add(expected);
-            chart.Series.Add(upper);
-            chart.Series.Add(lower);
         }
 
         /// <summary>
