@@ -49,7 +49,7 @@ def default_state():
             'errors': [{'code': '0x0012', 'time': 1700000000}, {'code': '0x0031', 'time': 1700003600}],
             'mca_errors': [{'code': '0x0104', 'time': 1700000000}],
             'comms': {},
-            'channels': {'1': channel(72, 7000, 12.5), '2': channel(20, 100, 400.0), '3': channel(72, 7000, 12.5)}}
+            'channels': {'1': channel(72, 7000, 12.5), '2': channel(20, 100, 400.0), '3': channel(30, 2000, 25.0)}}
 
 
 class Device:
