@@ -1,5 +1,6 @@
 using Hyperion.Common.Core;
 using System.IO;
+using System.Text;
 using System.Web;
 
 namespace Hyperion.Common.Messaging
@@ -29,7 +30,9 @@ namespace Hyperion.Common.Messaging
                 long pos = _request.InputStream.Position;
                 _request.InputStream.Position = 0;
 
-                using (StreamReader sr = new StreamReader(_request.InputStream))
+                // leaveOpen: disposing the reader must not close the request's stream, which is
+                // repositioned below.
+                using (StreamReader sr = new StreamReader(_request.InputStream, Encoding.UTF8, true, 1024, true))
                 {
                     // Each line, including an empty one, becomes one entry with its terminator
                     // removed.
