@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using FluentNHibernate.Cfg;
 using FluentNHibernate.Cfg.Db;
 using FluentNHibernate.Conventions;
+using FluentNHibernate.Conventions.Helpers;
 using Hyperion.Common.Core;
 using NHibernate;
 using NHibernate.Cfg;
@@ -140,6 +141,8 @@ namespace Hyperion.Common.ORM
             conventions.Add(new HyperionHasManyConvention());
             conventions.Add(new HyperionHasManyToManyConvention());
             conventions.Add(new HyperionReferenceConvention());
+            // Foreign key columns are named after what they point at: DeviceId, DmpId ...
+            conventions.Add(ForeignKey.EndsWith("Id"));
             conventions.Add(new StringPropertyTypeConvention());
             conventions.Add(new DoublePropertyTypeConvention());
 

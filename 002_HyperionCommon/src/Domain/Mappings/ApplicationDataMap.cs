@@ -10,5 +10,14 @@ namespace Hyperion.Common.Domain.Mappings
         /// Public const. Assemblies that reference it embed the value when they compile.
         /// </summary>
         public const string TABLE_NAME = "ApplicationData";
+
+        public ApplicationDataMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.ServiceWatchdog);
+            Map(x => x.Timezone);
+            Map(x => x.AlertEmailMessage).Length(ApplicationData.ALERT_EMAIL_MESSAGE_MAX_LENGTH);
+        }
     }
 }

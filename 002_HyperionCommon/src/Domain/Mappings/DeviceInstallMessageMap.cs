@@ -10,5 +10,14 @@ namespace Hyperion.Common.Domain.Mappings
         /// The table name equals the entity name, following the pattern of these maps.
         /// </summary>
         public const string TABLE_NAME = "DeviceInstallMessage";
+
+        public DeviceInstallMessageMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Native();
+            Map(x => x.ReceivedAt);
+            Map(x => x.ProcessedAt);
+            Map(x => x.Message).Length(DeviceInstallMessage.MESSAGE_MAX_LENGTH);
+        }
     }
 }

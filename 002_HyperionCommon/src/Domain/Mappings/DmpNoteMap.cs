@@ -4,11 +4,17 @@ using Hyperion.Common.Domain.Entity;
 
 namespace Hyperion.Common.Domain.Mappings
 {
-    public class DmpNoteMap : ClassMap<DmpNote>
+    public class DmpNoteMap : NoteBaseMap<DmpNote>
     {
         /// <summary>
         /// One of several note tables, alongside DeviceNote, ReadingNote and ReportNote.
         /// </summary>
         public const string TABLE_NAME = "DmpNote";
+
+        public DmpNoteMap()
+            : base(TABLE_NAME)
+        {
+            References(x => x.Dmp);
+        }
     }
 }

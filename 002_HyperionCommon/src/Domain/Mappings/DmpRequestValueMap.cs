@@ -10,5 +10,14 @@ namespace Hyperion.Common.Domain.Mappings
         /// Named after the entity, like every table constant except Groups.
         /// </summary>
         public const string TABLE_NAME = "DmpRequestValue";
+
+        public DmpRequestValueMap()
+        {
+            Table(TABLE_NAME);
+            CompositeId(x => x.Id)
+                .KeyReference(k => k.DmpRequestParameter, DmpRequestParameterMap.KEY_COLUMNS)
+                .KeyProperty(k => k.Index);
+            Map(x => x.Value).Length(DmpRequestValue.VALUE_MAX_LENGTH);
+        }
     }
 }

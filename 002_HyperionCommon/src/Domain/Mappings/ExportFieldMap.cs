@@ -10,5 +10,12 @@ namespace Hyperion.Common.Domain.Mappings
         /// Separate from DmpExportField, which has its own map and table.
         /// </summary>
         public const string TABLE_NAME = "ExportField";
+
+        public ExportFieldMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.Name);
+        }
     }
 }

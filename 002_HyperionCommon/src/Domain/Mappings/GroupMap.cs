@@ -11,5 +11,19 @@ namespace Hyperion.Common.Domain.Mappings
         /// need quoting.
         /// </summary>
         public const string TABLE_NAME = "Groups";
+
+        /// <summary>
+        /// The link table between groups and their device measurement points.
+        /// </summary>
+        public const string MEMBER_TABLE_NAME = "DmpGroup";
+
+        public GroupMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.Name).Length(Group.NAME_MAX_LENGTH);
+            Map(x => x.Description).Length(Group.DESCRIPTION_MAX_LENGTH);
+            HasManyToMany(x => x.DeviceMeasurementPoints).Table(MEMBER_TABLE_NAME).AsSet().Inverse();
+        }
     }
 }

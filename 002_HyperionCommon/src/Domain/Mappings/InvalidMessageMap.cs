@@ -1,3 +1,4 @@
+using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -14,5 +15,19 @@ namespace Hyperion.Common.Domain.Mappings
         /// assembly.
         /// </summary>
         public const string TABLE_NAME = "InvalidMessage";
+
+        public InvalidMessageMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.DeviceId);
+            Map(x => x.ReceivedAt);
+            Map(x => x.ProcessedAt);
+            Map(x => x.ReceivedFrom).Length(InvalidMessage.RECEIVED_FROM_MAX_LENGTH);
+            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.CommsType).Length(InvalidMessage.COMMS_TYPE_MAX_LENGTH);
+            Map(x => x.MessageType).Length(InvalidMessage.MESSAGE_TYPE_MAX_LENGTH);
+        }
     }
 }

@@ -12,5 +12,16 @@ namespace Hyperion.Common.Domain.Mappings
         /// Private, so the unique constraint's name is known only inside this map.
         /// </summary>
         private const string UQ_NO_DUPLICATE_ADDRESSES = "UQ_NO_DUP_ADDR";
+
+        public MessageRecipientMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.GuidComb();
+            Map(x => x.CommsType).Not.Nullable().UniqueKey(UQ_NO_DUPLICATE_ADDRESSES);
+            Map(x => x.Name).Length(MessageRecipient.NAME_MAX_LENGTH);
+            Map(x => x.Address).Length(MessageRecipient.ADDRESS_MAX_LENGTH).UniqueKey(UQ_NO_DUPLICATE_ADDRESSES);
+            Map(x => x.ReceiveAllAlertsByDefault);
+            HasManyToMany(x => x.Dmps).Table(AlertRecipient.TABLE_NAME).AsSet();
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Hyperion.Common.ORM;
 using FluentNHibernate.Mapping;
 using Hyperion.Common.Domain.Entity;
 
@@ -11,5 +12,22 @@ namespace Hyperion.Common.Domain.Mappings
         /// FailedMessage.
         /// </summary>
         public const string TABLE_NAME = "PendingMessage";
+
+        public PendingMessageMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.To).Length(PendingMessage.TO_MAX_LENGTH);
+            Map(x => x.From).Length(PendingMessage.FROM_MAX_LENGTH);
+            Map(x => x.Subject).Length(PendingMessage.SUBJECT_MAX_LENGTH);
+            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.RetryCount);
+            Map(x => x.ResendAt);
+            Map(x => x.CommsType);
+            Map(x => x.MessageType);
+            Map(x => x.DeviceId);
+            Map(x => x.DmpId);
+            Map(x => x.IsStatusCommand);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -10,5 +11,21 @@ namespace Hyperion.Common.Domain.Mappings
         /// Separate table from ReceivedMessage, with its own map and constant.
         /// </summary>
         public const string TABLE_NAME = "ReceivedMessageArchive";
+
+        public ReceivedMessageArchiveMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            References(x => x.Device);
+            References(x => x.Dmp);
+            Map(x => x.CommsType);
+            Map(x => x.MessageType);
+            Map(x => x.ReceivedAt);
+            Map(x => x.ProcessedAt);
+            Map(x => x.ReceivedFrom).Length(ReceivedMessageArchive.RECEIVED_FROM_MAX_LENGTH);
+            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Processed);
+            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+        }
     }
 }

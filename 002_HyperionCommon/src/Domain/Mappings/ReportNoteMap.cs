@@ -4,11 +4,17 @@ using Hyperion.Common.Domain.Entity;
 
 namespace Hyperion.Common.Domain.Mappings
 {
-    public class ReportNoteMap : ClassMap<ReportNote>
+    public class ReportNoteMap : NoteBaseMap<ReportNote>
     {
         /// <summary>
         /// Compiled into callers as a literal; they need rebuilding after a change.
         /// </summary>
         public const string TABLE_NAME = "ReportNote";
+
+        public ReportNoteMap()
+            : base(TABLE_NAME)
+        {
+            References(x => x.Report);
+        }
     }
 }

@@ -16,5 +16,15 @@ namespace Hyperion.Common.Domain.Mappings
         
         // Used in the database mapping
         public const int USERNAME_MAX_LENGTH = 256;
+
+        public SchemaHistoryMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Native();
+            Map(x => x.Version).Length(VERSION_MAX_LENGTH);
+            Map(x => x.Username).Length(USERNAME_MAX_LENGTH);
+            Map(x => x.Imported);
+            Map(x => x.Extended);
+        }
     }
 }

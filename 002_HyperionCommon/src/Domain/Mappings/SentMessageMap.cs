@@ -1,3 +1,4 @@
+using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -10,5 +11,20 @@ namespace Hyperion.Common.Domain.Mappings
         /// Separate from ReceivedMessage; sent and received messages keep their own tables.
         /// </summary>
         public const string TABLE_NAME = "SentMessage";
+
+        public SentMessageMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.Timestamp);
+            Map(x => x.To).Length(SentMessage.TO_MAX_LENGTH);
+            Map(x => x.From).Length(SentMessage.FROM_MAX_LENGTH);
+            Map(x => x.Subject).Length(SentMessage.SUBJECT_MAX_LENGTH);
+            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.CommsType);
+            Map(x => x.MessageType);
+            Map(x => x.DeviceId);
+            Map(x => x.DmpId);
+        }
     }
 }

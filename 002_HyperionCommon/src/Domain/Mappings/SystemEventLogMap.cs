@@ -1,3 +1,4 @@
+using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -10,5 +11,15 @@ namespace Hyperion.Common.Domain.Mappings
         /// Matches the SystemEventLog entity name; UserActionLog has its own table.
         /// </summary>
         public const string TABLE_NAME = "SystemEventLog";
+
+        public SystemEventLogMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Native();
+            Map(x => x.Timestamp);
+            Map(x => x.SystemEventId);
+            Map(x => x.SystemEventStatusId);
+            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+        }
     }
 }

@@ -21,5 +21,13 @@ namespace Hyperion.Common.Domain.Mappings
         /// Maximum length of the abbreviation field
         /// </summary>
         public const int ABBREVIATION_MAX_LENGTH = 50;
+
+        public UnitOfMeasurementMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Assigned();
+            Map(x => x.Name).Length(NAME_MAX_LENGTH);
+            Map(x => x.Abbreviation).Length(ABBREVIATION_MAX_LENGTH);
+        }
     }
 }
