@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -20,8 +19,8 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.To).Length(FailedMessage.TO_MAX_LENGTH);
             Map(x => x.From).Length(FailedMessage.FROM_MAX_LENGTH);
             Map(x => x.Subject).Length(FailedMessage.SUBJECT_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
-            Map(x => x.Reason).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
+            Map(x => x.Reason).AsStringClob();
             Map(x => x.CommsType);
             Map(x => x.MessageType);
             Map(x => x.DeviceId);

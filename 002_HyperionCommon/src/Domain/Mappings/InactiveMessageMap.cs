@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using FluentNHibernate.Mapping;
 using Hyperion.Common.Domain.Entity;
 
@@ -18,7 +17,7 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.ReceivedAt);
             Map(x => x.ProcessedAt);
             Map(x => x.ReceivedFrom).Length(InactiveMessage.RECEIVED_FROM_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
             Map(x => x.DeviceId);
         }
     }

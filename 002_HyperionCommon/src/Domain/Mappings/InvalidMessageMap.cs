@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -24,8 +23,8 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.ReceivedAt);
             Map(x => x.ProcessedAt);
             Map(x => x.ReceivedFrom).Length(InvalidMessage.RECEIVED_FROM_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
-            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
+            Map(x => x.Information).AsStringClob();
             Map(x => x.CommsType).Length(InvalidMessage.COMMS_TYPE_MAX_LENGTH);
             Map(x => x.MessageType).Length(InvalidMessage.MESSAGE_TYPE_MAX_LENGTH);
         }

@@ -1,6 +1,5 @@
 using FluentNHibernate.Mapping;
 using Hyperion.Common.Domain.Entity;
-using Hyperion.Common.ORM;
 
 namespace Hyperion.Common.Domain.Mappings
 {
@@ -18,7 +17,7 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.CreatedBy).Length(NoteBase.CREATED_BY_MAX_LENGTH);
             Map(x => x.Updated);
             Map(x => x.UpdatedBy).Length(NoteBase.UPDATED_BY_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
         }
     }
 }

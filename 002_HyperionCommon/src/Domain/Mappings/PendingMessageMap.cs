@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using FluentNHibernate.Mapping;
 using Hyperion.Common.Domain.Entity;
 
@@ -20,7 +19,7 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.To).Length(PendingMessage.TO_MAX_LENGTH);
             Map(x => x.From).Length(PendingMessage.FROM_MAX_LENGTH);
             Map(x => x.Subject).Length(PendingMessage.SUBJECT_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
             Map(x => x.RetryCount);
             Map(x => x.ResendAt);
             Map(x => x.CommsType);

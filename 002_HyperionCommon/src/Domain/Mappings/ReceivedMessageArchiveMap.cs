@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -23,9 +22,9 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.ReceivedAt);
             Map(x => x.ProcessedAt);
             Map(x => x.ReceivedFrom).Length(ReceivedMessageArchive.RECEIVED_FROM_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
             Map(x => x.Processed);
-            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Information).AsStringClob();
         }
     }
 }

@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -20,7 +19,7 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.To).Length(SentMessage.TO_MAX_LENGTH);
             Map(x => x.From).Length(SentMessage.FROM_MAX_LENGTH);
             Map(x => x.Subject).Length(SentMessage.SUBJECT_MAX_LENGTH);
-            Map(x => x.Content).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Content).AsStringClob();
             Map(x => x.CommsType);
             Map(x => x.MessageType);
             Map(x => x.DeviceId);

@@ -1,4 +1,3 @@
-using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -19,7 +18,7 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.Timestamp);
             Map(x => x.SystemEventId);
             Map(x => x.SystemEventStatusId);
-            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Information).AsStringClob();
         }
     }
 }

@@ -1,5 +1,4 @@
 using Hyperion.Common.Core;
-using Hyperion.Common.ORM;
 using Hyperion.Common.Domain.Entity;
 using FluentNHibernate.Mapping;
 
@@ -21,7 +20,7 @@ namespace Hyperion.Common.Domain.Mappings
             Map(x => x.Action);
             Map(x => x.Username).Length(Constants.USERNAME_MAX_LENGTH);
             Map(x => x.IpAddress).Length(Constants.IP_ADDRESS_MAX_LENGTH);
-            Map(x => x.Information).CustomType(StringClobConvention.STRING_CLOB_TYPE);
+            Map(x => x.Information).AsStringClob();
         }
     }
 }
