@@ -38,19 +38,8 @@ namespace Hyperion.Common.Repository
         /// </summary>
         public IList<DmpCommand> GetModifiedCommands(Dmp dmp, int maxCommands)
         {
-            IList<int> commandIds = _unitOfWork.Session.Query<DmpStatusValue>()
-                .Where(x => x.Id.DmpStatus.Id.DmpCommand.Id.Dmp.Id == dmp.Id && x.Status == ExchangeStatusId.ChangePending)
-                .Select(x => x.Id.DmpStatus.Id.DmpCommand.Id.Command.Id)
-                .Distinct()
-                .ToList();
-
-            if (commandIds.Count == 0)
-            {
-                return new List<DmpCommand>();
-            }
-
             return _unitOfWork.Session.Query<DmpCommand>()
-                .Where(x => x.Id.Dmp.Id == dmp.Id && commandIds.Contains(x.Id.Command.Id))
+                .Where(x => x.Id.Dmp.Id == dmp.Id && x.DmpStatus.Any(s => s.Values.Any(v => v.Status == ExchangeStatusId.ChangePending)))
                 .OrderBy(x => x.Id.Command.Id)
                 .Take(maxCommands)
                 .ToList();

@@ -46,13 +46,9 @@ namespace Hyperion.Common.Repository
         /// </summary>
         public IList<int> GetModifiedCommandIds(Dmp dmp, int maxCommands)
         {
-            return _unitOfWork.Session.Query<DmpStatusValue>()
-                .Where(x => x.Id.DmpStatus.Id.DmpCommand.Id.Dmp.Id == dmp.Id && x.Status == ExchangeStatusId.ChangePending)
-                .Select(x => x.Id.DmpStatus.Id.DmpCommand.Id.Command.Id)
-                .Distinct()
-                .OrderBy(x => x)
-                .Take(maxCommands)
-                .ToList();
+            // A projection through the value's key to the command id cannot be translated, so the
+            // commands are found as DmpCommandRepository finds them.
+            return new DmpCommandRepository(_unitOfWork).GetModifiedCommands(dmp, maxCommands).Select(x => x.Id.Command.Id).ToList();
         }
 
         /// <summary>
