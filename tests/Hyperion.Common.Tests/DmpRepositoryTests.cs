@@ -62,6 +62,26 @@ namespace Hyperion.Common.Tests
         }
 
         [Fact]
+        public void CommandIdsRequestOnlyCommandsAndRolesAreLookedUpById()
+        {
+            Save(new Command { Id = 1, IsRequest = true });
+            NewCommand(2);
+            foreach (int id in new[] { 1, 2, 3 })
+            {
+                Save(new Role { Id = id, Name = "R" + id });
+            }
+            FlushAndClear();
+
+            var commands = Repository<ICommandRepository>();
+            Assert.Equal(new[] { 1, 2 }, commands.GetCommandIds().OrderBy(x => x));
+            Assert.Equal(new[] { true, false, false }, new[] { commands.IsRequestOnlyCommand(1), commands.IsRequestOnlyCommand(2), commands.IsRequestOnlyCommand(3) });
+            var roles = Repository<IRoleRepository>();
+            Assert.Equal(new[] { "R1", "R3" }, roles.GetCurrentRoles(new[] { 1, 3, 4 }).Select(x => x.Name).OrderBy(x => x));
+            Assert.Equal(new[] { "R2" }, roles.GetRoleInformation(new[] { "2", "admin" }).Select(x => x.Name));
+            Assert.Empty(roles.GetRoleInformation(new string[0]));
+        }
+
+        [Fact]
         public void CommandsUsedInDmpStatusAreTheDmpsEachOnce()
         {
             Dmp dmp = NewDmp(NewDevice(1), true), other = NewDmp(NewDevice(2), true);
@@ -128,6 +148,53 @@ namespace Hyperion.Common.Tests
 
             Assert.Equal(2, Repository<IDeviceRepository>().GetPendingCommandCount(1));
             Assert.Equal(0, Repository<IDeviceRepository>().GetPendingCommandCount(3));
+        }
+
+        [Fact]
+        public void DeletingADmpsChildrenLeavesOtherDmpsAndDeleteAllEmptiesTheTables()
+        {
+            Dmp dmp = NewDmp(NewDevice(1), true), other = NewDmp(NewDevice(2), true);
+            Parameter parameter = NewParameter(1);
+            Command command = NewCommand(1);
+            foreach (Dmp each in new[] { dmp, other })
+            {
+                DmpChannel channel = Save(new DmpChannel(each, 1));
+                each.Channels.Add(channel);
+                Save(new DmpChannelAlert(channel, 0, AlertThresholdType.Upper));
+                NewValue(NewDmpCommand(each, command), parameter, 0, ExchangeStatusId.Current, Now);
+                each.Notes.Add(new DmpNote { Dmp = each });
+            }
+            FlushAndClear();
+
+            Repository<IDmpChannelAlertRepository>().DeleteDmpChannelAlerts(Repository<IDmpChannelRepository>().Get(new DmpChannelId(dmp, 1)));
+            Repository<IDmpChannelRepository>().DeleteDmpChannels(dmp);
+            Repository<IDmpCommandRepository>().DeleteDmpCommands(dmp);
+            FlushAndClear();
+            Assert.Equal(new[] { other.Id, other.Id, other.Id }, new[] { Repository<IDmpChannelAlertRepository>().All().Single().Id.DmpChannel.Id.Dmp.Id,
+                                                                         Repository<IDmpChannelRepository>().All().Single().Id.Dmp.Id,
+                                                                         Repository<IDmpStatusValueRepository>().All().Single().Id.DmpStatus.Id.DmpCommand.Id.Dmp.Id });
+
+            Repository<IDmpChannelAlertRepository>().Delete(Repository<IDmpChannelAlertRepository>().All());
+            Repository<IDmpRepository>().DeleteAll();
+            Repository<IDeviceRepository>().DeleteAll();
+            FlushAndClear();
+            Assert.Equal(new[] { 0L, 0L, 0L, 0L }, new[] { Repository<IDmpRepository>().Count(), Repository<IDeviceRepository>().Count(),
+                                                           Repository<IDmpCommandRepository>().Count(), Repository<IDmpNoteRepository>().Count() });
+        }
+
+        [Fact]
+        public void UpdateNewestReportTimestampOnlyMovesItForward()
+        {
+            Dmp dmp = Save(new Dmp { Device = NewDevice(1), NewestReport = Today });
+            FlushAndClear();
+
+            var dmps = Repository<IDmpRepository>();
+            dmps.UpdateNewestReportTimestamp(dmp.Id, Today.AddDays(-1));
+            FlushAndClear();
+            Assert.Equal(Today, dmps.Get(dmp.Id).NewestReport);
+            dmps.UpdateNewestReportTimestamp(dmp.Id, Today.AddDays(1));
+            FlushAndClear();
+            Assert.Equal(Today.AddDays(1), dmps.Get(dmp.Id).NewestReport);
         }
 
         #endregion
