@@ -174,6 +174,8 @@ namespace Hyperion.Common.Tests
             }
             Assert.Equal(new object[] { "+44", CommsType.Sms, Today, true }, Repository<IPendingMessageRepository>().All().Select(x => new object[] { x.To, x.CommsType, x.ResendAt, x.IsStatusCommand }).Single());
             Assert.Equal("bad crc", Repository<IInvalidMessageRepository>().All().Single().Information);
+            Assert.Null(UnitOfWork.Session.CreateSQLQuery("SELECT `To` FROM FailedMessage").UniqueResult());
+            Assert.Equal("", Repository<IFailedMessageRepository>().All().Single().To);
             Assert.Equal(1L, Repository<IReceivedMessageRepository>().All().Single().Device.Id);
             Assert.Equal(content, Repository<ISystemEventLogRepository>().Get(eventId).Information);
             Assert.Equal(UserActionId.Logout, Repository<IUserActionLogRepository>().Get(actionId).Action);

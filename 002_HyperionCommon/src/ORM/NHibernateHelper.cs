@@ -144,6 +144,7 @@ namespace Hyperion.Common.ORM
             // Foreign key columns are named after what they point at: DeviceId, DmpId ...
             conventions.Add(ForeignKey.EndsWith("Id"));
             conventions.Add(new StringPropertyTypeConvention());
+            conventions.Add(new StringBackingFieldConvention());
             conventions.Add(new DoublePropertyTypeConvention());
 
             // SQL Server supports a special string type to allow small strings to be
