@@ -33,11 +33,10 @@ namespace Hyperion.Common.Tests
             Repository<ISentMessageRepository>().AddSentMessage("+44", "", "", "g", CommsType.Sms, MessageType.Text, 1, Dmp.INVALID_ID);
             FlushAndClear();
 
-            Assert.Equal(new[] { 1, 2, 1, 2, 1, 0 }, new[] { received.GetProcessedMessageCount(), received.GetUnprocessedMessageCount(),
+            Assert.Equal(new[] { 1, 2, 1, 2, 1 }, new[] { received.GetProcessedMessageCount(), received.GetUnprocessedMessageCount(),
                                                              Repository<IInactiveMessageRepository>().GetInactiveMessageCount(),
                                                              Repository<IInvalidMessageRepository>().GetInvalidMessageCount(),
-                                                             Repository<ISentMessageRepository>().GetMessageCount(),
-                                                             Repository<ISystemEventLogRepository>().GetEventCount() });
+                                                             Repository<ISentMessageRepository>().GetMessageCount() });
         }
 
         [Fact]
@@ -82,6 +81,7 @@ namespace Hyperion.Common.Tests
             FlushAndClear();
 
             Assert.Equal(new[] { 3, 2, 1 }, Repository<ISystemEventLogRepository>().GetLogsTimestampDescending().Select(x => x.SystemEventId));
+            Assert.Equal(3, Repository<ISystemEventLogRepository>().GetEventCount());
             var actions = Repository<IUserActionLogRepository>();
             Assert.Equal(new[] { "u3", "u2" }, actions.GetPagedLogsWithDescendingTimestamp(0, 2).Select(x => x.Username));
             Assert.Equal(new[] { "u1" }, actions.GetPagedLogsWithDescendingTimestamp(1, 2).Select(x => x.Username));

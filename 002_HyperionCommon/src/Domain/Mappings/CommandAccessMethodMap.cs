@@ -6,7 +6,7 @@ namespace Hyperion.Common.Domain.Mappings
   public class CommandAccessMethodMap : ClassMap<CommandAccessMethod>
   {
     /// <summary>
-    /// Only the table name is given here; the map itself declares no id or columns.
+    /// The table of the access methods (GPRS, SMS, SERIAL) each command may be sent by.
     /// </summary>
     public const string TABLE_NAME = "CommandAccessMethod";
 
