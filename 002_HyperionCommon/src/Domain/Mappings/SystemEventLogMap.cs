@@ -10,5 +10,15 @@ namespace Hyperion.Common.Domain.Mappings
         /// Matches the SystemEventLog entity name; UserActionLog has its own table.
         /// </summary>
         public const string TABLE_NAME = "SystemEventLog";
+
+        public SystemEventLogMap()
+        {
+            Table(TABLE_NAME);
+            Id(x => x.Id).GeneratedBy.Native();
+            Map(x => x.Timestamp);
+            Map(x => x.SystemEventId);
+            Map(x => x.SystemEventStatusId);
+            Map(x => x.Information).AsStringClob();
+        }
     }
 }
