@@ -8,6 +8,7 @@ using Xunit;
 
 namespace PCAT.Tests
 {
+    [Collection("settings file")]
     public class SettingsTests
     {
         [Fact]
