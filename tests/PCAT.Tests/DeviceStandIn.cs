@@ -16,8 +16,17 @@ namespace PCAT.Tests
     {
         private readonly string _start;
         private readonly string _runFolder;
+        private string _gaugeModel = "PACE5000";
 
         public DeviceStandIn()
+            : this(Path.Combine(Path.GetTempPath(), "pcat-device-" + Guid.NewGuid().ToString("N")))
+        {
+        }
+
+        /// <summary>
+        /// The stand-ins in the given run folder (PcatBench's: the one the registry path names).
+        /// </summary>
+        internal DeviceStandIn(string runFolder)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(folder, "stubs", "serial", "start")))
@@ -26,12 +35,39 @@ namespace PCAT.Tests
             }
 
             _start = Path.Combine(folder, "stubs", "serial", "start");
-            _runFolder = Path.Combine(Path.GetTempPath(), "pcat-device-" + Guid.NewGuid().ToString("N"));
+            _runFolder = runFolder;
             Directory.CreateDirectory(_runFolder);
             Run("start");
         }
 
         public string PortName => Path.Combine(_runFolder, "device");
+
+        internal string StubsFolder => Path.GetDirectoryName(Path.GetDirectoryName(_start));
+
+        /// <summary>
+        /// The gauge stand-in's model (PCAT_GAUGE_MODEL, e.g. "PACE1000"); setting another one
+        /// restarts the gauge stand-in as that model, the device keeps running.
+        /// </summary>
+        public string GaugeModel
+        {
+            get { return _gaugeModel; }
+            set
+            {
+                if (value == _gaugeModel)
+                {
+                    return;
+                }
+
+                using (var gauge = Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(_runFolder, "gauge.pid")).Trim())))
+                {
+                    gauge.Kill();
+                    gauge.WaitForExit();
+                }
+
+                _gaugeModel = value;
+                Run("start");
+            }
+        }
 
         public string StateFile => Path.Combine(_runFolder, "device-state.json");
 
@@ -103,6 +139,7 @@ namespace PCAT.Tests
             info.EnvironmentVariables["PCAT_RUN_DIR"] = _runFolder;
             info.EnvironmentVariables["PCAT_BENCH_FILE"] = Path.Combine(_runFolder, "bench");
             info.EnvironmentVariables["PCAT_DEVICE_STATE"] = StateFile;
+            info.EnvironmentVariables["PCAT_GAUGE_MODEL"] = _gaugeModel;
 
             using (var process = Process.Start(info))
             {

@@ -16,7 +16,8 @@ namespace PCAT.Tests
 {
     /// <summary>
     /// Points PCAT's data folder (under the local application data folder) at a fresh temporary
-    /// folder before any test runs, so the tests never touch the user's own settings.
+    /// folder before any test runs, so the tests never touch the user's own settings; Mono's
+    /// registry goes to PcatBench's run folder there.
     /// </summary>
     internal static class TestEnvironment
     {
@@ -26,6 +27,9 @@ namespace PCAT.Tests
             var folder = Path.Combine(Path.GetTempPath(), "PCAT.Tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
+
+            // Mono reads the registry's place once; PcatBench's stand-ins register their ports there.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "bench", "registry"));
         }
     }
 }

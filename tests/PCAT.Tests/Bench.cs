@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Repository.Hierarchy;
+using PCAT.Device;
+using PCAT.Logging;
+using PCAT.Security;
+using PCAT.Settings;
+using PCAT.UI;
+
+namespace PCAT.Tests
+{
+    /// <summary>
+    /// The bench for job tests: device and gauge stand-ins, the web stand-in, a settings file
+    /// pointing at them, and MainForm on the test thread. Use it as IClassFixture&lt;PcatBench&gt; in
+    /// [Collection("settings file")]; each test calls Start (and Connect), the test class's
+    /// Dispose calls Stop.
+    /// </summary>
+    public sealed class PcatBench : IDisposable
+    {
+        private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly Process _web;
+        private readonly MemoryAppender _log = new MemoryAppender();
+        private System.Windows.Forms.Timer _watcher;
+        private readonly HashSet<Form> _handling = new HashSet<Form>();
+
+        public PcatBench()
+        {
+            var run = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
+            Device = new DeviceStandIn(run);
+            File.WriteAllText(Path.Combine(run, "titania1.version"), "1.20");
+            File.WriteAllText(Path.Combine(run, "titania2.version"), "1.23");
+            _web = Process.Start(new ProcessStartInfo("python3", string.Format("-u \"{0}\" 0 \"{1}\"", Path.Combine(Device.StubsFolder, "http", "server.py"), run))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            WebUrl = _web.StandardOutput.ReadLine().TrimEnd('/');
+            Folder = Path.Combine(run, "files");
+            BasicConfigurator.Configure(_log);
+        }
+
+        /// <summary>The device and gauge stand-ins: Change(state => ...), Bench, GaugeModel, PortName.</summary>
+        public DeviceStandIn Device { get; }
+
+        /// <summary>The web stand-in's address, e.g. http://127.0.0.1:PORT; its files are in the run folder.</summary>
+        public string WebUrl { get; }
+
+        /// <summary>The folder holding the settings' log, device-log, download and upload folders.</summary>
+        public string Folder { get; }
+
+        /// <summary>The running main window (null before Start).</summary>
+        public MainForm Form { get; private set; }
+
+        /// <summary>Text of each modal box shown since Start: a message box's message, another form's title.</summary>
+        public List<string> Boxes { get; } = new List<string>();
+
+        /// <summary>The button pressed on Yes/No (OK/Cancel) message boxes; OK boxes get OK.</summary>
+        public DialogResult Answer { get; set; } = DialogResult.Yes;
+
+        /// <summary>
+        /// Handles modal forms other than message boxes (SettingsDialog, InputDialog ...): called on
+        /// every tick while such a form is open; return false to have it recorded and closed.
+        /// </summary>
+        public Func<Form, bool> OnDialog { get; set; }
+
+        /// <summary>
+        /// Writes a fresh settings file (first use done, existing folders, web addresses at the
+        /// stand-in; factory: this machine's fingerprint stored, as the unlock step does), resets the
+        /// device stand-in, sets the gauge model and shows MainForm with modal boxes answered.
+        /// </summary>
+        public MainForm Start(bool factory = false, string gaugeModel = "PACE5000")
+        {
+            Stop();
+            Device.Reset();
+            Device.GaugeModel = gaugeModel;
+            var settings = ApplicationSettingsManager.Instance;
+            settings.FirstUse = false;
+            settings.LogFilePath = Directory.CreateDirectory(Path.Combine(Folder, "log")).FullName;
+            settings.DeviceLogFilePath = Directory.CreateDirectory(Path.Combine(Folder, "device-logs")).FullName;
+            settings.DownloadFilePath = Directory.CreateDirectory(Path.Combine(Folder, "downloads")).FullName;
+            settings.UploadedFilePath = Directory.CreateDirectory(Path.Combine(Folder, "uploaded")).FullName;
+            settings.Key = "pcat-stand-in-key";
+            settings.FingerPrint = factory ? FingerPrint.Value : string.Empty;
+            settings.Titania1FirmwareUpdateUrl = WebUrl + "/firmware/titania1";
+            settings.Titania2FirmwareUpdateUrl = WebUrl + "/firmware/titania2";
+            settings.PressureTracUploadUrl = WebUrl + "/upload";
+            settings.DirectoryCustomerLookupUrl = WebUrl + "/DirectoryServices/PortiaCustomerInformationLookup.asmx";
+            settings.DirectoryDeviceRouteCodeLookupUrl = WebUrl + "/DirectoryServices/PortiaMessageRoutes.asmx";
+            settings.Save();
+            if (Program.SensorSchemas == null)
+            {
+                typeof(Program).GetProperty("SensorSchemas").SetValue(null, SensorSchemaCollection.Load());
+            }
+
+            Boxes.Clear();
+            _log.Clear();
+            _watcher = new System.Windows.Forms.Timer { Interval = 100 };
+            _watcher.Tick += (o, a) => AnswerBoxes();
+            _watcher.Start();
+            Form = new MainForm();
+            Form.Show();
+            Until(() => Form.Visible);
+            return Form;
+        }
+
+        /// <summary>Connects the device as the user does: opens the Osprey combo, picks its port, commits.</summary>
+        public void Connect()
+        {
+            var combo = Get<ComboBox>("_ospreyComPort");
+            Raise(combo, "OnClick");
+            combo.SelectedItem = Device.PortName;
+            Raise(combo, "OnSelectionChangeCommitted");
+        }
+
+        /// <summary>A MainForm field by its Designer name, e.g. Get&lt;PictureBox&gt;("_unitSelfTestImage").</summary>
+        public T Get<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, Members).GetValue(Form);
+        }
+
+        /// <summary>
+        /// Clicks a button or menu item by its Designer name, first selecting the tab it sits on as
+        /// the user would; a disabled button does nothing. Returns when the handler returns.
+        /// </summary>
+        public void Click(string name)
+        {
+            var item = Get<object>(name);
+            if (item is ToolStripItem menuItem)
+            {
+                menuItem.PerformClick();
+                return;
+            }
+
+            for (var parent = ((Control)item).Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is TabPage page)
+                {
+                    Get<TabControl>("_tabControl").SelectedTab = page;
+                }
+            }
+
+            ((IButtonControl)item).PerformClick();
+        }
+
+        /// <summary>Pumps messages until the condition holds; fails after the timeout, showing the console.</summary>
+        public void Until(Func<bool> condition, int timeoutMs = 10000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > timeoutMs)
+                {
+                    throw new TimeoutException("Condition not met; console:" + Environment.NewLine + Console);
+                }
+
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>The console text (what ScreenLogger wrote).</summary>
+        public string Console => Get<TextBox>("_consoleTextBox").Text;
+
+        /// <summary>The application log's messages since Start (what PCAT.log receives).</summary>
+        public string Log => string.Join(Environment.NewLine, _log.GetEvents().Select(x => x.RenderedMessage));
+
+        /// <summary>
+        /// Which of Images (TestPassed, TestFailed, Connected, NotConnected) a picture box shows,
+        /// e.g. Assert.Equal("TestPassed", bench.Picture("_unitSelfTestImage")).
+        /// </summary>
+        public string Picture(string name)
+        {
+            var shown = (Bitmap)Get<PictureBox>(name).Image;
+            return new[] { "TestPassed", "TestFailed", "Connected", "NotConnected" }.FirstOrDefault(x => SameImage(shown, (Bitmap)Images.ResourceManager.GetObject(x)));
+        }
+
+        private static bool SameImage(Bitmap a, Bitmap b)
+        {
+            if (a == null || a.Size != b.Size)
+            {
+                return false;
+            }
+
+            for (int x = 0; x < a.Width; x++)
+            {
+                for (int y = 0; y < a.Height; y++)
+                {
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        private void AnswerBoxes()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible && !_handling.Contains(x)).ToList())
+            {
+                _handling.Add(form);
+                var message = form.GetType().GetField("msgbox_text", Members);
+                if (message != null)
+                {
+                    Boxes.Add((string)message.GetValue(form));
+                    var buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Members).GetValue(form);
+                    form.DialogResult = buttons == MessageBoxButtons.OK ? DialogResult.OK : Answer;
+                }
+                else if (OnDialog == null || !OnDialog(form))
+                {
+                    Boxes.Add(form.Text);
+                    form.DialogResult = DialogResult.Cancel;
+                }
+
+                _handling.Remove(form);
+            }
+        }
+
+        private static void Raise(Control control, string method)
+        {
+            control.GetType().GetMethod(method, Members, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Closes the window as the user does (its closing code runs), if it is still open, and
+        /// removes the settings file, so the next test begins as a new install.
+        /// </summary>
+        public void Stop()
+        {
+            if (Form != null && !Form.IsDisposed)
+            {
+                Form.Close();
+                Form.Dispose();
+            }
+
+            _watcher?.Dispose();
+            ScreenLogger.SetScreenTarget(null);
+            File.Delete(PCATApplication.SETTINGS_FILENAME);
+            typeof(ApplicationSettingsManager).GetField("_settings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        public void Dispose()
+        {
+            ((Hierarchy)log4net.LogManager.GetRepository()).Root.RemoveAppender(_log);
+            _web.Kill();
+            _web.Dispose();
+            Device.Dispose();
+        }
+    }
+}
