@@ -19,10 +19,9 @@ using PCAT.UI;
 namespace PCAT.Tests
 {
     /// <summary>
-    /// The bench for job tests: device and gauge stand-ins, the web stand-in, a settings file
-    /// pointing at them, and MainForm on the test thread. Use it as IClassFixture&lt;PcatBench&gt; in
-    /// [Collection("settings file")]; each test calls Start (and Connect), the test class's
-    /// Dispose calls Stop.
+    /// The bench for job tests: the stand-ins, a settings file pointing at them, MainForm on the
+    /// test thread. Use as IClassFixture&lt;PcatBench&gt; in [Collection("settings file")]; each test
+    /// calls Start (and Connect), the test class's Dispose calls Stop.
     /// </summary>
     public sealed class PcatBench : IDisposable
     {
@@ -48,10 +47,10 @@ namespace PCAT.Tests
             BasicConfigurator.Configure(_log);
         }
 
-        /// <summary>The device and gauge stand-ins: Change(state => ...), Bench, GaugeModel, PortName.</summary>
+        /// <summary>The device and gauge stand-ins: Change(state => ...), Bench, PortName, GaugePortName.</summary>
         public DeviceStandIn Device { get; }
 
-        /// <summary>The web stand-in's address, e.g. http://127.0.0.1:PORT; its files are in the run folder.</summary>
+        /// <summary>The web stand-in's address, http://127.0.0.1:PORT; it keeps its files in the run folder.</summary>
         public string WebUrl { get; }
 
         /// <summary>The folder holding the settings' log, device-log, download and upload folders.</summary>
@@ -82,12 +81,13 @@ namespace PCAT.Tests
             Stop();
             Device.Reset();
             Device.GaugeModel = gaugeModel;
+            Func<string, string> folder = name => Directory.CreateDirectory(Path.Combine(Folder, name)).FullName;
             var settings = ApplicationSettingsManager.Instance;
             settings.FirstUse = false;
-            settings.LogFilePath = Directory.CreateDirectory(Path.Combine(Folder, "log")).FullName;
-            settings.DeviceLogFilePath = Directory.CreateDirectory(Path.Combine(Folder, "device-logs")).FullName;
-            settings.DownloadFilePath = Directory.CreateDirectory(Path.Combine(Folder, "downloads")).FullName;
-            settings.UploadedFilePath = Directory.CreateDirectory(Path.Combine(Folder, "uploaded")).FullName;
+            settings.LogFilePath = folder("log");
+            settings.DeviceLogFilePath = folder("device-logs");
+            settings.DownloadFilePath = folder("downloads");
+            settings.UploadedFilePath = folder("uploaded");
             settings.Key = "pcat-stand-in-key";
             settings.FingerPrint = factory ? FingerPrint.Value : string.Empty;
             settings.Titania1FirmwareUpdateUrl = WebUrl + "/firmware/titania1";
@@ -102,6 +102,8 @@ namespace PCAT.Tests
             }
 
             Boxes.Clear();
+            Answer = DialogResult.Yes;
+            OnDialog = null;
             _log.Clear();
             _watcher = new System.Windows.Forms.Timer { Interval = 100 };
             _watcher.Tick += (o, a) => AnswerBoxes();
@@ -116,9 +118,9 @@ namespace PCAT.Tests
         public void Connect()
         {
             var combo = Get<ComboBox>("_ospreyComPort");
-            Raise(combo, "OnClick");
+            typeof(ComboBox).GetMethod("OnClick", Members).Invoke(combo, new object[] { EventArgs.Empty });
             combo.SelectedItem = Device.PortName;
-            Raise(combo, "OnSelectionChangeCommitted");
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Members).Invoke(combo, new object[] { EventArgs.Empty });
         }
 
         /// <summary>A MainForm field by its Designer name, e.g. Get&lt;PictureBox&gt;("_unitSelfTestImage").</summary>
@@ -134,21 +136,10 @@ namespace PCAT.Tests
         public void Click(string name)
         {
             var item = Get<object>(name);
-            if (item is ToolStripItem menuItem)
-            {
-                menuItem.PerformClick();
-                return;
-            }
-
-            for (var parent = ((Control)item).Parent; parent != null; parent = parent.Parent)
-            {
-                if (parent is TabPage page)
-                {
-                    Get<TabControl>("_tabControl").SelectedTab = page;
-                }
-            }
-
-            ((IButtonControl)item).PerformClick();
+            var tabs = Get<TabControl>("_tabControl");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().FirstOrDefault(x => item is Control && x.Contains((Control)item)) ?? tabs.SelectedTab;
+            (item as ToolStripItem)?.PerformClick();
+            (item as IButtonControl)?.PerformClick();
         }
 
         /// <summary>Pumps messages until the condition holds; fails after the timeout, showing the console.</summary>
@@ -179,56 +170,39 @@ namespace PCAT.Tests
         /// </summary>
         public string Picture(string name)
         {
-            var shown = (Bitmap)Get<PictureBox>(name).Image;
-            return new[] { "TestPassed", "TestFailed", "Connected", "NotConnected" }.FirstOrDefault(x => SameImage(shown, (Bitmap)Images.ResourceManager.GetObject(x)));
+            var shown = Bytes(Get<PictureBox>(name).Image);
+            return new[] { "TestPassed", "TestFailed", "Connected", "NotConnected" }.FirstOrDefault(x => Bytes((Image)Images.ResourceManager.GetObject(x)).SequenceEqual(shown));
         }
 
-        private static bool SameImage(Bitmap a, Bitmap b)
+        private static byte[] Bytes(Image image)
         {
-            if (a == null || a.Size != b.Size)
-            {
-                return false;
-            }
-
-            for (int x = 0; x < a.Width; x++)
-            {
-                for (int y = 0; y < a.Height; y++)
-                {
-                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
-                    {
-                        return false;
-                    }
-                }
-            }
-
-            return true;
+            return image == null ? new byte[0] : (byte[])new ImageConverter().ConvertTo(image, typeof(byte[]));
         }
 
         private void AnswerBoxes()
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible && !_handling.Contains(x)).ToList())
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible && _handling.Add(x)).ToList())
             {
-                _handling.Add(form);
-                var message = form.GetType().GetField("msgbox_text", Members);
-                if (message != null)
+                // Answered from the message queue, not in the tick: Mono does not re-enter a
+                // timer's tick, and a handler may bring up boxes of its own.
+                form.BeginInvoke(new Action(() =>
                 {
-                    Boxes.Add((string)message.GetValue(form));
-                    var buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Members).GetValue(form);
-                    form.DialogResult = buttons == MessageBoxButtons.OK ? DialogResult.OK : Answer;
-                }
-                else if (OnDialog == null || !OnDialog(form))
-                {
-                    Boxes.Add(form.Text);
-                    form.DialogResult = DialogResult.Cancel;
-                }
+                    var message = form.GetType().GetField("msgbox_text", Members);
+                    if (message != null)
+                    {
+                        Boxes.Add((string)message.GetValue(form));
+                        var buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Members).GetValue(form);
+                        form.DialogResult = buttons == MessageBoxButtons.OK ? DialogResult.OK : Answer;
+                    }
+                    else if (OnDialog == null || !OnDialog(form))
+                    {
+                        Boxes.Add(form.Text);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
 
-                _handling.Remove(form);
+                    _handling.Remove(form);
+                }));
             }
-        }
-
-        private static void Raise(Control control, string method)
-        {
-            control.GetType().GetMethod(method, Members, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         /// <summary>

@@ -42,6 +42,8 @@ namespace PCAT.Tests
 
         public string PortName => Path.Combine(_runFolder, "device");
 
+        public string GaugePortName => Path.Combine(_runFolder, "gauge");
+
         internal string StubsFolder => Path.GetDirectoryName(Path.GetDirectoryName(_start));
 
         /// <summary>
