@@ -60,11 +60,14 @@ namespace PCAT.Tests
                     return;
                 }
 
-                using (var gauge = Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(_runFolder, "gauge.pid")).Trim())))
+                // The killed stand-in may linger unreaped: its pid file goes, so start makes a new one.
+                var pidFile = Path.Combine(_runFolder, "gauge.pid");
+                using (var gauge = Process.GetProcessById(int.Parse(File.ReadAllText(pidFile).Trim())))
                 {
                     gauge.Kill();
-                    gauge.WaitForExit();
                 }
+
+                File.Delete(pidFile);
 
                 _gaugeModel = value;
                 Run("start");
