@@ -37,44 +37,41 @@ namespace PCAT.Tests
             Device = new DeviceStandIn(run);
             File.WriteAllText(Path.Combine(run, "titania1.version"), "1.20");
             File.WriteAllText(Path.Combine(run, "titania2.version"), "1.23");
-            _web = Process.Start(new ProcessStartInfo("python3", string.Format("-u \"{0}\" 0 \"{1}\"", Path.Combine(Device.StubsFolder, "http", "server.py"), run))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            var server = string.Format("-u \"{0}\" 0 \"{1}\"", Path.Combine(Device.StubsFolder, "http", "server.py"), run);
+            _web = Process.Start(new ProcessStartInfo("python3", server) { UseShellExecute = false, RedirectStandardOutput = true });
             WebUrl = _web.StandardOutput.ReadLine().TrimEnd('/');
             Folder = Path.Combine(run, "files");
             BasicConfigurator.Configure(_log);
         }
 
-        /// <summary>The device and gauge stand-ins: Change(state => ...), Bench, PortName, GaugePortName.</summary>
+        /// <summary>The device and gauge stand-ins (state: Device.Change(s => s["mca"] = false)).</summary>
         public DeviceStandIn Device { get; }
 
-        /// <summary>The web stand-in's address, http://127.0.0.1:PORT; it keeps its files in the run folder.</summary>
+        /// <summary>The web stand-in's address, http://127.0.0.1:PORT.</summary>
         public string WebUrl { get; }
 
-        /// <summary>The folder holding the settings' log, device-log, download and upload folders.</summary>
+        /// <summary>Holds the settings' log, device-log, download and upload folders.</summary>
         public string Folder { get; }
 
         /// <summary>The running main window (null before Start).</summary>
         public MainForm Form { get; private set; }
 
-        /// <summary>Text of each modal box shown since Start: a message box's message, another form's title.</summary>
+        /// <summary>Each modal box since Start: a message box's text, another form's title.</summary>
         public List<string> Boxes { get; } = new List<string>();
 
-        /// <summary>The button pressed on Yes/No (OK/Cancel) message boxes; OK boxes get OK.</summary>
+        /// <summary>The answer to Yes/No (OK/Cancel) message boxes; OK boxes get OK.</summary>
         public DialogResult Answer { get; set; } = DialogResult.Yes;
 
         /// <summary>
-        /// Handles modal forms other than message boxes (SettingsDialog, InputDialog ...): called on
-        /// every tick while such a form is open; return false to have it recorded and closed.
+        /// Handles other modal forms (SettingsDialog, InputDialog ...) while they are open; false
+        /// has the form recorded and closed.
         /// </summary>
         public Func<Form, bool> OnDialog { get; set; }
 
         /// <summary>
-        /// Writes a fresh settings file (first use done, existing folders, web addresses at the
-        /// stand-in; factory: this machine's fingerprint stored, as the unlock step does), resets the
-        /// device stand-in, sets the gauge model and shows MainForm with modal boxes answered.
+        /// Resets the device stand-in, sets the gauge model, writes a settings file (first use done,
+        /// folders made, addresses at the stand-in; factory: this machine's fingerprint stored, as the
+        /// unlock step does), shows MainForm; modal boxes are answered from here on.
         /// </summary>
         public MainForm Start(bool factory = false, string gaugeModel = "PACE5000")
         {
@@ -206,8 +203,7 @@ namespace PCAT.Tests
         }
 
         /// <summary>
-        /// Closes the window as the user does (its closing code runs), if it is still open, and
-        /// removes the settings file, so the next test begins as a new install.
+        /// Closes the window as the user does, if still open, and removes the settings file.
         /// </summary>
         public void Stop()
         {
