@@ -4,8 +4,10 @@ serial port, for PCAT's gauge jobs. Reads commands from stdin and answers on std
 a pty with socat); lines end in CR. Set commands get no reply, as on the real instrument.
 
 It keeps one bench pressure in mbar, the pressure the gauge's modules and the device's sensors
-see. A set-point (:SOURn:PRES) is approached while the module's output is on: each read of that
-module halves the distance. The bench pressure is written to PCAT_BENCH_FILE whenever it changes.
+see, in PCAT_BENCH_FILE: read before each command (so that writing the file is pumping the bench by
+hand) and written whenever it changes. A set-point (:SOURn:PRES) is approached while the module's
+output is on: each read of that module halves the distance. An auto-zero (TARE) takes the module's
+reading at that moment as its zero.
 
 Environment:
   PCAT_GAUGE_MODEL    model named in the *IDN? reply (default PACE5000)
@@ -35,8 +37,17 @@ class Gauge:
         self.output = {n: False for n in range(1, count + 1)}
         self.setpoint = {}
         self.tare_busy = {}
+        self.zero = {n: 0.0 for n in range(1, count + 1)}
         self.selected_range = '"%.1f barg"' % RANGES[0]
+        self.read_bench()
         self.write_bench()
+
+    def read_bench(self):
+        try:
+            with open(BENCH_FILE) as f:
+                self.bench = float(f.read().strip() or 0)
+        except (TypeError, OSError, ValueError):
+            pass
 
     def write_bench(self):
         if BENCH_FILE:
@@ -54,17 +65,18 @@ class Gauge:
 
     def read(self, n):
         """Moves the bench towards the set-point of a module whose output is on, then reads it
-        in that module's unit."""
+        in that module's unit, less its zero."""
         target = self.setpoint.get(n)
         if self.output.get(n) and target is not None and self.bench != target:
             self.bench += (target - self.bench) / 2
             if abs(target - self.bench) < 0.01:
                 self.bench = target
             self.write_bench()
-        return "%.4f" % (self.bench / UNITS[self.unit[n]])
+        return "%.4f" % ((self.bench - self.zero[n]) / UNITS[self.unit[n]])
 
     def answer(self, line):
         """The reply to one command line, or None."""
+        self.read_bench()
         m = re.fullmatch(r"\*IDN\?", line, re.I)
         if m:
             return "STAND-IN,%s,0000001,1.00" % MODEL
@@ -83,8 +95,7 @@ class Gauge:
                 for k in (self.unit if PACE1000 else [n]):
                     self.unit[k] = m.group(2).upper()
             return None
-        # the unit query, also in its short form *nO13 (the host may send a literal "\r\n" after it)
-        m = re.fullmatch(r":UNIT(\d*):PRES\?", line, re.I) or re.match(r"\*(\d+)O13", line, re.I)
+        m = re.fullmatch(r":UNIT(\d*):PRES\?", line, re.I)
         if m:
             n = self.module(m.group(1))
             return ":UNIT%s:PRES %s" % (m.group(1), self.unit[n]) if n else None
@@ -110,13 +121,14 @@ class Gauge:
             n = int(m.group(1))
             value = float(m.group(2).replace(",", ".")) * UNITS[self.unit[n]]
             # a set-point beyond the module's range drives it only to the end of its range
-            self.setpoint[n] = min(max(value, -1000.0), RANGES[n - 1] * 1000)
+            self.setpoint[n] = min(max(value, -1000.0), RANGES[n - 1] * 1000) + self.zero[n]
             return None
         m = re.fullmatch(r":CAL(\d*):PRES:ZERO:AUTO( 1|\?)", line, re.I)
         if m and self.module(m.group(1)):
             n = self.module(m.group(1))
             if m.group(2) == " 1":
                 self.tare_busy[n] = TARE_BUSY_READS
+                self.zero[n] = self.bench
                 return None
             busy = self.tare_busy.get(n, 0)
             self.tare_busy[n] = max(busy - 1, 0)
