@@ -99,6 +99,11 @@ class Gauge:
         if m:
             n = self.module(m.group(1))
             return ":UNIT%s:PRES %s" % (m.group(1), self.unit[n]) if n else None
+        # the short unit query *nO13 (the host sends a literal "\r\n" after it), answered "@pn UNIT"
+        m = re.match(r"\*(\d+)O13", line, re.I)
+        if m:
+            n = self.module(m.group(1))
+            return "@p%s %s" % (m.group(1), self.unit[n]) if n else None
         m = re.fullmatch(r":SENS(\d*)\?", line, re.I)
         if m:
             n = self.module(m.group(1))

@@ -218,20 +218,20 @@ namespace PCAT.PressureGauge
         /// <returns></returns>
         public static UnitOfMeasurementId GetCurrentPaceModuleUnit(SerialPort port, PressureGaugeModel model, int selectedModule)
         {
-            // The reply is the module address, a space, then the unit, so ":UNIT1:PRES PSI" gives
-            // "psi" and Psi. A reply without a space, or with an unlisted unit, gives Unknown. The
-            // port is closed in finally even if it was open on entry.
+            // The reply is the module address, a space, then the unit, so "@p1 PSI" gives "psi"
+            // and Psi. A reply without a space, or with an unlisted unit, gives Unknown. The port
+            // is closed in finally even if it was open on entry.
             try
             {
                 if (!port.IsOpen)
                     port.Open();
 
                 //Query units of the selected module.
-                //Returns ':UNIT1:PRES PSI' as a response
+                //Returns '@p1 PSI' as a response
 
                 string unitOfMeasurementCommand = "";
 
-                unitOfMeasurementCommand = string.Format(PaceCommands.Commands[model][CommandId.GetUnitOfMeasurementF], selectedModule);
+                unitOfMeasurementCommand = new Helper().GetCommand(Commands_PACE.PACE6000_Get_Units, selectedModule);
 
                 port.WriteLine(unitOfMeasurementCommand);
 
