@@ -707,7 +707,7 @@ namespace PCAT
 
                     ScreenLogger.WriteLine(errorMessage);
 
-                    ScreenLogger.WriteLine(errorMessage, "Warning! Device Has Not Been Configured", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(errorMessage, "Warning! Device Has Not Been Configured", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     ScreenLogger.NewLine();
                 }
 

@@ -218,8 +218,11 @@ namespace PCAT {
         private bool HttpTestUploadURI(string url) {
             try {
                 var httpWebRequest = WebRequest.Create(url) as HttpWebRequest;
-                var response = httpWebRequest.GetResponse();
-                return true;
+                // Closing the response frees its connection; a test response left open holds one
+                // of the two a host gets, so the second upload's POST would wait for ever.
+                using (var response = httpWebRequest.GetResponse()) {
+                    return true;
+                }
 
             } catch (Exception ex) {
                 throw ex;
