@@ -19,10 +19,9 @@ using PCAT.UI;
 namespace PCAT.Tests
 {
     /// <summary>
-    /// The bench for job tests: device and gauge stand-ins, the web stand-in, a settings file
-    /// pointing at them, and MainForm on the test thread. Use it as IClassFixture&lt;PcatBench&gt; in
-    /// [Collection("settings file")]; each test calls Start (and Connect), the test class's
-    /// Dispose calls Stop.
+    /// The bench for job tests: the stand-ins, a settings file pointing at them, MainForm on the
+    /// test thread. Use as IClassFixture&lt;PcatBench&gt; in [Collection("settings file")]; each test
+    /// calls Start (and Connect), the test class's Dispose calls Stop.
     /// </summary>
     public sealed class PcatBench : IDisposable
     {
@@ -38,56 +37,54 @@ namespace PCAT.Tests
             Device = new DeviceStandIn(run);
             File.WriteAllText(Path.Combine(run, "titania1.version"), "1.20");
             File.WriteAllText(Path.Combine(run, "titania2.version"), "1.23");
-            _web = Process.Start(new ProcessStartInfo("python3", string.Format("-u \"{0}\" 0 \"{1}\"", Path.Combine(Device.StubsFolder, "http", "server.py"), run))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            var server = string.Format("-u \"{0}\" 0 \"{1}\"", Path.Combine(Device.StubsFolder, "http", "server.py"), run);
+            _web = Process.Start(new ProcessStartInfo("python3", server) { UseShellExecute = false, RedirectStandardOutput = true });
             WebUrl = _web.StandardOutput.ReadLine().TrimEnd('/');
             Folder = Path.Combine(run, "files");
             BasicConfigurator.Configure(_log);
         }
 
-        /// <summary>The device and gauge stand-ins: Change(state => ...), Bench, GaugeModel, PortName.</summary>
+        /// <summary>The device and gauge stand-ins (state: Device.Change(s => s["mca"] = false)).</summary>
         public DeviceStandIn Device { get; }
 
-        /// <summary>The web stand-in's address, e.g. http://127.0.0.1:PORT; its files are in the run folder.</summary>
+        /// <summary>The web stand-in's address, http://127.0.0.1:PORT.</summary>
         public string WebUrl { get; }
 
-        /// <summary>The folder holding the settings' log, device-log, download and upload folders.</summary>
+        /// <summary>Holds the settings' log, device-log, download and upload folders.</summary>
         public string Folder { get; }
 
         /// <summary>The running main window (null before Start).</summary>
         public MainForm Form { get; private set; }
 
-        /// <summary>Text of each modal box shown since Start: a message box's message, another form's title.</summary>
+        /// <summary>Each modal box since Start: a message box's text, another form's title.</summary>
         public List<string> Boxes { get; } = new List<string>();
 
-        /// <summary>The button pressed on Yes/No (OK/Cancel) message boxes; OK boxes get OK.</summary>
+        /// <summary>The answer to Yes/No (OK/Cancel) message boxes; OK boxes get OK.</summary>
         public DialogResult Answer { get; set; } = DialogResult.Yes;
 
         /// <summary>
-        /// Handles modal forms other than message boxes (SettingsDialog, InputDialog ...): called on
-        /// every tick while such a form is open; return false to have it recorded and closed.
+        /// Handles other modal forms (SettingsDialog, InputDialog ...) while they are open; false
+        /// has the form recorded and closed.
         /// </summary>
         public Func<Form, bool> OnDialog { get; set; }
 
         /// <summary>
-        /// Writes a fresh settings file (first use done, existing folders, web addresses at the
-        /// stand-in; factory: this machine's fingerprint stored, as the unlock step does), resets the
-        /// device stand-in, sets the gauge model and shows MainForm with modal boxes answered.
+        /// Resets the device stand-in, sets the gauge model, writes a settings file (first use done,
+        /// folders made, addresses at the stand-in; factory: this machine's fingerprint stored, as the
+        /// unlock step does), shows MainForm; modal boxes are answered from here on.
         /// </summary>
         public MainForm Start(bool factory = false, string gaugeModel = "PACE5000")
         {
             Stop();
             Device.Reset();
             Device.GaugeModel = gaugeModel;
+            Func<string, string> folder = name => Directory.CreateDirectory(Path.Combine(Folder, name)).FullName;
             var settings = ApplicationSettingsManager.Instance;
             settings.FirstUse = false;
-            settings.LogFilePath = Directory.CreateDirectory(Path.Combine(Folder, "log")).FullName;
-            settings.DeviceLogFilePath = Directory.CreateDirectory(Path.Combine(Folder, "device-logs")).FullName;
-            settings.DownloadFilePath = Directory.CreateDirectory(Path.Combine(Folder, "downloads")).FullName;
-            settings.UploadedFilePath = Directory.CreateDirectory(Path.Combine(Folder, "uploaded")).FullName;
+            settings.LogFilePath = folder("log");
+            settings.DeviceLogFilePath = folder("device-logs");
+            settings.DownloadFilePath = folder("downloads");
+            settings.UploadedFilePath = folder("uploaded");
             settings.Key = "pcat-stand-in-key";
             settings.FingerPrint = factory ? FingerPrint.Value : string.Empty;
             settings.Titania1FirmwareUpdateUrl = WebUrl + "/firmware/titania1";
@@ -102,6 +99,8 @@ namespace PCAT.Tests
             }
 
             Boxes.Clear();
+            Answer = DialogResult.Yes;
+            OnDialog = null;
             _log.Clear();
             _watcher = new System.Windows.Forms.Timer { Interval = 100 };
             _watcher.Tick += (o, a) => AnswerBoxes();
@@ -116,9 +115,9 @@ namespace PCAT.Tests
         public void Connect()
         {
             var combo = Get<ComboBox>("_ospreyComPort");
-            Raise(combo, "OnClick");
+            typeof(ComboBox).GetMethod("OnClick", Members).Invoke(combo, new object[] { EventArgs.Empty });
             combo.SelectedItem = Device.PortName;
-            Raise(combo, "OnSelectionChangeCommitted");
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Members).Invoke(combo, new object[] { EventArgs.Empty });
         }
 
         /// <summary>A MainForm field by its Designer name, e.g. Get&lt;PictureBox&gt;("_unitSelfTestImage").</summary>
@@ -134,21 +133,10 @@ namespace PCAT.Tests
         public void Click(string name)
         {
             var item = Get<object>(name);
-            if (item is ToolStripItem menuItem)
-            {
-                menuItem.PerformClick();
-                return;
-            }
-
-            for (var parent = ((Control)item).Parent; parent != null; parent = parent.Parent)
-            {
-                if (parent is TabPage page)
-                {
-                    Get<TabControl>("_tabControl").SelectedTab = page;
-                }
-            }
-
-            ((IButtonControl)item).PerformClick();
+            var tabs = Get<TabControl>("_tabControl");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().FirstOrDefault(x => item is Control && x.Contains((Control)item)) ?? tabs.SelectedTab;
+            (item as ToolStripItem)?.PerformClick();
+            (item as IButtonControl)?.PerformClick();
         }
 
         /// <summary>Pumps messages until the condition holds; fails after the timeout, showing the console.</summary>
@@ -179,61 +167,43 @@ namespace PCAT.Tests
         /// </summary>
         public string Picture(string name)
         {
-            var shown = (Bitmap)Get<PictureBox>(name).Image;
-            return new[] { "TestPassed", "TestFailed", "Connected", "NotConnected" }.FirstOrDefault(x => SameImage(shown, (Bitmap)Images.ResourceManager.GetObject(x)));
+            var shown = Bytes(Get<PictureBox>(name).Image);
+            return new[] { "TestPassed", "TestFailed", "Connected", "NotConnected" }.FirstOrDefault(x => Bytes((Image)Images.ResourceManager.GetObject(x)).SequenceEqual(shown));
         }
 
-        private static bool SameImage(Bitmap a, Bitmap b)
+        private static byte[] Bytes(Image image)
         {
-            if (a == null || a.Size != b.Size)
-            {
-                return false;
-            }
-
-            for (int x = 0; x < a.Width; x++)
-            {
-                for (int y = 0; y < a.Height; y++)
-                {
-                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
-                    {
-                        return false;
-                    }
-                }
-            }
-
-            return true;
+            return image == null ? new byte[0] : (byte[])new ImageConverter().ConvertTo(image, typeof(byte[]));
         }
 
         private void AnswerBoxes()
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible && !_handling.Contains(x)).ToList())
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible && _handling.Add(x)).ToList())
             {
-                _handling.Add(form);
-                var message = form.GetType().GetField("msgbox_text", Members);
-                if (message != null)
+                // Answered from the message queue, not in the tick: Mono does not re-enter a
+                // timer's tick, and a handler may bring up boxes of its own.
+                form.BeginInvoke(new Action(() =>
                 {
-                    Boxes.Add((string)message.GetValue(form));
-                    var buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Members).GetValue(form);
-                    form.DialogResult = buttons == MessageBoxButtons.OK ? DialogResult.OK : Answer;
-                }
-                else if (OnDialog == null || !OnDialog(form))
-                {
-                    Boxes.Add(form.Text);
-                    form.DialogResult = DialogResult.Cancel;
-                }
+                    var message = form.GetType().GetField("msgbox_text", Members);
+                    if (message != null)
+                    {
+                        Boxes.Add((string)message.GetValue(form));
+                        var buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Members).GetValue(form);
+                        form.DialogResult = buttons == MessageBoxButtons.OK ? DialogResult.OK : Answer;
+                    }
+                    else if (OnDialog == null || !OnDialog(form))
+                    {
+                        Boxes.Add(form.Text);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
 
-                _handling.Remove(form);
+                    _handling.Remove(form);
+                }));
             }
         }
 
-        private static void Raise(Control control, string method)
-        {
-            control.GetType().GetMethod(method, Members, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         /// <summary>
-        /// Closes the window as the user does (its closing code runs), if it is still open, and
-        /// removes the settings file, so the next test begins as a new install.
+        /// Closes the window as the user does, if still open, and removes the settings file.
         /// </summary>
         public void Stop()
         {
