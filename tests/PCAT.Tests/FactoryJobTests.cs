@@ -118,27 +118,37 @@ namespace PCAT.Tests
         }
 
         [Fact]
-        public void OrientationCalibrationZeroesA100MbarSensor()
+        public void OrientationCalibrationZeroes100MbarSensorsFromEachTab()
         {
-            Connect(state => state["channels"]["1"] = state["channels"]["2"].DeepClone());
+            ConnectMca(state => state["channels"]["1"] = state["channels"]["2"].DeepClone());
             _bench.Device.Bench = 0.5;
 
             var console = Run("_unitOrientationCalButton", "Orientation calibration");
+            console += Run("_finalOrientationCalButton", "Orientation calibration");
+            console += Run("_mcaOrientationCalButton", "Orientation calibration");
 
             Assert.Contains("Sending: ORIENTATION_CAL,CH=1", console);
-            Assert.Contains("Orientation calibration passed", console);
-            Assert.Equal("TestPassed", _bench.Picture("_unitOrientationCalImage"));
+            Assert.Contains("Sending: ORIENTATION_CAL,CH=2", console);
+            Assert.DoesNotContain("failed", console);
+            foreach (var picture in new[] { "_unitOrientationCalImage", "_finalOrientationCalImage", "_returnsOrientationCalImage", "_mcaOrientationCalImage" })
+            {
+                Assert.Equal("TestPassed", _bench.Picture(picture));
+            }
+
             Assert.Equal(200, (int)State["channels"]["1"]["tare"]);
+            Assert.Equal(200, (int)State["channels"]["2"]["tare"]);
         }
 
         [Fact]
         public void OrientationCalibrationIsRefusedForOtherSensorsAndOutOfFactoryMode()
         {
-            Connect();
+            ConnectMca();
+            _bench.Get<ComboBox>("_mcaSensorComboBox").SelectedIndex = 1;
 
             Run("_unitOrientationCalButton", string.Empty);
+            Run("_mcaOrientationCalButton", string.Empty);
 
-            Assert.Equal(new[] { "This operation is only required for 100 mbar sensors" }, _bench.Boxes);
+            Assert.Equal(new[] { "This operation is only required for 100 mbar sensors", "This is only valid for 100mbar sensors" }, _bench.Boxes);
             _bench.Device.Change(state => state["factory_mode"] = false);
 
             var console = Run("_unitOrientationCalButton", "factory mode");
@@ -297,19 +307,18 @@ namespace PCAT.Tests
         }
 
         [Fact]
-        public void LocaleChosenOnTheFinalTabIsSetOnTheUnitAndShownOnTheReturnsTab()
+        public void LocaleChosenOnEitherTabIsSetOnTheUnitAndShownOnTheOther()
         {
             Connect();
-            var combo = _bench.Get<ComboBox>("_finalLocalComboBox");
-            combo.SelectedItem = "USA";
-            int from = _bench.Console.Length;
+            var final = _bench.Get<ComboBox>("_finalLocalComboBox");
+            var returns = _bench.Get<ComboBox>("_returnsLocaleComboBox");
 
-            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
-
-            Assert.Contains("Sending: COUNTRY=USA", _bench.Console.Substring(from));
-            Assert.Contains("Device's locale successfully set to USA", _bench.Console);
-            Assert.Equal("USA", _bench.Get<ComboBox>("_returnsLocaleComboBox").SelectedItem);
+            Assert.Contains("Sending: COUNTRY=USA", Choose(final, "USA"));
+            Assert.Equal("USA", returns.SelectedItem);
             Assert.Equal("USA", (string)State["locale"]);
+            Assert.Contains("Device's locale successfully set to EU", Choose(returns, "EU"));
+            Assert.Equal("EU", final.SelectedItem);
+            Assert.Equal("EU", (string)State["locale"]);
         }
 
         #endregion
@@ -395,6 +404,15 @@ namespace PCAT.Tests
             int from = _bench.Console.Length;
             _bench.Click(button);
             _bench.Until(() => _bench.Console.Substring(from).Contains(end) && _bench.Get<TabControl>("_tabControl").SelectedTab.Enabled, timeoutMs);
+            return _bench.Console.Substring(from);
+        }
+
+        /// <summary>Chooses an item of a combo as the user does; returns what the job wrote on the console.</summary>
+        private string Choose(ComboBox combo, string item)
+        {
+            int from = _bench.Console.Length;
+            combo.SelectedItem = item;
+            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
             return _bench.Console.Substring(from);
         }
 
