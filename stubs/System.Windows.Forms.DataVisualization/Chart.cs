@@ -4,7 +4,6 @@
 // keeps its areas, legends and series with their points, and draws nothing.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using System.Linq;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
@@ -33,8 +32,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     /// <summary>The series of a chart; Add(name) creates and adds one.</summary>
     public class SeriesCollection : Collection<Series>
     {
-        public Series this[string name] => this.First(s => s.Name == name);
-
         public Series Add(string name)
         {
             Series series = new Series { Name = name };
