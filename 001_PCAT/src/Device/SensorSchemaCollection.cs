@@ -58,15 +58,11 @@ namespace PCAT.Device
         }
 
         /// <summary>
-        /// Reads the schema table; throws when the file is missing or unreadable.
+        /// Reads the schema table beside the program; throws when the file is missing or unreadable.
         /// </summary>
-        /// <param name="path">The file to read; empty means the file beside the program</param>
-        public static SensorSchemaCollection Load(string path = "")
+        public static SensorSchemaCollection Load()
         {
-            if (string.IsNullOrEmpty(path))
-            {
-                path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, FILENAME);
-            }
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, FILENAME);
 
             return JsonConvert.DeserializeObject<SensorSchemaCollection>(File.ReadAllText(path));
         }
