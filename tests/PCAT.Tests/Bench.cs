@@ -112,12 +112,31 @@ namespace PCAT.Tests
         }
 
         /// <summary>Connects the device as the user does: opens the Osprey combo, picks its port, commits.</summary>
-        public void Connect()
+        public void Connect() => Connect("_ospreyComPort", Device.PortName);
+
+        /// <summary>Connects the gauge the same way, from the gauge combo.</summary>
+        public void ConnectGauge() => Connect("_gaugeComPort", Device.GaugePortName);
+
+        private void Connect(string comboName, string port)
         {
-            var combo = Get<ComboBox>("_ospreyComPort");
-            typeof(ComboBox).GetMethod("OnClick", Members).Invoke(combo, new object[] { EventArgs.Empty });
-            combo.SelectedItem = Device.PortName;
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Members).Invoke(combo, new object[] { EventArgs.Empty });
+            var combo = Get<ComboBox>(comboName);
+            Raise(combo, "OnClick", EventArgs.Empty);
+            Choose(combo, port);
+        }
+
+        /// <summary>Chooses an item of a combo as the user does; returns what the job wrote on the console.</summary>
+        public string Choose(ComboBox combo, object item)
+        {
+            int from = Console.Length;
+            combo.SelectedItem = item;
+            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
+            return Console.Substring(from);
+        }
+
+        /// <summary>Calls a control's On... method (e.g. "OnKeyDown"), as the user's action does.</summary>
+        public static void Raise(Control control, string method, EventArgs args)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
         }
 
         /// <summary>A MainForm field by its Designer name, e.g. Get&lt;PictureBox&gt;("_unitSelfTestImage").</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -313,10 +312,10 @@ namespace PCAT.Tests
             var final = _bench.Get<ComboBox>("_finalLocalComboBox");
             var returns = _bench.Get<ComboBox>("_returnsLocaleComboBox");
 
-            Assert.Contains("Sending: COUNTRY=USA", Choose(final, "USA"));
+            Assert.Contains("Sending: COUNTRY=USA", _bench.Choose(final, "USA"));
             Assert.Equal("USA", returns.SelectedItem);
             Assert.Equal("USA", (string)State["locale"]);
-            Assert.Contains("Device's locale successfully set to EU", Choose(returns, "EU"));
+            Assert.Contains("Device's locale successfully set to EU", _bench.Choose(returns, "EU"));
             Assert.Equal("EU", final.SelectedItem);
             Assert.Equal("EU", (string)State["locale"]);
         }
@@ -357,13 +356,13 @@ namespace PCAT.Tests
             box.Text = "BATTERY";
             int from = _bench.Console.Length;
 
-            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            PcatBench.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             _bench.Until(() => _bench.Console.Substring(from).Contains("Received: CSS,FE9,2312345,17,BATTERY_MV=3420"));
 
             Assert.Contains("Sending: BATTERY", _bench.Console.Substring(from));
             box.Text = string.Empty;
             from = _bench.Console.Length;
-            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            PcatBench.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Assert.Contains("Trying to send an empty command", _bench.Log);
             Assert.Equal(string.Empty, _bench.Console.Substring(from));
         }
@@ -405,20 +404,6 @@ namespace PCAT.Tests
             _bench.Click(button);
             _bench.Until(() => _bench.Console.Substring(from).Contains(end) && _bench.Get<TabControl>("_tabControl").SelectedTab.Enabled, timeoutMs);
             return _bench.Console.Substring(from);
-        }
-
-        /// <summary>Chooses an item of a combo as the user does; returns what the job wrote on the console.</summary>
-        private string Choose(ComboBox combo, string item)
-        {
-            int from = _bench.Console.Length;
-            combo.SelectedItem = item;
-            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
-            return _bench.Console.Substring(from);
-        }
-
-        private static void Raise(Control control, string method, EventArgs args)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
         }
 
         #endregion

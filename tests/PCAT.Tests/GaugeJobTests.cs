@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using PCAT.Core;
@@ -41,20 +40,6 @@ namespace PCAT.Tests
 
         private static GaugeModule Module(int number, double range) => new GaugeModule { Number = number, Range = range };
 
-        /// <summary>Connects the gauge as the user does: opens the gauge combo, picks its port, commits.</summary>
-        private void ConnectGauge()
-        {
-            var combo = _bench.Get<ComboBox>("_gaugeComPort");
-            Raise(combo, "OnClick");
-            combo.SelectedItem = Path.Combine(RunFolder, "gauge");
-            Raise(combo, "OnSelectionChangeCommitted");
-        }
-
-        private static void Raise(Control control, string method)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         /// <summary>A port on the gauge stand-in set up as MainForm sets up its gauge port (closed).</summary>
         private SerialPort GaugePort()
         {
@@ -76,7 +61,7 @@ namespace PCAT.Tests
             _bench.Start();
             _bench.Connect();
 
-            ConnectGauge();
+            _bench.ConnectGauge();
 
             Assert.Equal("Pace5000", _bench.Get<TextBox>("_gaugeModelTextBox").Text);
             Assert.Equal("Connected", _bench.Picture("_gaugeConnectionImage"));
@@ -93,12 +78,11 @@ namespace PCAT.Tests
         public void ChangingTheUnitOfMeasurementRelabelsSavesItAndSetsTheGauge()
         {
             _bench.Start();
-            ConnectGauge();
+            _bench.ConnectGauge();
             _bench.Get<TextBox>("_ospreyHighCalPressureTextBox").Text = "3.5";
 
             var combo = _bench.Get<ComboBox>("_pcatUnitOfMeasurement");
-            combo.SelectedItem = combo.Items.Cast<SupportedUnitOfMeasurement>().Single(x => x.Id == UnitOfMeasurementId.Psi);
-            Raise(combo, "OnSelectionChangeCommitted");
+            _bench.Choose(combo, combo.Items.Cast<SupportedUnitOfMeasurement>().Single(x => x.Id == UnitOfMeasurementId.Psi));
 
             Assert.Equal("psi", _bench.Get<Label>("_ospreyHighPressureUnitLabel").Text);
             Assert.Equal("psi", _bench.Get<Label>("_finalHighCalUnit").Text);
@@ -114,7 +98,7 @@ namespace PCAT.Tests
         {
             _bench.Start();
             _bench.Connect();
-            ConnectGauge();
+            _bench.ConnectGauge();
             _bench.Device.Bench = 3000;
 
             _bench.Click("_ospreyCalHighButton");
@@ -133,7 +117,7 @@ namespace PCAT.Tests
         {
             _bench.Start(factory: true);
             _bench.Connect();
-            ConnectGauge();
+            _bench.ConnectGauge();
             _bench.Device.Bench = 1500;
 
             _bench.Click("_finalTestReadButton");
@@ -159,7 +143,7 @@ namespace PCAT.Tests
         {
             _bench.Start(factory: true);
             _bench.Connect();
-            ConnectGauge();
+            _bench.ConnectGauge();
             ApplicationSettingsManager.Instance.PressureGaugeStabalisationDuration = 300;
             _bench.Get<ComboBox>("_gaugeModulesComboBox").SelectedIndex = 1;
 
@@ -176,7 +160,7 @@ namespace PCAT.Tests
         public void ZeroOutputPressureVentsEveryModule()
         {
             _bench.Start();
-            ConnectGauge();
+            _bench.ConnectGauge();
             ApplicationSettingsManager.Instance.PressureGaugeStabalisationDuration = 300;
             _bench.Device.Bench = 1500;
 
@@ -192,7 +176,7 @@ namespace PCAT.Tests
         public void TareModulesZeroesEveryModule()
         {
             _bench.Start();
-            ConnectGauge();
+            _bench.ConnectGauge();
 
             _bench.Click("_pressureGaugeTareModules");
 
@@ -222,7 +206,7 @@ namespace PCAT.Tests
         {
             _bench.Start(gaugeModel: "DPI620");
 
-            ConnectGauge();
+            _bench.ConnectGauge();
 
             Assert.Equal("Pressure gauge is not responding on selected port", Assert.Single(_bench.Boxes));
             Assert.Equal("NotConnected", _bench.Picture("_gaugeConnectionImage"));
