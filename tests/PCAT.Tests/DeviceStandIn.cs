@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Text;
@@ -77,11 +78,13 @@ namespace PCAT.Tests
         public string StateFile => Path.Combine(_runFolder, "device-state.json");
 
         /// <summary>
-        /// The bench pressure, in mbar, that the device's channels are exposed to.
+        /// The bench pressure, in mbar, that the device's channels are exposed to (the gauge
+        /// stand-in writes it as it approaches a set-point).
         /// </summary>
         public double Bench
         {
-            set { File.WriteAllText(Path.Combine(_runFolder, "bench"), value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+            get { return double.Parse(File.ReadAllText(Path.Combine(_runFolder, "bench")), CultureInfo.InvariantCulture); }
+            set { File.WriteAllText(Path.Combine(_runFolder, "bench"), value.ToString(CultureInfo.InvariantCulture)); }
         }
 
         /// <summary>

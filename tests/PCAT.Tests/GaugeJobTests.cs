@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -33,17 +32,12 @@ namespace PCAT.Tests
             _bench.Stop();
         }
 
-        private string RunFolder => Path.GetDirectoryName(_bench.Device.PortName);
-
-        /// <summary>The bench pressure in mbar, as the gauge stand-in last wrote it.</summary>
-        private double Bench => double.Parse(File.ReadAllText(Path.Combine(RunFolder, "bench")), CultureInfo.InvariantCulture);
-
         private static GaugeModule Module(int number, double range) => new GaugeModule { Number = number, Range = range };
 
         /// <summary>A port on the gauge stand-in set up as MainForm sets up its gauge port (closed).</summary>
         private SerialPort GaugePort()
         {
-            return new SerialPort(Path.Combine(RunFolder, "gauge"), 115200, Parity.None, 8, StopBits.One) { NewLine = "\r", DtrEnable = true, ReadTimeout = 2000, WriteTimeout = 1000 };
+            return new SerialPort(_bench.Device.GaugePortName, 115200, Parity.None, 8, StopBits.One) { NewLine = "\r", DtrEnable = true, ReadTimeout = 2000, WriteTimeout = 1000 };
         }
 
         private UnitOfMeasurementId[] GaugeUnits(PressureGaugeModel model = PressureGaugeModel.Pace5000)
@@ -152,7 +146,7 @@ namespace PCAT.Tests
             Assert.Contains("CAL_HIGH,CH=1,BAR=3.4", _bench.Console);
             Assert.Contains("CH:1 " + Strings.SensorCalAndTestPassed, _bench.Console);
             Assert.Equal("TestPassed", _bench.Picture("_finalCalAndTestImage"));
-            Assert.InRange(Bench, -50, 50);
+            Assert.InRange(_bench.Device.Bench, -50, 50);
             Assert.Equal(new[] { UnitOfMeasurementId.Bar, UnitOfMeasurementId.Bar }, GaugeUnits());
         }
 
@@ -169,7 +163,7 @@ namespace PCAT.Tests
             Assert.Contains("Setting output pressure to 0 for gauge module 1 (2 bar)", _bench.Console);
             Assert.Contains("Setting output pressure to 0 for gauge module 2 (7 bar)", _bench.Console);
             Assert.DoesNotContain("Failed to zero", _bench.Console);
-            Assert.InRange(Bench, -50, 50);
+            Assert.InRange(_bench.Device.Bench, -50, 50);
         }
 
         [Fact]
