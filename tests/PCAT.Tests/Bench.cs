@@ -234,6 +234,12 @@ namespace PCAT.Tests
 
             _watcher?.Dispose();
             ScreenLogger.SetScreenTarget(null);
+            ForgetSettings();
+        }
+
+        /// <summary>Removes the settings file and the settings loaded from it, as on a new install.</summary>
+        internal static void ForgetSettings()
+        {
             File.Delete(PCATApplication.SETTINGS_FILENAME);
             typeof(ApplicationSettingsManager).GetField("_settings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }

@@ -22,19 +22,13 @@ namespace PCAT.Tests
     {
         public StartUpTests()
         {
-            ForgetSettings();
+            PcatBench.ForgetSettings();
         }
 
         public void Dispose()
         {
             ScreenLogger.SetScreenTarget(null);
-            ForgetSettings();
-        }
-
-        private static void ForgetSettings()
-        {
-            File.Delete(PCATApplication.SETTINGS_FILENAME);
-            typeof(ApplicationSettingsManager).GetField("_settings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PcatBench.ForgetSettings();
         }
 
         /// <summary>
