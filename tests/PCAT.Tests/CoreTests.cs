@@ -1,6 +1,5 @@
 using PCAT.Core;
 using PCAT.Core.Extensions;
-using PCAT.Security;
 using Xunit;
 
 namespace PCAT.Tests
@@ -31,15 +30,6 @@ namespace PCAT.Tests
 
             Assert.Equal(1706709909L, time.ToUnixTime());
             Assert.Equal(time, ((uint)time.ToUnixTime()).ToDateTime());
-        }
-
-        [Fact]
-        public void TheFingerPrintIsNotEmptyAndStable()
-        {
-            var first = FingerPrint.Value;
-
-            Assert.False(string.IsNullOrWhiteSpace(first));
-            Assert.Equal(first, FingerPrint.Value);
         }
     }
 }

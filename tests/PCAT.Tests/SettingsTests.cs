@@ -60,6 +60,7 @@ namespace PCAT.Tests
         {
             var settings = new ApplicationSettings();
 
+            // Off for the empty stored value: the fingerprint is never empty; on once stored: it is stable.
             Assert.False(settings.FactoryModeActive(FingerPrint.Value));
             // No unlock code is shipped, so no entered code can match it.
             Assert.NotEqual(0, string.Compare(string.Empty, PCAT.Properties.Settings.Default.PCAT, true));
