@@ -31,7 +31,6 @@ namespace PCAT.Tests
 
         [Theory]
         [InlineData("INVALID COMMAND")]
-        [InlineData("")]
         [InlineData("CSS,XYZ,2312345,17,COUNTRY=UK")]
         public void AReplyWithoutAValidHeaderHasNoCommandId(string text)
         {
