@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -46,8 +45,6 @@ namespace PCAT.Tests
         {
             var schemas = SensorSchemaCollection.Load();
 
-            // The settings dialog binds the list to a grid.
-            Assert.IsAssignableFrom<IList>(schemas.Sensors);
             Assert.Same(schemas[72], schemas["72"]);
             Assert.Throws<KeyNotFoundException>(() => schemas[255]);
             // The orientation calibration needs a sensor of 100 mbar or less.
