@@ -1,6 +1,5 @@
 using System;
 using PCAT.Core;
-using PCAT.Device;
 using Xunit;
 
 namespace PCAT.Tests
@@ -117,20 +116,10 @@ namespace PCAT.Tests
         }
 
         [Fact]
-        public void SensorConfigurationIsReadAndReAddressedOnlyOnTheSensorConfigurationFirmware()
+        public void WithoutTheSensorConfigurationFirmwareTheSensorConfigurationReadsAsAddress0()
         {
+            // Read and set on that firmware: FactoryJobTests' sensor configuration job.
             Assert.Equal(0, Osprey.GetSensorCurrentConfiguration(_port).Address);
-
-            _device.Change(state => state["sensor_config_firmware"] = true);
-            var current = Osprey.GetSensorCurrentConfiguration(_port);
-            Assert.Equal(72, current.Address);
-            Assert.Equal(0x0012ABCDu, current.SerialNumber);
-            Assert.Equal(2, current.WritesRemaining);
-
-            Assert.True(Osprey.SetSensorConfiguration(_port, current, new SensorSchema { Address = 73 }));
-            var changed = Osprey.GetSensorCurrentConfiguration(_port);
-            Assert.Equal(73, changed.Address);
-            Assert.Equal(1, changed.WritesRemaining);
         }
 
         [Fact]
