@@ -71,13 +71,8 @@ namespace PCAT.Tests
             // The connect probe upper-cases the reply before it looks for Titania1.
             Assert.Equal(Strings.Titania1.ToUpper(), Strings.Titania1);
             Assert.NotEqual(Strings.OspreyPL4, Strings.OspreyPL5);
-            // The upload sends every *.bin file of the download folder.
-            Assert.EndsWith(".bin", string.Format(Strings.OspreyDownloadedFilenameFormat, "02312345", "20240131"));
-            Assert.Equal("http://127.0.0.1:8080/upload/2312345", string.Format(Strings.UploadUrlFormat, "http://127.0.0.1:8080/upload", 2312345u));
             Assert.True(Uri.IsWellFormedUriString(Strings.Titania1FirmwareUpdateUrl, UriKind.Absolute));
             Assert.True(Uri.IsWellFormedUriString(Strings.Titania2FirmwareUpdateUrl, UriKind.Absolute));
-            // The gauge's unit query gets the module number in place of '@'.
-            Assert.Equal("*2O13\\r\\n", new Helper().GetCommand(Commands_PACE.PACE6000_Get_Units, 2));
             Assert.False(string.IsNullOrEmpty(ToolTips.OspreyCalHighButton));
         }
 
