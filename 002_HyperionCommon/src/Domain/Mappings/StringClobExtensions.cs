@@ -1,5 +1,4 @@
 using FluentNHibernate.Mapping;
-using Hyperion.Common.ORM;
 
 namespace Hyperion.Common.Domain.Mappings
 {
@@ -16,7 +15,7 @@ namespace Hyperion.Common.Domain.Mappings
 
         public static PropertyPart AsStringClob(this PropertyPart property)
         {
-            return property.CustomType(StringClobConvention.STRING_CLOB_TYPE).Length(STRING_CLOB_LENGTH);
+            return property.CustomType("StringClob").Length(STRING_CLOB_LENGTH);
         }
     }
 }
