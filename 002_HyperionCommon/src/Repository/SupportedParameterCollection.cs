@@ -8,10 +8,6 @@ namespace Hyperion.Common.Repository
     /// </summary>
     public class SupportedParameterCollection : List<CommandParameter>
     {
-        public SupportedParameterCollection()
-        {
-        }
-
         public SupportedParameterCollection(IEnumerable<CommandParameter> parameters)
             : base(parameters)
         {
