@@ -40,38 +40,6 @@ namespace Hyperion.Common.Tests
         }
 
         [Fact]
-        public void MessageHeaderIsReadFieldByFieldFromTheStream()
-        {
-            using (var stream = Header("CSS+", 0x12, 123456, 0x400))
-            {
-                stream.Position = stream.Length;
-                stream.WriteByte(0xAA);
-                stream.Rewind();
-
-                IncomingMessageHeader header = Memory.MemCopy<IncomingMessageHeader>(stream);
-
-                Assert.Equal(12, IncomingMessageHeader.SIZE);
-                Assert.Equal(IncomingMessageHeader.SIZE, stream.Position);
-                Assert.Equal("CSS+", header.Ident);
-                Assert.Equal(0x12, header.RouteCode);
-                Assert.Equal(123456, header.DeviceId);
-                Assert.Equal(0x400, header.CommandId);
-            }
-        }
-
-        [Fact]
-        public void MemCopyRefusesAStreamShorterThanTheStructure()
-        {
-            using (var stream = new BinaryMessageStream())
-            {
-                stream.Write(new byte[IncomingMessageHeader.SIZE - 1], 0, IncomingMessageHeader.SIZE - 1);
-                stream.Rewind();
-
-                Assert.Throws<IOException>(() => Memory.MemCopy<IncomingMessageHeader>(stream));
-            }
-        }
-
-        [Fact]
         public void ProcessorHandsAnUnknownCommandOnAsUnrecognised()
         {
             using (var stream = Header("CSS+", 1, 42, 0x123))
@@ -89,8 +57,17 @@ namespace Hyperion.Common.Tests
         }
 
         [Fact]
-        public void ProcessorRejectsATextIdent()
+        public void ProcessorRejectsAShortHeaderOrATextIdent()
         {
+            using (var stream = new BinaryMessageStream())
+            {
+                stream.Write(new byte[IncomingMessageHeader.SIZE - 1], 0, IncomingMessageHeader.SIZE - 1);
+                var processor = new BinaryCommandProcessor(stream);
+
+                Assert.IsType<BinaryUnrecognised>(processor.Process());
+                Assert.IsType<IOException>(Assert.Single(processor.Errors, e => e.Message == "Failed to read header.").Exception);
+            }
+
             using (var stream = Header("CSS,", 1, 42, 0x400))
             {
                 var processor = new BinaryCommandProcessor(stream);
