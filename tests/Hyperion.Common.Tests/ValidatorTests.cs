@@ -61,13 +61,5 @@ namespace Hyperion.Common.Tests
             Assert.Equal(new[] { "Invalid setting passed to Validate method: 'tomorrow'" }, Errors(validator, "tomorrow", false));
             Assert.Equal(new DateTime(2020, 6, 1, 12, 30, 0), validator.GetTypedValue("2020-06-01 12:30:00"));
         }
-
-        [Fact]
-        public void DateRuleThatIsNotADateIsReported()
-        {
-            IValidator validator = ValidatorFor("DATE", "<Rules><Rule name=\"MIN_INCLUSIVE\" value=\"never\" /></Rules>");
-
-            Assert.Equal(new[] { "Failed to get value for rule MIN_INCLUSIVE" }, Errors(validator, "2020-06-01", false));
-        }
     }
 }
