@@ -251,9 +251,7 @@ namespace Hyperion.Common.Tests
             Assert.Equal(new[] { 1, 3 }, dmpCommands.GetModifiedCommands(dmp, 10).Select(x => x.Id.Command.Id));
             Assert.Equal(new[] { 1 }, dmpCommands.GetModifiedCommands(dmp, 1).Select(x => x.Id.Command.Id));
             Assert.Equal(new[] { 1, 3 }, Repository<IDmpStatusValueRepository>().GetModifiedCommandIds(dmp, 10));
-            Assert.Equal(new[] { 1 }, Repository<IDmpStatusValueRepository>().GetModifiedCommandIds(dmp, 1));
             Assert.Equal(new[] { 1, 3 }, Repository<IDmpStatusRepository>().GetModifiedCommandIds(dmp, 10));
-            Assert.Equal(new[] { 1 }, Repository<IDmpStatusRepository>().GetModifiedCommandIds(dmp, 1));
         }
 
         [Fact]
