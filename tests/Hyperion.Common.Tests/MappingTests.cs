@@ -28,7 +28,7 @@ namespace Hyperion.Common.Tests
         {
             IList<string> tables = UnitOfWork.Session.CreateSQLQuery("SHOW TABLES").List<string>();
             IList<string> foreignKeys = UnitOfWork.Session.CreateSQLQuery(
-                "SELECT CONSTRAINT_NAME FROM information_schema.TABLE_CONSTRAINTS WHERE CONSTRAINT_SCHEMA = 'hyperion_test'").List<string>();
+                "SELECT CONSTRAINT_NAME FROM information_schema.TABLE_CONSTRAINTS WHERE CONSTRAINT_SCHEMA = DATABASE()").List<string>();
 
             Assert.Equal(49, Database.Configuration.ClassMappings.Count);
             Assert.Equal(Database.Configuration.ClassMappings.Select(x => x.Table.Name).Concat(new[] { "AlertRecipient", "DmpGroup" }).OrderBy(x => x),
