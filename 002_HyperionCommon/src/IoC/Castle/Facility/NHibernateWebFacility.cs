@@ -6,7 +6,7 @@ namespace Hyperion.Common.IoC.Castle.Facility
 {
     /// <summary>
     /// NHibernate facility for ASP.NET applications: one session per web request. The application
-    /// registers WebRequestScopeModule in web.config.
+    /// registers Castle's PerWebRequestLifestyleModule in web.config.
     /// </summary>
     public class NHibernateWebFacility : NHibernateFacilityBase
     {
@@ -18,7 +18,7 @@ namespace Hyperion.Common.IoC.Castle.Facility
         /// <summary>
         /// The database configuration must be built before registering, because the session factory
         /// lambda reads _configuration. Every ISession resolved while one request runs is the same
-        /// session; WebRequestScopeModule disposes it when the request ends.
+        /// session; PerWebRequestLifestyleModule disposes it when the request ends.
         /// </summary>
         protected override void Init()
         {
@@ -30,7 +30,7 @@ namespace Hyperion.Common.IoC.Castle.Facility
                     .LifestyleSingleton(),
                 Component.For<ISession>()
                     .UsingFactoryMethod<ISession>(k => k.Resolve<ISessionFactory>().OpenSession())
-                    .LifestyleScoped<WebRequestScopeAccessor>()
+                    .LifestylePerWebRequest()
             );
         }
     }
