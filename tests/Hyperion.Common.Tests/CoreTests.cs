@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Hyperion.Common.Core;
 using Hyperion.Common.Extensions;
 using Xunit;
@@ -22,6 +23,14 @@ namespace Hyperion.Common.Tests
             Assert.Equal(3, "a,b,c".IndexOfNth(',', 2));
             Assert.Equal(-1, "a,b,c".IndexOfNth(',', 3));
             Assert.Equal(-1, "a,b,c".IndexOfNth(',', 0));
+        }
+
+        [Fact]
+        public void ExchangeStatusesStoredAsNumbersKeepTheirOwnDescriptions()
+        {
+            Assert.Equal(new[] { "The parameter's value is too long to be processed by a device", "This parameter is not valid. It does not provide a valid Parameter Offset ID" },
+                         new[] { ExchangeStatusId.ParameterValueTooLong, ExchangeStatusId.InvalidArrayOffsetParameter }
+                             .Select(x => EnumUtility.GetDescription(ExchangeStatusIdExtensions.FromInt(x.ToInt()))));
         }
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Web;
 using Hyperion.Common.Core;
 using Hyperion.Common.Messaging;
@@ -44,6 +46,23 @@ namespace Hyperion.Common.Tests
             Assert.Equal(new[] { 1, 4 }, command.SensorIds);
             Assert.Equal(new[] { 0x400, 0x1A }, command.CommandIds);
             Assert.False(command.Parameters.ContainsKey("XYZ"));
+        }
+
+        [Fact]
+        public void InstallCommandReadsAPointPositionUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var command = new IncomingInstallCommand("CSS,01,42,1,LAT=51.5,LONG=-0.125,UID=77");
+                command.Process();
+                Assert.Equal(new GpsPosition(51.5f, -0.125f), command.Position);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FluentNHibernate.Cfg;
+using FluentNHibernate.Cfg.Db;
+using FluentNHibernate.Mapping;
 using Hyperion.Common.Core;
 using Hyperion.Common.Domain;
 using Hyperion.Common.Domain.Entity;
@@ -9,6 +12,7 @@ using Hyperion.Common.ORM;
 using Hyperion.Common.Repository;
 using Hyperion.Common.UnitOfWork;
 using NHibernate;
+using NHibernate.Cfg;
 using Xunit;
 
 namespace Hyperion.Common.Tests
@@ -36,6 +40,20 @@ namespace Hyperion.Common.Tests
             Assert.Subset(new HashSet<string>(foreignKeys), new HashSet<string> { "FK_CommandParameters_CommandId", "FK_CommandParameters_ParameterId",
                                                                                   "FK_DataTypeFormats_SchemaId", "FK_DataTypeFormat_DataTypeId" });
             new NHibernateHelper(DatabaseFixture.CONNECTION_STRING).ValidateSchema(Database.Configuration);
+        }
+
+        public class Gauge { public virtual int Id { get; set; } public virtual double Pressure { get; set; } }
+
+        public class GaugeMap : ClassMap<Gauge> { public GaugeMap() { Id(x => x.Id); Map(x => x.Pressure); } }
+
+        [Fact]
+        public void DoublePropertyMapsAsADouble()
+        {
+            Configuration configuration = Fluently.Configure().Database(MySQLConfiguration.Standard)
+                .Mappings(m => m.FluentMappings.Add<GaugeMap>().Conventions.Add(NHibernateHelper.GetHyperionConventions(DatabaseType.MySql).ToArray()))
+                .BuildConfiguration();
+
+            Assert.Equal(NHibernateUtil.Double, configuration.GetClassMapping(typeof(Gauge)).GetProperty("Pressure").Type);
         }
 
         [Fact]

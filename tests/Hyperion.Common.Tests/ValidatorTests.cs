@@ -48,6 +48,12 @@ namespace Hyperion.Common.Tests
         }
 
         [Fact]
+        public void BaseTypeWithoutAValidatorGivesNull()
+        {
+            Assert.Null(ValidatorFor("BOOLEAN", null));
+        }
+
+        [Fact]
         public void DatesMustLieWithinTheInclusiveLimits()
         {
             IValidator validator = ValidatorFor("DATE",

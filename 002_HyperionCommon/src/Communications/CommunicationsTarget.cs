@@ -18,6 +18,15 @@ namespace Hyperion.Common.Communications {
             Address = address;
         }
 
+        public override bool Equals(object obj) {
+            var other = obj as CommunicationsTarget;
+            return other != null && other.CommsType == CommsType && other.Address == Address;
+        }
+
+        public override int GetHashCode() {
+            return CommsType.GetHashCode() ^ Address.GetHashCode();
+        }
+
         public override string ToString() {
             return string.Format("Type={0},Address={1}", CommsType, Address);
         }

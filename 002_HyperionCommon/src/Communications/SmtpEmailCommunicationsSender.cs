@@ -40,21 +40,23 @@ namespace Hyperion.Common.Communications
             // current EmailServerSettings values.
             SetupClient();
 
-            var mail = new MailMessage
-            {
-                From = new MailAddress(_settings.FromAddress),
-                Subject = message.Subject,
-                Body = message.Content
-            };
-
+            MailMessage mail = null;
             try
             {
-                // An address that MailAddressCollection cannot parse fails the message at once,
-                // with no send attempt.
+                mail = new MailMessage
+                {
+                    From = new MailAddress(_settings.FromAddress),
+                    Subject = message.Subject,
+                    Body = message.Content
+                };
+
+                // An address that MailAddressCollection cannot parse (or a bad sender or subject)
+                // fails the message at once, with no send attempt.
                 mail.To.Add(message.To);
             }
             catch (Exception e)
             {
+                mail?.Dispose();
                 OnMessageFailed(message, e.Message);
                 return;
             }
@@ -79,6 +81,8 @@ namespace Hyperion.Common.Communications
                     retry--;
                 }
             } while (!success && retry > 0);
+
+            mail.Dispose();
 
             if (success)
             {

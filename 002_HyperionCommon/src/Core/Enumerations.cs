@@ -129,7 +129,7 @@ namespace Hyperion.Common.Core
         /// <summary>
         /// Parameter is not valid for the command class
         /// </summary>
-        [Description("This parameter is not valid. It does not provide a valid Parameter Offset ID")] InvalidArrayOffsetParameter = 8,
+        [Description("This parameter is not valid. It does not provide a valid Parameter Offset ID")] InvalidArrayOffsetParameter = 9,
     }
 
 

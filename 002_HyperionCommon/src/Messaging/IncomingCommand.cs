@@ -692,11 +692,11 @@ namespace Hyperion.Common.Messaging
             // Get the device's Latitude and Longitude
             if (Parameters.ContainsKey(LATITUDE_TOKEN) && Parameters.ContainsKey(LONGITUDE_TOKEN))
             {
-                // Both coordinates are required and are parsed as floats in the current culture.
+                // Both coordinates are required and are parsed as floats in the invariant culture.
                 try
                 {
-                    Position.Latitude = float.Parse(Parameters[LATITUDE_TOKEN].Value, NumberStyles.Float);
-                    Position.Longitude = float.Parse(Parameters[LONGITUDE_TOKEN].Value, NumberStyles.Float);
+                    Position.Latitude = float.Parse(Parameters[LATITUDE_TOKEN].Value, NumberStyles.Float, CultureInfo.InvariantCulture);
+                    Position.Longitude = float.Parse(Parameters[LONGITUDE_TOKEN].Value, NumberStyles.Float, CultureInfo.InvariantCulture);
                 }
                 catch (Exception e)
                 {

@@ -5,7 +5,7 @@ using FluentNHibernate.Conventions.Inspections;
 namespace Hyperion.Common.ORM
 {
   /// <summary>
-  /// Gives every double property the "float" custom type.
+  /// Gives every double property the "double" custom type (double precision).
   /// </summary>
   public class DoublePropertyTypeConvention : IPropertyConvention
   {
@@ -15,7 +15,7 @@ namespace Hyperion.Common.ORM
       // keeps its default mapping.
       if (((IExposedThroughPropertyInspector)instance).Property.PropertyType == typeof(double))
       {
-        instance.CustomType("float");
+        instance.CustomType("double");
       }
     }
   }

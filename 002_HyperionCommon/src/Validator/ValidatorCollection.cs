@@ -22,11 +22,11 @@ namespace Hyperion.Common.Validator
         }
 
         /// <summary>
-        /// Throws KeyNotFoundException for ids without a validator; check HasValidator first.
+        /// Null for ids without a validator.
         /// </summary>
         public IValidator GetValidator(Int32 dataTypeId)
         {
-            return this._validators[dataTypeId];
+            return this.HasValidator(dataTypeId) ? this._validators[dataTypeId] : null;
         }
 
         public void Initialise(IEnumerable<DataType> dataTypes)

@@ -41,7 +41,7 @@ namespace Hyperion.Common.Domain.Entity
 
         public override string ToString()
         {
-            return string.Format("CommandId={0},ParameterId={1}", Id.Command.Id, Id.Parameter.Id);
+            return string.Format("CommandId={0},ParameterId={1}", Id.Command?.Id, Id.Parameter?.Id);
         }
     }
 

@@ -88,7 +88,7 @@ namespace Hyperion.Common.Domain.Entity
 
         public override int GetHashCode()
         {
-            return Language.GetHashCode() ^ DataType.GetHashCode();
+            return Language.GetHashCode() ^ (DataType == null ? 0 : DataType.GetHashCode());
         }
     }
 }

@@ -60,6 +60,11 @@ namespace Hyperion.Common.Domain.Entity
                 AddBrokenRule("ID", string.Format("Invalid Id <= {0}", INVALID_ID));
             }
 
+            if (Name.Length > NAME_MAX_LENGTH)
+            {
+                AddBrokenRule("Name", string.Format("Name is too long (max. {0})", NAME_MAX_LENGTH));
+            }
+
             if (Description.Length > DESCRIPTION_MAX_LENGTH)
             {
                 AddBrokenRule("Description", string.Format("Description is too long (max. {0})", DESCRIPTION_MAX_LENGTH));
