@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using PCAT.UI;
 using SDI = System.Diagnostics;
 
 namespace PCAT
@@ -232,8 +233,8 @@ namespace PCAT
             }
             catch (Exception e)
             {
-                // A failure here is only written to the console, and no file is saved.
-                Console.WriteLine("Publish Error: " + e.Message);
+                // No file is saved; the user is told why.
+                MessageBoxes.ErrorBox("Publish Error: {0}", e.Message);
             }
         }
 

@@ -700,8 +700,8 @@ namespace PCAT
 
                 Invoke(new UpdateProgressDelegate(UpdateProgress), 2);
 
-                // A read timeout counts as an empty line and the loop keeps waiting. Only the
-                // marker or some other exception ends it.
+                // The loop ends on the marker; a read timeout (a silent unit, or one that never
+                // sends the marker) ends it through the catch below, as any other exception does.
                 do
                 {
                     try
@@ -710,7 +710,7 @@ namespace PCAT
                     }
                     catch (TimeoutException)
                     {
-                        line = string.Empty;
+                        throw;
                     }
 
                     // ReadLine strips line endings and the pieces are joined with no separator.
@@ -800,7 +800,7 @@ namespace PCAT
                     }
                     catch (TimeoutException)
                     {
-                        line = string.Empty;
+                        throw;
                     }
 
                     response += line;
@@ -884,7 +884,7 @@ namespace PCAT
                     }
                     catch (TimeoutException)
                     {
-                        line = string.Empty;
+                        throw;
                     }
 
                     response += line;

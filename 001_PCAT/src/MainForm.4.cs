@@ -247,6 +247,7 @@ namespace PCAT {
 
                 Stream stream = request.GetRequestStream();
                 stream.Write(data, 0, data.Length);
+                stream.Close();
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse) {
                     result = (response.StatusCode == HttpStatusCode.OK);
@@ -671,13 +672,13 @@ namespace PCAT {
                 ScreenLogger.WriteLine(Strings.GeneralOutgoingMessageFormat, deviceCommand);
                 Invoke(new UpdateProgressDelegate(UpdateProgress), 2);
 
-                // Reads until the accumulated output contains "FDA". A read timeout counts as an
-                // empty read and does not end the loop; only some other exception leaves it.
+                // Reads until the accumulated output contains "FDA". A read timeout ends the loop
+                // through the catch below, as any other exception does, and the test fails.
                 do {
                     try {
                         str = _threadPort.ReadLine();
                     } catch (TimeoutException) {
-                        str = string.Empty;
+                        throw;
                     }
 
                     completeFile += str;

@@ -54,6 +54,7 @@ namespace PCAT
 		private string _selectedDevicePort = string.Empty;
 		private string _connectedDeviceType = string.Empty;
 		private object _focusedControlLocker = new object();
+		private object _selectedSerialNumberLocker = new object();
 
 		public MainForm()
 		{
@@ -198,7 +199,7 @@ namespace PCAT
 					}
 					catch (TimeoutException)
 					{
-						sResp = string.Empty;
+						throw;
 					}
 
 					// The check runs on the accumulated text, so the marker is found no matter
@@ -221,6 +222,8 @@ namespace PCAT
 				}
 				while (retRead.Contains("FD9") == false);
 
+				ScreenLogger.WriteLine(Strings.MCAErrorLogCleared);
+				DeviceLogger.WriteLine(_mcaSerialNumberTextBox.Text, DeviceType.MCA, Strings.MCAErrorLogCleared);
 			}
 			catch (Exception ex)
 			{
@@ -232,8 +235,6 @@ namespace PCAT
 				_threadPort.Close();
 				Invoke(new UpdateProgressDelegate(UpdateProgress), 100);
 				SetTestControlStates();
-				ScreenLogger.WriteLine(Strings.MCAErrorLogCleared);
-				DeviceLogger.WriteLine(_mcaSerialNumberTextBox.Text, DeviceType.MCA, Strings.MCAErrorLogCleared);
 				DeviceLogger.WriteEmptyLine(_mcaSerialNumberTextBox.Text, DeviceType.MCA);
 				ScreenLogger.WriteLine(Strings.GeneralReady);
 			}

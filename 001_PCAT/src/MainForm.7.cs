@@ -259,8 +259,10 @@ namespace PCAT
 		{
 			try
 			{
-				PCATLogDlg dlg = new PCATLogDlg();
-				dlg.ShowDialog();
+				using (PCATLogDlg dlg = new PCATLogDlg())
+				{
+					dlg.ShowDialog();
+				}
 			}
 			catch (Exception ex)
 			{

@@ -87,14 +87,13 @@ namespace PCAT
 				_serialPort.WriteLine(Commands_Osprey.Osprey_Firmware_Version);
 				string response = OspreyCommandHelper.ReadResponse( _serialPort, 1000 ).ToUpper( ).Trim( );
 				// The first reply is upper-cased and trimmed before the "CSS" check. The retry
-				// waits a second, sends the request again and keeps the reply as read, so the
-				// check below matches only an upper-case "CSS" in it.
+				// waits a second, sends the request again and upper-cases its reply too.
 				if (!response.Contains("CSS"))
 				{
 					Thread.Sleep(1000);
 					_serialPort.WriteLine(Commands_Osprey.Osprey_Firmware_Version);
 					ScreenLogger.WriteLine(Strings.GeneralOutgoingMessageFormat, Commands_Osprey.Osprey_Firmware_Version);
-					response = OspreyCommandHelper.ReadResponse(_serialPort, 1000);
+					response = OspreyCommandHelper.ReadResponse(_serialPort, 1000).ToUpper();
 					if (!string.IsNullOrEmpty(response))
                     {
 						ScreenLogger.WriteLine(Strings.GeneralIncomingMessageFormat, response.Trim());
@@ -492,7 +491,7 @@ namespace PCAT
 				_connectedSerialNumberTextBox.Text = serialNumber;
 			}
 
-			lock ( _selectedSerialNumber )
+			lock ( _selectedSerialNumberLocker )
 			{
 				_selectedSerialNumber = serialNumber;
 			}
@@ -512,7 +511,7 @@ namespace PCAT
 
 			_connectedSerialNumberTextBox.Invoke( new TextBoxClearDelegate( control => control.Clear( ) ), _connectedSerialNumberTextBox );
 
-			lock ( _selectedSerialNumber )
+			lock ( _selectedSerialNumberLocker )
 			{
 				_selectedSerialNumber = string.Empty;
 			}
@@ -643,8 +642,10 @@ namespace PCAT
 			WaitIndicator wait = new WaitIndicator();
 			WaitDialogShow(wait, "Connecting to Gauge");
 
-			// The model is reset first so that a failed or thrown connection leaves it as Unknown.
+			// The model and the connected flag are reset first so that a failed or thrown
+			// connection leaves them as Unknown and not connected.
 			_gaugeModel = PressureGaugeModel.Unknown;
+			_gaugeConnected = false;
 
 			_gaugeModelTextBox.Clear( );
 			_gaugeConnectionImage.Image = Images.NotConnected;
@@ -694,7 +695,7 @@ namespace PCAT
 						// needs a connected gauge.
 						_finalCalAndTestButton.Enabled = controllable;
 						_finalTestReadButton.Enabled = true;
-						_returnsCalAndTestButton.Enabled = true;
+						_returnsCalAndTestButton.Enabled = controllable;
 						_returnsTestReadButton1.Enabled = true;
 						_returnsTestReadButton2.Enabled = true;
 

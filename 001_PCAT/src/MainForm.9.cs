@@ -82,13 +82,14 @@ namespace PCAT
             DeviceLogger.WriteEmptyLine(serialNumber, deviceType);
             DeviceLogger.WriteLine(serialNumber, deviceType, message);
 
-            // Throws KeyNotFoundException when the channel's sensor address has no schema entry;
-            // that lands in the catch below and the method returns false.
-            var sensorSchema = Program.SensorSchemas[_connectedDeviceSensorDetails[channelNumber].Address];
             var gaugeModule = _gaugeModulesComboBox.SelectedModule;
 
             try
             {
+                // Throws KeyNotFoundException when the channel's sensor address has no schema
+                // entry; that lands in the catch below and the method returns false.
+                var sensorSchema = Program.SensorSchemas[_connectedDeviceSensorDetails[channelNumber].Address];
+
                 // The ports are opened only when closed and are left open on return. Other methods
                 // here close and reopen _serialPort themselves.
                 if (!_gaugePort.IsOpen)

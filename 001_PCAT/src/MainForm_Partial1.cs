@@ -513,13 +513,13 @@ namespace PCAT
                 // The test passes only when none of the three checks above cleared testPassed.
                 if (testPassed)
                 {
-                    _panelFullTestResultImage.Image = Images.TestPassed;
+                    SetPictureBoxImage(_panelFullTestResultImage, Images.TestPassed);
                     DeviceLogger.WriteLine(threadOperationData.DeviceSerial, DeviceType.Osprey, Strings.GeneralSelfTestPassed);
                     ScreenLogger.WriteLine(Strings.GeneralSelfTestPassed);
                 }
                 else
                 {
-                    _panelFullTestResultImage.Image = Images.TestFailed;
+                    SetPictureBoxImage(_panelFullTestResultImage, Images.TestFailed);
                     DeviceLogger.WriteLine(threadOperationData.DeviceSerial, DeviceType.Osprey, Strings.GeneralSelfTestFailed);
                     ScreenLogger.WriteLine(Strings.GeneralSelfTestFailed);
                 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
+using PCAT.IO;
 using Xunit;
 
 namespace PCAT.Tests
@@ -268,6 +269,24 @@ namespace PCAT.Tests
             Assert.False((bool)State["channels"]["1"]["high_done"]);
         }
 
+        [Fact]
+        public void JobsWaitingForAnEndMarkerStopWhenTheUnitNeverSendsIt()
+        {
+            ConnectMca();
+            // without its serial number the unit answers each of these with INVALID COMMAND
+            _bench.Device.Change(state => state.Remove("serial"));
+
+            foreach (var button in new[] { "_returnsViewErrorLogButton", "_returnsResetBatteryFlagButton", "_returnsDonorSensorWipeButton", "_mcaSelfTestButton", "_mcaClearMcaErrorLogButton" })
+            {
+                var console = Run(button, "Error: ");
+
+                Assert.Contains("Received: INVALID COMMAND", console);
+            }
+
+            Assert.DoesNotContain("MCA error log cleared", _bench.Console);
+            Assert.Equal("TestFailed", _bench.Picture("_mcaSelfTestImage"));
+        }
+
         #endregion
 
         #region Serial number and locale
@@ -365,6 +384,22 @@ namespace PCAT.Tests
             PcatBench.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Assert.Contains("Trying to send an empty command", _bench.Log);
             Assert.Equal(string.Empty, _bench.Console.Substring(from));
+
+            // a port gone when the tab is chosen again ends the tab's thread with an error
+            tabs.SelectedTab = _bench.Get<TabPage>("_returnsTab");
+            var advanced = _bench.Get<AdvancedTabSerialThread>("_advancedTabSerialThread");
+            File.Move(_bench.Device.PortName, _bench.Device.PortName + ".gone");
+            try
+            {
+                tabs.SelectedTab = _bench.Get<TabPage>("_advancedTab");
+                _bench.Until(() => !advanced.Running);
+            }
+            finally
+            {
+                File.Move(_bench.Device.PortName + ".gone", _bench.Device.PortName);
+            }
+
+            Assert.Contains("Failed to open the serial port in advanced tab thread", _bench.Log);
         }
 
         #endregion

@@ -66,6 +66,14 @@ namespace PCAT.Tests
             Assert.Contains("Pressure gauge unit of measurement set to: bar", _bench.Console);
             Assert.Equal(new[] { UnitOfMeasurementId.Bar, UnitOfMeasurementId.Bar }, GaugeUnits());
             Assert.Empty(_bench.Boxes);
+
+            // a port that then fails to open leaves no gauge: a high cal needs its typed value again
+            var combo = _bench.Get<ComboBox>("_gaugeComPort");
+            combo.Items.Add(Path.Combine(_bench.Folder, "no-gauge"));
+            _bench.Choose(combo, combo.Items[combo.Items.Count - 1]);
+            _bench.Click("_ospreyCalHighButton");
+
+            Assert.Equal(new[] { Strings.GaugePortError, "A high cal. pressure value is required." }, _bench.Boxes);
         }
 
         [Fact]
@@ -148,6 +156,15 @@ namespace PCAT.Tests
             Assert.Equal("TestPassed", _bench.Picture("_finalCalAndTestImage"));
             Assert.InRange(_bench.Device.Bench, -50, 50);
             Assert.Equal(new[] { UnitOfMeasurementId.Bar, UnitOfMeasurementId.Bar }, GaugeUnits());
+
+            // a sensor address the schema does not list fails it and gives the controls back
+            _bench.Device.Change(state => state["channels"]["1"]["address"] = 99);
+            _bench.Click("_finalSerialPortReconnectButton");
+            _bench.Click("_finalCalAndTestButton");
+
+            Assert.Contains("Failed high cal. & test: No sensor schema for address 99", _bench.Console);
+            Assert.Equal("TestFailed", _bench.Picture("_finalCalAndTestImage"));
+            Assert.True(_bench.Get<Button>("_finalCalAndTestButton").Enabled);
         }
 
         [Fact]
@@ -240,6 +257,9 @@ namespace PCAT.Tests
                 try
                 {
                     Assert.InRange(PressureGaugeHelper.SetOutputPressure(port, PressureGaugeModel.Pace5000, module, 1000), 990, 1010);
+
+                    // a vacuum is waited for within its own band
+                    Assert.InRange(PressureGaugeHelper.SetOutputPressure(port, PressureGaugeModel.Pace5000, module, -500, 5000), -550, -450);
 
                     // beyond the 2 bar module's range: never reached
                     var error = Assert.Throws<PressureGaugeException>(() => PressureGaugeHelper.SetOutputPressure(port, PressureGaugeModel.Pace5000, module, 3500, 1500));

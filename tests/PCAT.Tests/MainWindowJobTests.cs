@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using PCAT.IO;
+using PCAT.Logging;
 using PCAT.Settings;
 using Xunit;
 
@@ -134,6 +136,13 @@ namespace PCAT.Tests
 
             _bench.Click("_clearConsoleButton");
 
+            Assert.Equal(string.Empty, _bench.Console);
+
+            // from another thread too
+            ScreenLogger.WriteLine("Ready");
+            var clear = Task.Run(() => ScreenLogger.Clear());
+            _bench.Until(() => clear.IsCompleted);
+            Assert.Null(clear.Exception);
             Assert.Equal(string.Empty, _bench.Console);
         }
     }

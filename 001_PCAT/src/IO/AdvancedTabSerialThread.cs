@@ -32,6 +32,7 @@ namespace PCAT.IO
         private string _portName = string.Empty;
         private int _baudRate;
         private string _outgoingCommand = string.Empty;
+        private readonly object _outgoingCommandLocker = new object();
          
         /// <summary>
         /// Auto-reset, so each Set releases one wait and is consumed.
@@ -76,6 +77,8 @@ namespace PCAT.IO
                 _thread.Name = "AdvancedTabSerialThread";
                 _thread.Priority = ThreadPriority.BelowNormal;
 
+                // Set before the thread runs, so a Stop straight after Start still ends it.
+                this.Running = true;
                 _thread.Start();
             }
         }
@@ -86,7 +89,6 @@ namespace PCAT.IO
         private void ThreadProc()
         {
             bool finished = false;
-            this.Running = true;
 
             _port = new SerialPort(_portName, _baudRate);
             _port.DtrEnable = true;
@@ -102,7 +104,17 @@ namespace PCAT.IO
             _port.StopBits = StopBits.One;
             _port.Handshake = Handshake.None;
             _port.Encoding = Encoding.GetEncoding("Windows-1252");
-            _port.Open();
+            try
+            {
+                _port.Open();
+            }
+            catch (Exception ex)
+            {
+                // A missing or busy port ends the thread here; Start may be called again.
+                _logger.Error("Failed to open the serial port in advanced tab thread", ex);
+                this.Running = false;
+                return;
+            }
 
             // Just to be sure...
             _port.DtrEnable = true;
@@ -123,7 +135,7 @@ namespace PCAT.IO
 
                         // The pending text is taken and cleared together, so only the last command
                         // set before this runs is sent, and it is sent once.
-                        lock (_outgoingCommand)
+                        lock (_outgoingCommandLocker)
                         {
                             commandText = _outgoingCommand;
                             _outgoingCommand = string.Empty;
@@ -131,7 +143,15 @@ namespace PCAT.IO
 
                         if (!String.IsNullOrEmpty(commandText))
                         {
-                            _port.WriteLine(commandText);
+                            try
+                            {
+                                _port.WriteLine(commandText);
+                            }
+                            catch (Exception ex)
+                            {
+                                _logger.Error("Failed to write to serial port in advanced tab thread", ex);
+                                break;
+                            }
                             ScreenLogger.WriteLine(Strings.GeneralOutgoingMessageFormat,commandText);
 
                             // The screen always gets the line; the device log only does when a
@@ -210,7 +230,7 @@ namespace PCAT.IO
             // first replaces it.
             if (this.Running && !string.IsNullOrEmpty(commandText))
             {
-                lock (_outgoingCommand)
+                lock (_outgoingCommandLocker)
                 {
                     _outgoingCommand = commandText;
 

@@ -41,7 +41,7 @@ namespace PCAT.Logging
                 // completes.
                 if (_screenTarget.InvokeRequired)
                 {
-                    _screenTarget.Invoke(new Action<TextBox>((control) => { control.Clear(); }));
+                    _screenTarget.Invoke(new Action<TextBox>((control) => { control.Clear(); }), _screenTarget);
                 }
                 else
                 {

@@ -655,9 +655,9 @@ namespace PCAT.PressureGauge
                     else
                     {
                         // A percentage of zero would give an empty band. Targets at or below zero
-                        // therefore use a fixed band of -50 to 50.
-                        minTargetPressureThreshold = -50;
-                        maxTargetPressureThreshold = 50;
+                        // therefore use a fixed band of 50 either side, -50 to 50 for a target of 0.
+                        minTargetPressureThreshold = targetPressure - 50;
+                        maxTargetPressureThreshold = targetPressure + 50;
                     }
 
                     targetReached = (stablePressureSetting >= minTargetPressureThreshold && stablePressureSetting <= maxTargetPressureThreshold);

@@ -181,7 +181,6 @@ namespace PCAT.Settings
                     ApplicationSettingsManager.Instance.PressureTracUploadUrl = newUrl;
                     ApplicationSettingsManager.Instance.Save();
                 }
-                base.OnClosing(args);
             }
             catch (Exception e)
             {
@@ -208,7 +207,6 @@ namespace PCAT.Settings
                     {
                         ApplicationSettingsManager.Instance.DeviceLogFilePath = _logFileLocationTextBox.Text;
                         ApplicationSettingsManager.Instance.Save();
-                        base.OnClosing(args);
                     }
                     else
                     {
@@ -229,6 +227,8 @@ namespace PCAT.Settings
                 MessageBox.Show("Could not set the log file location. Error: " + ex.ToString(), "Path error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+
+            base.OnClosing(args);
         }
         /// <summary>
         /// Tests write access by creating a file with a random name that is deleted when the stream
