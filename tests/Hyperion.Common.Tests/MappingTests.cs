@@ -42,9 +42,22 @@ namespace Hyperion.Common.Tests
             new NHibernateHelper(DatabaseFixture.CONNECTION_STRING).ValidateSchema(Database.Configuration);
         }
 
-        public class Gauge { public virtual int Id { get; set; } public virtual double Pressure { get; set; } }
+        /// <summary>No entity of the library holds a double, so the convention is tried on this one.</summary>
+        public class Gauge
+        {
+            public virtual int Id { get; set; }
 
-        public class GaugeMap : ClassMap<Gauge> { public GaugeMap() { Id(x => x.Id); Map(x => x.Pressure); } }
+            public virtual double Pressure { get; set; }
+        }
+
+        public class GaugeMap : ClassMap<Gauge>
+        {
+            public GaugeMap()
+            {
+                Id(x => x.Id);
+                Map(x => x.Pressure);
+            }
+        }
 
         [Fact]
         public void DoublePropertyMapsAsADouble()
