@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace Hyperion.Common.Validator
 {
-    class IDictionary<T>
-    {
-    }
-
     public class FloatValidator : ValidatorBase
     {
         public FloatValidator(string xmlRules) : base(xmlRules)

@@ -1,71 +1,31 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-
-namespace Hyperion.Common.Validator {
-    public abstract class ValidatorBase : IValidator {
-        public ValidatorRuleDictionary Rules { get; protected set; }
-        private IList<string> Errors { get; set; }
-
-        protected ValidatorBase(string xmlRules) {
-            Rules = new ValidatorRuleDictionary();
-            Errors = new List<string>();
-
-            // Null or empty rules fall back to an empty <Rules /> document, which gives no rules.
-            string xmlRulesActual = !string.IsNullOrEmpty(xmlRules) ? xmlRules : "<Rules />";
-
-            Deserialize(xmlRulesActual);
-        }
-
-        public void Deserialize(string xml) {
-            var collection = Schema.SchemaRuleCollection.FromString(xml);
-
-            // Parsing happens before clearing, so a parse failure keeps the old rules; a duplicate
-            // rule name then makes Add throw with only the earlier rules loaded.
-            Rules.Clear();
-
-            foreach (var rule in collection) {
-                var items = rule.Values.Select(r => r.Value).ToList();
-
-                Rules.Add(rule.Name, new ValidatorRuleValue(rule.Value, items));
-            }
-        }
-
-
-        #region IValidator Members
-
-        public abstract bool Validate(string value, IList<string> errors);
-        public abstract object GetTypedValue(string value);
-
-        #endregion
-    }
+namespace Hyperion.Common.Validator
+{
+    using System.Collections.Generic;
 
     /// <summary>
-    /// This input validator is much simpler and more straightforward. The derived validators use this procedure:
-    /// 
-    /// <list>
-    /// <item>Validates the rules being passed in are valid. Each implementation has their own set of rules.</item>
-    /// <item>Validates the value given by checking the rule dictionary to find matches.</item>
-    ///	<item>Validates the value falls within the range specified.</item>
-    /// </list>
+    /// Interface to validate an incoming parameter against it's data type.
     /// </summary>
-    public class EnumValidator : ValidatorBase {
-        public EnumValidator(string xmlRules) : base(xmlRules) { }
+    public interface IValidator
+    {
+        /// <summary>
+        /// Validates a given value against a validator.
+        /// </summary>
+        /// <param name="value">The value to validate</param>
+        /// <param name="errors">A list of error strings</param>
+        /// <returns>True if valid otherwise false</returns>
+        bool Validate(string value, IList<string> errors);
 
-        public override bool Validate(string value, IList<string> errors) {
-            // Needs a rule named exactly "ENUM". Failures append to errors, which must not be
-            // null; success adds nothing.
-            if (Rules.ContainsKey("ENUM")) {
-                if (Rules["ENUM"].RuleValues.Contains(value)) {
-                    return true;
-                }
-                errors.Add(string.Format("'{0}' is not a valid enumeration value", value));
-                return false;
-            }
-            errors.Add("No enumeration values defined.");
-            return false;
-        }
+        /// <summary>
+        /// Use the xml string in the database to configure this validator.
+        /// </summary>
+        /// <param name="xml">xml string in of the parameter in the database</param>
+        void Deserialize(string xml);
 
-        public override object GetTypedValue(string value) { return value; }
+        /// <summary>
+        /// Convert the sting value to the data type associated with the validator.
+        /// </summary>
+        /// <param name="value">value being validated</param>
+        /// <returns>value in it's data type</returns>
+        object GetTypedValue(string value);
     }
 }

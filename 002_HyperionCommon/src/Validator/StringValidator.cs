@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Hyperion.Common.Schema;
 
 namespace Hyperion.Common.Validator
 {
@@ -33,7 +34,7 @@ namespace Hyperion.Common.Validator
 
 						// A rule value that is missing or not an integer adds an error instead of
 						// being skipped.
-						if (this.Rules.TryGetValue ("MIN_LENGTH", out ruleValue))
+						if (this.Rules.TryGetValue (SchemaRule.RULE_NAME_MIN_LENGTH, out ruleValue))
 						{
 								min = GetLength (ruleValue.Value);
 
@@ -46,12 +47,12 @@ namespace Hyperion.Common.Validator
 								}
 								else
 								{
-										errors.Add (string.Format ("Failed to get value for rule {0}", "MIN_LENGTH"));
+										errors.Add (string.Format ("Failed to get value for rule {0}", SchemaRule.RULE_NAME_MIN_LENGTH));
 								}
 						}
 
 						int max = -1;
-						if (this.Rules.TryGetValue ("MAX_LENGTH", out ruleValue))
+						if (this.Rules.TryGetValue (SchemaRule.RULE_NAME_MAX_LENGTH, out ruleValue))
 						{
 								max = GetLength (ruleValue.Value);
 
@@ -64,11 +65,11 @@ namespace Hyperion.Common.Validator
 								}
 								else
 								{
-										errors.Add (string.Format ("Failed to get value for rule {0}", "MAX_LENGTH"));
+										errors.Add (string.Format ("Failed to get value for rule {0}", SchemaRule.RULE_NAME_MAX_LENGTH));
 								}
 						}
 
-						if (this.Rules.TryGetValue ("PATTERN", out ruleValue))
+						if (this.Rules.TryGetValue (SchemaRule.RULE_NAME_PATTERN, out ruleValue))
 						{
 								try
 								{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Hyperion.Common.Domain.Entity;
+using Hyperion.Common.Schema;
 using Hyperion.Common.UnitOfWork;
 
 namespace Hyperion.Common.Validator
@@ -40,12 +41,12 @@ namespace Hyperion.Common.Validator
                 // false for it.
                 switch (dataType.BaseType)
                 {
-                    case "STRING":              validator = new StringValidator(dataType.Rules);        break;
-                    case "DATE":                validator = new DateValidator(dataType.Rules);          break;
-                    case "DECIMAL":             validator = new FloatValidator(dataType.Rules);         break;
-                    case "ENUM":                validator = new EnumValidator(dataType.Rules);          break;
-                    case "INTEGER":             validator = new IntegerValidator(dataType.Rules);       break;
-                    default:                    validator = null;                                       break;
+                    case SystemSchema.BASE_TYPE_STRING:           validator = new StringValidator(dataType.Rules);        break;
+                    case SystemSchema.BASE_TYPE_DATE:             validator = new DateValidator(dataType.Rules);          break;
+                    case SystemSchema.BASE_TYPE_DECIMAL:          validator = new FloatValidator(dataType.Rules);         break;
+                    case SystemSchema.BASE_TYPE_ENUM:             validator = new EnumValidator(dataType.Rules);          break;
+                    case SystemSchema.BASE_TYPE_INTEGER:          validator = new IntegerValidator(dataType.Rules);       break;
+                    default:                                      validator = null;                                       break;
                 }
 
                 if (validator != null)
