@@ -12,18 +12,18 @@ namespace Hyperion.Common.Messaging
     {
         public static readonly Int32 SIZE = Marshal.SizeOf(typeof(BinaryMessageChannelCount));
 
-        Byte _1;
+        Byte _i2cAndAnalogueInputCounts;
 
-        Byte _2;
+        Byte _analoguePressureAndDigitalInputCounts;
 
-        Byte _3;
+        Byte _digitalOutputCount;
 
         public Int32 I2CCount
         {
             get
             {
                 // High nibble of the first byte: 0x32 gives 3 here and 2 for AnalogueInputCount.
-                return (this._1 & 0xF0) >> 4;
+                return (this._i2cAndAnalogueInputCounts & 0xF0) >> 4;
             }
         }
 
@@ -31,7 +31,7 @@ namespace Hyperion.Common.Messaging
         {
             get
             {
-                return (this._1 & 0x0F);
+                return (this._i2cAndAnalogueInputCounts & 0x0F);
             }
         }
 
@@ -39,7 +39,7 @@ namespace Hyperion.Common.Messaging
         {
             get
             {
-                return (this._2 & 0xF0) >> 4;
+                return (this._analoguePressureAndDigitalInputCounts & 0xF0) >> 4;
             }
         }
 
@@ -47,7 +47,7 @@ namespace Hyperion.Common.Messaging
         {
             get
             {
-                return (this._2 & 0x0F);
+                return (this._analoguePressureAndDigitalInputCounts & 0x0F);
             }
         }
 
@@ -55,7 +55,7 @@ namespace Hyperion.Common.Messaging
         {
             get
             {
-                return (this._3 & 0xF0) >> 4;
+                return (this._digitalOutputCount & 0xF0) >> 4;
             }
         }
 

@@ -63,7 +63,7 @@ namespace Hyperion.Common.Messaging
                 bitsPerSample += GetBitsPerReading(channel);
             }
 
-            int bits = (3600 / logRate) * bitsPerSample;
+            int bits = (Core.Constants.SECONDS_IN_HOUR / logRate) * bitsPerSample;
 
             return ((bits + 7) / 8) + 1;
         }

@@ -136,20 +136,19 @@ namespace Hyperion.Common.Messaging
     /// </summary>
     private void ReadData(BitStreamReader reader)
     {
-      BinaryMessageDailyHeader dh = DailyHeader;
-      DateTime dt = dh.Timestamp;
+      DateTime dt = DailyHeader.Timestamp;
       Int32 hourLength = DeviceChannels.CalculateHourlyDataSize(DailyHeader.LogRate);
       // Integer division, never by zero because ProcessDailyHeader rejects a LogRate of 0. LogRate
       // 60 gives 60 samples. LogRate 7 gives 514 samples, covering 3598 s.
-      Int32 samplesPerHour = (3600 / DailyHeader.LogRate);
+      Int32 samplesPerHour = (Constants.SECONDS_IN_HOUR / DailyHeader.LogRate);
 
       // Process daily report, 24 messages per report
-      for (int hour = 0; hour < 24; hour++)
+      for (int hour = 0; hour < Constants.HOURS_IN_DAY; hour++)
       {
         // Validate CRC
-        byte HourCrc = reader.CalculateCrc(hourLength - 1);
-        byte Crc = reader.GetByte(hourLength-1);
-        if (HourCrc != Crc)
+        byte calculatedCrc = reader.CalculateCrc(hourLength - 1);
+        byte storedCrc = reader.GetByte(hourLength-1);
+        if (calculatedCrc != storedCrc)
         {
           // A corrupt hour is skipped whole. Each channel gets samplesPerHour zero readings marked
           // InvalidCrc, so counts and timestamps stay aligned with the good hours.
@@ -176,7 +175,7 @@ namespace Hyperion.Common.Messaging
           }
           // Moves dt to the start of the next hour, the same advance the normal path makes.
           dt = hourStart + TimeSpan.FromSeconds((double)samplesPerHour * DailyHeader.LogRate);
-          OnWarning(String.Format("Hourly data CRC is invalid. DeviceId={0}, ReportTime={1}, Hour={2:00}", Header.DeviceId, TextFormatting.FormatTimestamp(DailyHeader.Timestamp, "yyyy-MM-dd HH:mm"), hour));
+          OnWarning(String.Format("Hourly data CRC is invalid. DeviceId={0}, ReportTime={1}, Hour={2:00}", Header.DeviceId, TextFormatting.FormatTimestamp(DailyHeader.Timestamp, TextFormatting.DATETIME_FORMAT_YYYYMMDD_HHMM), hour));
           continue;
         }
 
@@ -227,11 +226,11 @@ namespace Hyperion.Common.Messaging
           {
             // 12-bit values are stored with an offset of 2048, so raw 0..4095 becomes -2048..2047.
             // For example, raw 2148 gives 100.
-            min = (Int16)(reader.Read(12) - 2048);
-            max = (Int16)(reader.Read(12) - 2048);
+            min = (Int16)(reader.Read(BinaryMessageChannel.BITS_PER_READING_12) - BinaryMessageReading.ZERO_OFFSET);
+            max = (Int16)(reader.Read(BinaryMessageChannel.BITS_PER_READING_12) - BinaryMessageReading.ZERO_OFFSET);
           }
-          avg = (Int16)(reader.Read(12) - 2048);
-          alarm = (byte)reader.Read(2);
+          avg = (Int16)(reader.Read(BinaryMessageChannel.BITS_PER_READING_12) - BinaryMessageReading.ZERO_OFFSET);
+          alarm = (byte)reader.Read(BinaryMessageChannel.ALARM_BITS_PER_READING);
 
           // Only -2000..2000 are measurements, divided by CountScaler (for example, 150 / 10 =
           // 15.0). Values outside that range are status codes.
@@ -272,11 +271,11 @@ namespace Hyperion.Common.Messaging
           if (channel.MinMaxEnabled)
           {
             // The Int16 cast turns raw values above 32767 negative, for example 65535 becomes -1.
-            min = (Int16)reader.Read(16);
-            max = (Int16)reader.Read(16);
+            min = (Int16)reader.Read(BinaryMessageChannel.DIGITAL_INPUT_BITS_PER_READING);
+            max = (Int16)reader.Read(BinaryMessageChannel.DIGITAL_INPUT_BITS_PER_READING);
           }
-          avg = (Int16)reader.Read(16);
-          alarm = (byte)reader.Read(2);
+          avg = (Int16)reader.Read(BinaryMessageChannel.DIGITAL_INPUT_BITS_PER_READING);
+          alarm = (byte)reader.Read(BinaryMessageChannel.ALARM_BITS_PER_READING);
 
           readingData.Status = GetAlarmStatus(alarm);
           readingData.Min = (float)min / channel.CountScaler;
@@ -288,10 +287,10 @@ namespace Hyperion.Common.Messaging
           // Read data
           if (channel.MinMaxEnabled)
           {
-            min = (Int16)reader.Read(16);
-            max = (Int16)reader.Read(16);
+            min = (Int16)reader.Read(BinaryMessageChannel.DIGITAL_OUTPUT_BITS_PER_READING);
+            max = (Int16)reader.Read(BinaryMessageChannel.DIGITAL_OUTPUT_BITS_PER_READING);
           }
-          avg = (Int16)reader.Read(16);
+          avg = (Int16)reader.Read(BinaryMessageChannel.DIGITAL_OUTPUT_BITS_PER_READING);
 
           readingData.Min = (float)min / channel.CountScaler;
           readingData.Max = (float)max / channel.CountScaler;
@@ -344,8 +343,7 @@ namespace Hyperion.Common.Messaging
         return false;
       }
 
-      BinaryMessageDailyHeader dh = DailyHeader;
-      if (!dh.IsTimestampValid())
+      if (!DailyHeader.IsTimestampValid())
       {
         Errors.Add(String.Format("Invalid Timestamp={0}", DailyHeader.Timestamp.Format(false)));
         return false;

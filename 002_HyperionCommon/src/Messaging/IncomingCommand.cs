@@ -565,13 +565,13 @@ namespace Hyperion.Common.Messaging
             // For one struct value look for an <{> sequence. If found it is assumed that
             // the message is built using a #define structured block.
 
-            int structValueExists = MessageTextUpper.IndexOf('{', contentStartIndex);
-            if(structValueExists == -1)
+            int structValueIndex = MessageTextUpper.IndexOf('{', contentStartIndex);
+            if(structValueIndex == -1)
             {
-                structValueExists = MessageTextUpper.IndexOf('"', contentStartIndex);
+                structValueIndex = MessageTextUpper.IndexOf('"', contentStartIndex);
             }
 
-            if (structValueExists != -1)
+            if (structValueIndex != -1)
             {
                 return true;
             }

@@ -44,11 +44,11 @@ namespace Hyperion.Common.Messaging
 
             StringBuilder sb = new StringBuilder();
 
-            foreach (var v in Errors)
+            foreach (var error in Errors)
             {
-                sb.AppendLine(v.Message);
-                if (v.Exception != null)
-                    sb.AppendLine(v.Exception.Message);
+                sb.AppendLine(error.Message);
+                if (error.Exception != null)
+                    sb.AppendLine(error.Exception.Message);
             }
 
             return sb.ToString();

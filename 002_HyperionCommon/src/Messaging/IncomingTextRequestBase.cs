@@ -26,8 +26,7 @@ namespace Hyperion.Common.Messaging
         public IList<IncomingRequestContent> GetUnrecognisedMessages()
         {
             // ToList takes a snapshot, so the caller can change Content while using the result.
-            var u = Content.Where(c => (c.IsValid == false));
-            return u.ToList();
+            return Content.Where(c => (c.IsValid == false)).ToList();
         }
 
         /// <summary>
@@ -37,8 +36,8 @@ namespace Hyperion.Common.Messaging
         {
             // This iterates the snapshot, so removing from Content does not break enumeration.
             // Remove drops the first equal entry.
-            foreach (var u in GetUnrecognisedMessages())
-                Content.Remove(u);
+            foreach (var content in GetUnrecognisedMessages())
+                Content.Remove(content);
         }
     }
 }

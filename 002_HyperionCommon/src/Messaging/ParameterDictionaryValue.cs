@@ -35,7 +35,7 @@ namespace Hyperion.Common.Messaging
             if (this.IsArray == false)
                 throw new InvalidOperationException("Cannot split a single value");
 
-            IList<String> s = new List<String>();
+            IList<String> items = new List<String>();
             // Empty pieces are dropped but spaces are kept: "a,,b" gives two items, "a, b" gives
             // "a" and " b". Value must not be null.
             String[] values = this.Value.Split(ARRAY_SPLIT_CHARACTER_ARRAY, StringSplitOptions.RemoveEmptyEntries);
@@ -43,11 +43,11 @@ namespace Hyperion.Common.Messaging
             {
                 foreach (String value in values)
                 {
-                    s.Add(value);
+                    items.Add(value);
                 }
             }
 
-            return s;
+            return items;
         }
     }
 }
