@@ -36,7 +36,7 @@ namespace Hyperion.Common.Core {
         /// </summary>
         public EmailServerSettings() {
             Host = Username = Password = Domain = FromName = FromAddress = "";
-            Port = -1;
+            Port = Constants.INVALID_PORT;
             EnableSsl = false;
             ClientTimeout = DEFAULT_CLIENT_TIMEOUT_MS;
         }

@@ -72,9 +72,7 @@ namespace Hyperion.Common.Core
 				/// </summary>
 				public GeoCoordinate ToGeoCoordinate()
 				{
-						GeoCoordinate result = new GeoCoordinate(this.Latitude, this.Longitude);
-
-						return result;
+						return new GeoCoordinate(this.Latitude, this.Longitude);
 				}
 		}
 }

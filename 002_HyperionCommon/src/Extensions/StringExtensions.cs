@@ -65,14 +65,7 @@ namespace Hyperion.Common.Extensions
             }
 
             // Only the plain space character matches; tabs and other whitespace do not.
-            int index = strInput.IndexOf(' ');
-
-            if (index == -1)
-            {
-                index = -1;
-            }
-
-            return index;
+            return strInput.IndexOf(' ');
         }
     }
 }

@@ -1,6 +1,5 @@
 using FluentNHibernate.Conventions;
 using FluentNHibernate.Conventions.Instances;
-using FluentNHibernate.Conventions.Inspections;
 
 namespace Hyperion.Common.ORM
 {
@@ -13,7 +12,7 @@ namespace Hyperion.Common.ORM
     {
       // Only properties typed exactly double match. A nullable double is a different type and
       // keeps its default mapping.
-      if (((IExposedThroughPropertyInspector)instance).Property.PropertyType == typeof(double))
+      if (instance.Property.PropertyType == typeof(double))
       {
         instance.CustomType("double");
       }

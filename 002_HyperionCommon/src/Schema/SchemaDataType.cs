@@ -77,7 +77,7 @@ namespace Hyperion.Common.Schema
         {
             // Uses the runtime type of Rules, so a derived collection is serialised with its own
             // members.
-            var x = new XmlSerializer(Rules.GetType());
+            var serializer = new XmlSerializer(Rules.GetType());
 
             var xmlNamespace = new XmlSerializerNamespaces();
             // Mapping the empty prefix to the empty namespace stops the serializer adding
@@ -97,7 +97,7 @@ namespace Hyperion.Common.Schema
                 {
                     // The XmlWriter is disposed before stringWriter is read, so all buffered
                     // output is flushed into the string.
-                    x.Serialize(xmlWriter, Rules, xmlNamespace);
+                    serializer.Serialize(xmlWriter, Rules, xmlNamespace);
                 }
                 
                 return stringWriter.ToString();

@@ -16,11 +16,11 @@ namespace Hyperion.Common.Schema {
 
         }
 
-        public SchemaDataTypeCollection(IEnumerable<SchemaDataType> commands) {
-            foreach (SchemaDataType c in commands) {
+        public SchemaDataTypeCollection(IEnumerable<SchemaDataType> items) {
+            foreach (SchemaDataType item in items) {
                 // CollectionBase rejects null items with ArgumentNullException; duplicates are
                 // kept.
-                List.Add(c);
+                List.Add(item);
             }
         }
 

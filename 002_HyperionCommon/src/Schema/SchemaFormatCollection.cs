@@ -71,7 +71,7 @@ namespace Hyperion.Common.Schema
             // Hides the non-generic CollectionBase enumerator; foreach on a SchemaFormatCollection
             // variable uses this typed one.
             foreach (SchemaFormat item in this.List)
-                yield return (SchemaFormat)item;
+                yield return item;
         }
 
         #endregion

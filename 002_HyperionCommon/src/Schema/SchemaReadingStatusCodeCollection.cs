@@ -19,9 +19,9 @@ namespace Hyperion.Common.Schema {
         /// Copies items in order; duplicates are kept and null items are rejected by
         /// CollectionBase.
         /// </summary>
-        public SchemaReadingStatusCodeCollection(IEnumerable<SchemaReadingStatusCode> commands) {
-            foreach (SchemaReadingStatusCode c in commands) {
-                List.Add(c);
+        public SchemaReadingStatusCodeCollection(IEnumerable<SchemaReadingStatusCode> items) {
+            foreach (SchemaReadingStatusCode item in items) {
+                List.Add(item);
             }
         }
 

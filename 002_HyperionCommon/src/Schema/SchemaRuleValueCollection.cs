@@ -19,9 +19,9 @@ namespace Hyperion.Common.Schema {
         /// A null sequence throws; null items are rejected by CollectionBase, and duplicates are
         /// kept.
         /// </summary>
-        public SchemaRuleValueCollection(IEnumerable<SchemaRuleValue> commands) {
-            foreach (SchemaRuleValue c in commands) {
-                List.Add(c);
+        public SchemaRuleValueCollection(IEnumerable<SchemaRuleValue> items) {
+            foreach (SchemaRuleValue item in items) {
+                List.Add(item);
             }
         }
 

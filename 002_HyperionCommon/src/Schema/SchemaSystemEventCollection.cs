@@ -19,11 +19,11 @@ namespace Hyperion.Common.Schema
         {
         }
 
-        public SchemaSystemEventCollection(IEnumerable<SchemaSystemEvent> commands)
+        public SchemaSystemEventCollection(IEnumerable<SchemaSystemEvent> items)
         {
-            foreach (var command in commands)
+            foreach (var item in items)
             {
-                List.Add(command);
+                List.Add(item);
             }
         }
 

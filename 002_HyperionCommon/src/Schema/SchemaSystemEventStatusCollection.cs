@@ -16,11 +16,11 @@ namespace Hyperion.Common.Schema
         /// <summary>
         /// Copies items in order. A null sequence throws when the foreach starts.
         /// </summary>
-        public SchemaSystemEventStatusCollection(IEnumerable<SchemaSystemEventStatus> commands)
+        public SchemaSystemEventStatusCollection(IEnumerable<SchemaSystemEventStatus> items)
         {
-            foreach (SchemaSystemEventStatus c in commands)
+            foreach (SchemaSystemEventStatus item in items)
             {
-                List.Add(c);
+                List.Add(item);
             }
         }
 

@@ -19,11 +19,11 @@ namespace Hyperion.Common.Schema
         /// <summary>
         /// Copies items in enumeration order; a null sequence throws.
         /// </summary>
-        public SchemaUserActionCollection(IEnumerable<SchemaUserAction> commands)
+        public SchemaUserActionCollection(IEnumerable<SchemaUserAction> items)
         {
-            foreach (SchemaUserAction command in commands)
+            foreach (SchemaUserAction item in items)
             {
-                this.List.Add(command);
+                this.List.Add(item);
             }
         }
 

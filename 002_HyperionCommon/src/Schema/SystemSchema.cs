@@ -92,15 +92,11 @@ namespace Hyperion.Common.Schema
 
 				public static SystemSchema Load(Stream stream)
 				{
-						SystemSchema result = null;
-
 						XmlSerializer serializer = new XmlSerializer(typeof(SystemSchema));
 
 						// "as" gives null rather than throwing on a wrong type. Malformed XML
 						// still throws InvalidOperationException.
-						result = serializer.Deserialize(stream) as SystemSchema;
-
-						return result;
+						return serializer.Deserialize(stream) as SystemSchema;
 				}
 
 				public void Save(string filename)

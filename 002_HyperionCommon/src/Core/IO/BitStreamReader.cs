@@ -62,7 +62,7 @@ namespace Hyperion.Common.Core.IO
             // Bits are read most significant first and may span bytes. With bytes 0xB4, 0xC0:
             // Read(3) gives 5 (binary 101); a following Read(7) takes the remaining 10100 and the
             // top 11 of the next byte, giving 0x53.
-            int shr = 0, shl = 0, val = 0, valUnsigned = 0, read = 0;
+            int shr = 0, shl = 0, val = 0, mask = 0, read = 0;
 
             while (bits > 0)
             {
@@ -73,8 +73,8 @@ namespace Hyperion.Common.Core.IO
                     shr = _bitsAvailable - read;
                     // The mask covers read bits sitting shl places above bit 0: for read 3 and shl
                     // 5 it is 0xE0.
-                    valUnsigned = (int)((UInt32)(~(UInt32.MaxValue << read)) << shl);
-                    val |= (_current & valUnsigned) >> shr;
+                    mask = (int)(~(UInt32.MaxValue << read) << shl);
+                    val |= (_current & mask) >> shr;
                 }
                 else
                 {
@@ -83,8 +83,8 @@ namespace Hyperion.Common.Core.IO
                     read = _bitsAvailable;
                     shl = _bitsAvailable - read;
                     shr = bits - read;
-                    valUnsigned = (int)((UInt32)(~(UInt32.MaxValue << read)) << shl);
-                    val |= (_current & valUnsigned) << shr;
+                    mask = (int)(~(UInt32.MaxValue << read) << shl);
+                    val |= (_current & mask) << shr;
                 }
 
                 bits -= read;

@@ -38,11 +38,11 @@ namespace Hyperion.Common.IoC.Castle.Installer
         // Requires exactly one interface whose name ends with the class name, for example
         // IDeviceIoChannelRepository. Two matches throw, and none makes the registration below
         // fail.
-        Type i = interfaces.Where(t => t.Name.EndsWith(type.Name)).SingleOrDefault();
+        Type serviceInterface = interfaces.Where(t => t.Name.EndsWith(type.Name)).SingleOrDefault();
         container.Register
-          ( Component.For( i )
+          ( Component.For( serviceInterface )
                       .ImplementedBy( type )
-                      .Named( i.ToString() )
+                      .Named( serviceInterface.ToString() )
                       .LifeStyle.Transient
           );
       }
