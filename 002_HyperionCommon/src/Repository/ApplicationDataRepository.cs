@@ -18,7 +18,7 @@ namespace Hyperion.Common.Repository
 						// current UTC time. The caller must persist it.
 						ApplicationData result = new ApplicationData()
 						{
-							Id = 1,
+							Id = ApplicationData.DEFAULT_KEY_VALUE,
 							ServiceWatchdog = DateTime.UtcNow,
 							AlertEmailMessage = "",
 							Timezone = TimeSpan.Zero

@@ -17,7 +17,7 @@ namespace Hyperion.Common.Repository
 				public void DeleteAll()
 				{
 						// Deletes every Dmp through an HQL query.
-						_unitOfWork.Session.Delete(string.Format("from {0}", "Dmp"));
+						_unitOfWork.Session.Delete(string.Format("from {0}", typeof(Dmp).Name));
 				}
 
 				/// <summary>

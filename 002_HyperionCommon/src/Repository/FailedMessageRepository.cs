@@ -35,8 +35,7 @@ namespace Hyperion.Common.Repository
                 DmpId = dmpId
             };
 
-            object id = Create(failedMessage);
-            return id;
+            return Create(failedMessage);
         }
 
 
@@ -60,8 +59,7 @@ namespace Hyperion.Common.Repository
                 DmpId = message.DmpId
             };
 
-            object id = Create(failedMessage);
-            return id;
+            return Create(failedMessage);
         }
     }
 }

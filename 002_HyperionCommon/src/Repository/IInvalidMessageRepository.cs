@@ -35,11 +35,11 @@ namespace Hyperion.Common.Repository
         /// <param name="receivedAt">When data was received</param>
         /// <param name="receivedFrom">Received from who</param>
         /// <param name="content">Content</param>
-        /// <param name="informationm">Optional information about why invalid</param>
+        /// <param name="information">Optional information about why invalid</param>
         /// <param name="commsType">Comms type</param>
         /// <param name="messageType">Message type</param>
         /// <returns>Record id</returns>
         object Add(long deviceId, DateTime receivedAt, string receivedFrom, string content,
-                    string informationm, CommsType commsType, MessageType messageType);
+                    string information, CommsType commsType, MessageType messageType);
     }
 }

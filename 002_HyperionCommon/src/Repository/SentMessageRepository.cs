@@ -60,7 +60,7 @@ namespace Hyperion.Common.Repository
                                      Guid dmpId)
         {
             // Timestamp is always set to the current UTC time here; callers cannot supply it.
-            object messageId = Create(new SentMessage()
+            return Create(new SentMessage()
             {
                 Timestamp = DateTime.UtcNow,
                 To = to,
@@ -72,9 +72,6 @@ namespace Hyperion.Common.Repository
                 DeviceId = deviceId,
                 DmpId = dmpId
             });
-
-            // Returns whatever Create gives back for the new entity.
-            return messageId;
         }
 
         /// <summary>

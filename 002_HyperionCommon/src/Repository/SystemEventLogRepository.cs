@@ -23,7 +23,7 @@ namespace Hyperion.Common.Repository
 				public void DeleteAll()
 				{
 						// Deletes every SystemEventLog through an HQL query.
-						_unitOfWork.Session.Delete(string.Format("from {0}", "SystemEventLog"));
+						_unitOfWork.Session.Delete(string.Format("from {0}", typeof(SystemEventLog).Name));
 				}
 
 				/// <summary>

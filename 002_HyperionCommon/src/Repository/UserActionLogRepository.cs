@@ -28,7 +28,7 @@ namespace Hyperion.Common.Repository
         public void DeleteAll()
         {
             // Deletes every UserActionLog through an HQL query, like the sibling repositories.
-            _unitOfWork.Session.Delete(string.Format("from {0}", "UserActionLog"));
+            _unitOfWork.Session.Delete(string.Format("from {0}", typeof(UserActionLog).Name));
         }
     }
 }

@@ -127,9 +127,8 @@ namespace Hyperion.Common.Domain.Entity
         /// </summary>
         public Device()
         {
-            // 0 equals INVALID_ID, so a new Device fails Validate until a real serial number is
-            // assigned.
-            Id = 0;
+            // A new Device fails Validate until a real serial number is assigned.
+            Id = INVALID_ID;
             Type = 0;
             // Assigning String.Empty leaves both backing fields null.
             Address = String.Empty;

@@ -30,7 +30,7 @@ namespace Hyperion.Common.Domain.Entity
 
 				public DisplaySetting()
 				{
-						Id = 0;
+						Id = INVALID_ID;
 						DecimalPlaces = 0;
 						UnitOfMeasurement = null;
 						DmpChannels = new List<DmpChannel>();

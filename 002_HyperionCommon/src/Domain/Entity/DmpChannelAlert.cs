@@ -34,7 +34,7 @@ namespace Hyperion.Common.Domain.Entity
             Status = ExchangeStatusId.Unknown;
             LastUpdatedBy = "";
             LastUpdated = Constants.SENTINAL_TIMESTAMP;
-            RetryCount = 3;
+            RetryCount = Constants.DEFAULT_RETRY_COUNT;
             Value = 0F;
             Changes = new List<DmpChannelAlertChange>();
         }

@@ -77,7 +77,7 @@ namespace Hyperion.Common.Domain.Entity
             this.LastUpdated = Constants.SENTINAL_TIMESTAMP;
             this.AdditionalInformation = "";
             // New values start with three retries.
-            this.RetryCount = 3;
+            this.RetryCount = Constants.DEFAULT_RETRY_COUNT;
             // Starts empty so AddChange can append without a null check.
             this.Changes = new List<DmpStatusValueChange>();
         }

@@ -30,11 +30,11 @@ namespace Hyperion.Common.Domain.Entity
 
 				public Reading()
 				{
-						Id 				= 0;
+						Id 				= INVALID_ID;
 						Report 			= null;
 						ChannelNumber 	= 0;
 						// The sentinel timestamp and Unknown status mark a reading not yet filled
-						// in. Id 0 equals INVALID_ID.
+						// in.
 						Timestamp 		= Constants.SENTINAL_TIMESTAMP;
 						Min				= Max = Avg = 0.0f;
 						ReadingStatus	= ReadingStatusCode.Unknown;
