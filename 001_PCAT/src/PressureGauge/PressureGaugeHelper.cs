@@ -1,5 +1,4 @@
 using log4net;
-using log4net.Repository.Hierarchy;
 using PCAT.Core;
 using PCAT.Core.Extensions;
 using PCAT.Core.Exceptions;
@@ -12,7 +11,6 @@ using System.Diagnostics;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
-using System.Timers;
 using static PCAT.PressureGauge.PaceCommands;
 
 namespace PCAT.PressureGauge
@@ -147,8 +145,7 @@ namespace PCAT.PressureGauge
                 // Get the identification response from the gauge.
                 port.WriteLine("*IDN?");
 
-                string response = string.Empty;
-                response = ReadPressureGaugeResponse(port);
+                string response = ReadPressureGaugeResponse(port);
 
                 if (response.ToLower().Contains("comms error"))
                 {
@@ -189,22 +186,18 @@ namespace PCAT.PressureGauge
 
         private static double CorrectForUnitChangedFromMbar(String currentUnit, double value)
         {
-            double newValue = new double();
             switch (currentUnit)
             {
                 case "mbar":
                     return value;
                 case "bar":
-                    newValue = value * 1000;
-                    return newValue;
+                    return value * 1000;
                 case "psi":
-                    newValue = value * 68.9476;
-                    return newValue;
+                    return value * 68.9476;
                 case "pa":
-                    newValue = value * 0.01;
-                    return newValue;
+                    return value * 0.01;
                 default:
-                    PCAT.UI.MessageBoxes.ErrorBox("Unexpected Unit set on the PACE device!");
+                    MessageBoxes.ErrorBox("Unexpected Unit set on the PACE device!");
                     return 0;
             }
         }
@@ -229,9 +222,7 @@ namespace PCAT.PressureGauge
                 //Query units of the selected module.
                 //Returns '@p1 PSI' as a response
 
-                string unitOfMeasurementCommand = "";
-
-                unitOfMeasurementCommand = new Helper().GetCommand(Commands_PACE.PACE6000_Get_Units, selectedModule);
+                string unitOfMeasurementCommand = new Helper().GetCommand(Commands_PACE.PACE6000_Get_Units, selectedModule);
 
                 port.WriteLine(unitOfMeasurementCommand);
 
@@ -308,7 +299,6 @@ namespace PCAT.PressureGauge
         public static double ReadPressure(SerialPort port, PressureGaugeModel model, GaugeModule module)
         {
             string command = string.Empty;
-            string response = string.Empty;
 
             // Get current pressure gauge unit
             var originalModuleUnitOfMeasurement = GetCurrentPaceModuleUnit(port, model, module.Number);
@@ -316,14 +306,12 @@ namespace PCAT.PressureGauge
             // set the read timeout and resposne timeout
             // the response sometimes takes a long time to come back
             int originalReadTimeout = port.ReadTimeout;
-            int port_read_timeout; // 2000
 
             try
             {
                 port.Close();
 
-                port_read_timeout = 2000;
-                port.ReadTimeout = port_read_timeout;
+                port.ReadTimeout = 2000;
 
                 port.Open();
 
@@ -356,18 +344,15 @@ namespace PCAT.PressureGauge
 
                 port.WriteLine(command);
 
-                string pressure = string.Empty;
-                var response_pressure = ReadPressureGaugeResponse(port);
+                var response = ReadPressureGaugeResponse(port);
 
                 // PACE 5000 / PACE 6000 response regardless of command
                 // @p1 10.01
-                pressure = GetResponseValue(response_pressure);
+                string pressure = GetResponseValue(response);
 
                 try
                 {
-                    double parsed_pressure = double.Parse(pressure);
-
-                    return parsed_pressure;
+                    return double.Parse(pressure);
                 }
                 catch
                 {
@@ -435,15 +420,15 @@ namespace PCAT.PressureGauge
             if (response.Contains(command.Replace("?", string.Empty)))
             {
                 int idx = response.IndexOf(' ');
-                string[] mods = response.Substring(idx + 1).Split(',');
+                string[] entries = response.Substring(idx + 1).Split(',');
                 // The index advances for every comma field, including skipped ones. Number is
                 // therefore the field's 1-based position in the list, not its position among the
                 // returned modules.
                 int index = 1;
-                foreach(string m in mods)
+                foreach(string entry in entries)
                 {
                     // Only gauge-pressure ("barg") entries become modules.
-                    if (!m.Contains("barg"))
+                    if (!entry.Contains("barg"))
                     {
                         index++;
                         continue;
@@ -451,16 +436,16 @@ namespace PCAT.PressureGauge
 
                     GaugeModule module = new GaugeModule();
                     module.Number = index++;
-                    module.Description = m.Trim();
+                    module.Description = entry.Trim();
 
                     // Drops the first and last characters (the quotes) and the unit. "\"5.0
                     // barg\"" becomes "5.0 ", and double.Parse accepts the trailing space, giving
                     // Range 5.0.
-                    string s = module.Description.Substring(1, module.Description.Length - 2);
-                    s = s.Replace("barg", string.Empty);
-                    s = s.Replace("bara", string.Empty);
+                    string rangeText = module.Description.Substring(1, module.Description.Length - 2);
+                    rangeText = rangeText.Replace("barg", string.Empty);
+                    rangeText = rangeText.Replace("bara", string.Empty);
                     
-                    module.Range = double.Parse(s);
+                    module.Range = double.Parse(rangeText);
                     modules.Add(module);
                 }
             }
@@ -555,15 +540,15 @@ namespace PCAT.PressureGauge
                 port.Open();
 
             // transmit command
-            string command = string.Format(PaceCommands.Commands[model][CommandId.SetOutputStateF], module.Number, (state == PressureGaugeOutputState.On ? "ON" : "OFF"));
+            string command = string.Format(PaceCommands.Commands[model][CommandId.SetOutputStateF], module.Number, (state == PressureGaugeOutputState.On ? OUTPUT_STATE_ON : OUTPUT_STATE_OFF));
             port.WriteLine(command);
 
             Thread.Sleep(ApplicationSettingsManager.Instance.PressureGaugeOutputControlSettleTime);
 
-            bool state_confirmed = GetOutputControlStatus(port, model, module);
-            if (state == PressureGaugeOutputState.On && !state_confirmed)
+            bool stateConfirmed = GetOutputControlStatus(port, model, module);
+            if (state == PressureGaugeOutputState.On && !stateConfirmed)
                 throw new PressureGaugeException("Failed to start output control on module {0}", module);
-            else if (state == PressureGaugeOutputState.Off && state_confirmed)
+            else if (state == PressureGaugeOutputState.Off && stateConfirmed)
                 throw new PressureGaugeException("Failed to stop output control on module {0}", module);
         }
 
@@ -604,16 +589,15 @@ namespace PCAT.PressureGauge
         /// <param name="targetPressure"></param>
         /// <param name="timeout"></param>
         /// <returns></returns>
-        public static double SetOutputPressure(SerialPort port, PressureGaugeModel model, GaugeModule module, double targetPressure, int timeout = 20000)
+        public static double SetOutputPressure(SerialPort port, PressureGaugeModel model, GaugeModule module, double targetPressure, int timeout = ApplicationSettings.DEFAULT_PRESSURE_GAUGE_SET_PRESSURE_TIMEOUT)
         {
             if (!port.IsOpen)
                 port.Open();
 
             bool targetReached = false;
-            // These are double locals, so the float literal 0.0f widens to 0.0.
-            double stablePressureSetting = 0.0f;
-            double minTargetPressureThreshold = 0.0f;
-            double maxTargetPressureThreshold = 0.0f;
+            double stablePressureSetting = 0.0;
+            double minTargetPressureThreshold = 0.0;
+            double maxTargetPressureThreshold = 0.0;
 
             // Get current module units
             UnitOfMeasurementId moduleCurrentUnit = UnitOfMeasurementId.Unknown;
@@ -671,19 +655,19 @@ namespace PCAT.PressureGauge
 
                 // sample the target pressure for a period of time to ensure the pressure is stable
                 // get the average of the values
-                Stopwatch sw6 = new Stopwatch();
+                Stopwatch stabilisationStopwatch = new Stopwatch();
                 IList<double> pressures = new List<double>();
                 targetReached = false;
 
                 // Read pressure until the stabilisation duration has elapsed
-                sw6.Start();
+                stabilisationStopwatch.Start();
                 // The do-while guarantees at least one sample, so Average() never sees an empty
                 // list.
                 do
                 {
                     pressures.Add(ReadPressure(port, model, module));
                     Thread.Sleep(ApplicationSettingsManager.Instance.PressureGaugeStabalisationReadInterval);
-                } while (sw6.ElapsedMilliseconds < ApplicationSettingsManager.Instance.PressureGaugeStabalisationDuration);
+                } while (stabilisationStopwatch.ElapsedMilliseconds < ApplicationSettingsManager.Instance.PressureGaugeStabalisationDuration);
 
                 // Calculate the average based on the readings taken in the stablisation period duration
                 double averagePressure = pressures.Average();
