@@ -23,7 +23,7 @@ namespace PCAT
         /// Starts a new Excel instance each call. Returns null if Excel cannot be created, and any
         /// fields set before the failure stay set.
         /// </summary>
-        private string CreateDoc(string[] ret, bool showDoc)
+        private string CreateDoc(string[] calInfoItems, bool showDoc)
         {
             //opens excel and creates a blank sheet
 
@@ -34,7 +34,7 @@ namespace PCAT
                 workbook = app.Workbooks.Add(1);
                 worksheet = workbook.Sheets[1];
 
-                return FilenameBuilder(ret, "xlsx");
+                return FilenameBuilder(calInfoItems, "xlsx");
 
             }
             catch (Exception e)
@@ -45,30 +45,31 @@ namespace PCAT
         }
 
         /// <summary>
-        /// ret must hold at least five entries because ret[2] and ret[4] are used. Ticks make each
-        /// name distinct, e.g. ret[2] " A1 " and ret[4] "=B" give Osprey_A1_B_&lt;ticks&gt;.xlsx.
+        /// calInfoItems must hold at least five entries because calInfoItems[2] and calInfoItems[4]
+        /// are used. Ticks make each name distinct, e.g. calInfoItems[2] " A1 " and calInfoItems[4]
+        /// "=B" give Osprey_A1_B_&lt;ticks&gt;.xlsx.
         /// </summary>
-        private string FilenameBuilder(string[] ret, string postfix)
+        private string FilenameBuilder(string[] calInfoItems, string postfix)
         {
             //setup filename from pressure modual for publishing
-            string _fileName = "Osprey_" + ret[2].Trim() + "_" + ret[4].Replace("=", string.Empty).Trim() + "_" + DateTime.Now.Ticks.ToString() + "." + postfix;
+            string fileName = "Osprey_" + calInfoItems[2].Trim() + "_" + calInfoItems[4].Replace("=", string.Empty).Trim() + "_" + DateTime.Now.Ticks.ToString() + "." + postfix;
             //setup filepath and directory creation
             string path = Directory.GetCurrentDirectory() + "\\" + "Reports";
             // Does nothing if the folder already exists.
             Directory.CreateDirectory(path);
 
-            return path + "\\" + _fileName;
+            return path + "\\" + fileName;
         }
 
         /// <summary>
         /// Alerts are turned off so SaveAs does not stop on a prompt, such as replacing a file. The
         /// workbook and Excel stay open afterwards.
         /// </summary>
-        private void SaveDoc(string _filename)
+        private void SaveDoc(string fileName)
         {
             //save document
             app.DisplayAlerts = false;
-            worksheet.SaveAs(_filename, Microsoft.Office.Interop.Excel.XlFileFormat.xlOpenXMLWorkbook, Type.Missing,
+            worksheet.SaveAs(fileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlOpenXMLWorkbook, Type.Missing,
                 Type.Missing, true, false, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange,
                 Microsoft.Office.Interop.Excel.XlSaveConflictResolution.xlLocalSessionChanges, Type.Missing, Type.Missing);
         }
@@ -157,7 +158,7 @@ namespace PCAT
         //<summary>
         // publish calibration data into .xlsx format
         //</summary>
-        internal void PublishExcelDocument(DataGridView dataGridView1, string[] ret, string calInfo)
+        internal void PublishExcelDocument(DataGridView dataGridView1, string[] calInfoItems, string calInfo)
         {
             int iteratorOffset = 1;
             // Split is on '\r' only, and the '\n' left at the start of each piece is removed
@@ -168,7 +169,7 @@ namespace PCAT
             {
                 // Excel is shown while the sheet is filled. If CreateDoc fails, worksheet is
                 // unset, the next step throws, and the catch below ends the publish.
-                string _filename = CreateDoc(ret, true);
+                string fileName = CreateDoc(calInfoItems, true);
                 // The shading depth is three less than the number of split lines.
                 CellSizingSetup(dataGridView1.Rows.Count, calLines.Count() - 3);
 
@@ -188,12 +189,12 @@ namespace PCAT
                 //output cal infor
                 foreach (String line in calLines)
                 {
-                    string line_ = line.Replace("\n", string.Empty).Trim();
-                    if (line_.StartsWith("="))
+                    string trimmedLine = line.Replace("\n", string.Empty).Trim();
+                    if (trimmedLine.StartsWith("="))
                     {
                         continue;
                     }
-                    worksheet.Cells[i, 10] = line_;
+                    worksheet.Cells[i, 10] = trimmedLine;
                     i = i + 1;
                 }
                 // Grid data goes below the header, so the row counter is separate from the grid's
@@ -229,7 +230,7 @@ namespace PCAT
                     else { continue; }
                 }
 
-                SaveDoc(_filename);
+                SaveDoc(fileName);
             }
             catch (Exception e)
             {
@@ -241,11 +242,11 @@ namespace PCAT
         //<summary>
         // publish calibration data into .txt format
         //</summary>
-        internal void PublishTextDocument(DataGridView dataGridView1, string[] ret, string calInfo)
+        internal void PublishTextDocument(DataGridView dataGridView1, string[] calInfoItems, string calInfo)
         {
             // There is no exception handling here. The finished file is opened with the shell's
             // default program.
-            string fileName = FilenameBuilder(ret, "txt");
+            string fileName = FilenameBuilder(calInfoItems, "txt");
 
             File.WriteAllText(fileName, calInfo + Environment.NewLine + Environment.NewLine + GetTextPublishData(dataGridView1));
             SDI.Process.Start(fileName);
@@ -254,9 +255,9 @@ namespace PCAT
         //<summary>
         // format data for txt publishing
         //</summary>
-        internal string FormatCalData(Boolean? obj, String[] ret)
+        internal string FormatCalData(Boolean? calibrated, String[] calInfoItems)
         {
-            if (obj == null)
+            if (calibrated == null)
             {
                 return "Sensor Calibration Info" + Environment.NewLine + Environment.NewLine + "Sensor Status UNKNOWN";
             }
@@ -266,7 +267,7 @@ namespace PCAT
             calData.Append("Sensor Calibration Info" + Environment.NewLine);
             calData.Append("===================" + Environment.NewLine + Environment.NewLine);
 
-            if (obj == true)
+            if (calibrated == true)
             {
                 calData.Append("Sensor IS Calibrated" + Environment.NewLine + Environment.NewLine);
             }
@@ -275,10 +276,10 @@ namespace PCAT
                 calData.Append("Sensor NOT Calibrated" + Environment.NewLine + Environment.NewLine);
             }
             
-            // Each ret entry becomes its own line, in order.
-            foreach (var i in ret)
+            // Each calInfoItems entry becomes its own line, in order.
+            foreach (var item in calInfoItems)
             {
-                calData.Append(i + Environment.NewLine);
+                calData.Append(item + Environment.NewLine);
             }
 
             return calData.ToString();

@@ -1,5 +1,5 @@
 using System;
-using System.Web.Services.Description;
+using PCAT.PressureGauge;
 
 namespace PCAT
 {
@@ -9,19 +9,17 @@ namespace PCAT
         {
             try
             {
-                if (module == 0)
+                if (module == GaugeModule.INVALID_GAUGE_NUMBER)
                 {
                     return string.Empty;
                 }
-                var res = command;
-                if (res != null && res.Length > 0)
+                if (command != null && command.Length > 0)
                 {
-                    res = res.Replace("@", module.ToString());
-                    return res;
+                    return command.Replace("@", module.ToString());
                 }
                 return string.Empty;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return string.Empty;
             }

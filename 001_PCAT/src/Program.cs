@@ -13,7 +13,7 @@ using PCAT.UI;
 namespace PCAT
 {
     /// <summary>
-    /// The program's start, and the sensor schema table every job reads.
+    /// The program's start, and the sensor schema table that the tests and calibrations read.
     /// </summary>
     public static class Program
     {

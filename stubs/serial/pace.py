@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for a PACE pressure controller (PACE5000/6000) or indicator (PACE1000) on the gauge
-serial port, for PCAT's gauge jobs. Reads commands from stdin and answers on stdout (run it behind
+serial port, for PCAT's gauge commands. Reads commands from stdin and answers on stdout (run it behind
 a pty with socat); lines end in CR. Set commands get no reply, as on the real instrument.
 
 It keeps one bench pressure in mbar, the pressure the gauge's modules and the device's sensors

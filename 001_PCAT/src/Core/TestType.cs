@@ -1,7 +1,7 @@
 namespace PCAT.Core
 {
     /// <summary>
-    /// The kind of test a job runs; the name is written to the screen and device logs.
+    /// The kind of test being run; the name is written to the screen and device logs.
     /// </summary>
     public enum TestType
     {

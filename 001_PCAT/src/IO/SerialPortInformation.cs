@@ -34,19 +34,19 @@ namespace PCAT.IO
         /// <returns>A SerialPortInformation for all serial ports in registry</returns>
         public static IList<SerialPortInformation> GetInformation()
         {
-            var ret = new List<SerialPortInformation>();
+            var ports = new List<SerialPortInformation>();
 
             try
             {
-                using (var RootKey = Microsoft.Win32.Registry.LocalMachine)
+                using (var rootKey = Microsoft.Win32.Registry.LocalMachine)
                 {
                     // OpenSubKey returns null when the key is absent, and the failure that follows
                     // is caught below, giving an empty list.
-                    using (var SerialReg = RootKey.OpenSubKey(@"Hardware\DEVICEMAP\SERIALCOMM", Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree))
+                    using (var serialCommKey = rootKey.OpenSubKey(@"Hardware\DEVICEMAP\SERIALCOMM", Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree))
                     {
-                        foreach (string valueName in SerialReg.GetValueNames())
+                        foreach (string valueName in serialCommKey.GetValueNames())
                         {
-                            var friendlyName = SerialReg.GetValue(valueName).ToString();
+                            var friendlyName = serialCommKey.GetValue(valueName).ToString();
 
                             var serialPort = new SerialPortInformation()
                             {
@@ -69,7 +69,7 @@ namespace PCAT.IO
                                 serialPort.Type = SerialPortType.Other;
                             }
 
-                            ret.Add(serialPort);
+                            ports.Add(serialPort);
                         }
                     }
                 }
@@ -80,7 +80,7 @@ namespace PCAT.IO
                 _logger.Error("Failed to get serial port information", ex);
             }
 
-            return ret;
+            return ports;
         }
 
 

@@ -30,13 +30,13 @@ namespace PCAT.Logging
                     // Opened in append mode, so earlier sessions' records are kept and a missing
                     // file is created. Reading Instance can end the process if the settings cannot
                     // be loaded.
-                    using (var device = new StreamWriter(
+                    using (var writer = new StreamWriter(
                         Path.Combine(ApplicationSettingsManager.Instance.DeviceLogFilePath, string.Format("{0}_{1}.txt", type, serialNumber)),
                         true))
                     {
                         // Format the string with the DateTime
-                        var response = string.Format("{0} {1}", DateTime.Now.ToLogString(), message);
-                        device.WriteLine(response);
+                        var line = string.Format("{0} {1}", DateTime.Now.ToLogString(), message);
+                        writer.WriteLine(line);
                     }
                 }
                 catch (Exception ex)
@@ -86,11 +86,11 @@ namespace PCAT.Logging
             {
                 try
                 {
-                    using (var device = new StreamWriter(
+                    using (var writer = new StreamWriter(
                         Path.Combine(ApplicationSettingsManager.Instance.DeviceLogFilePath, string.Format("{0}_{1}.txt", type, serialNumber)),
                         true))
                     {
-                        device.WriteLine();
+                        writer.WriteLine();
                     }
                 }
                 catch (Exception ex)

@@ -58,7 +58,7 @@ namespace PCAT.Logging
             if (_screenTarget != null)
             {
                  // Format the string with the DateTime
-                var response = String.Format(
+                var line = String.Format(
                     "{0} {1}{2}", 
                     DateTime.Now.ToLogString(), 
                     message,
@@ -69,11 +69,11 @@ namespace PCAT.Logging
                     _screenTarget.Invoke(new UpdateTargetDelegate((c, m) =>
                     {
                         c.AppendText(m);
-                    }), _screenTarget, response);
+                    }), _screenTarget, line);
                 }
                 else
                 {
-                    _screenTarget.AppendText(response);
+                    _screenTarget.AppendText(line);
                 }
             }
             else _logger.Warn("Screen target not set");

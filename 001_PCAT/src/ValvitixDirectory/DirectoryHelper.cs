@@ -67,11 +67,11 @@ namespace PCAT.ValvitixDirectory
                     ScreenLogger.WriteLine(Strings.DirectoryLookupSuccessful);
 
                     // build up xml output
-                    XmlNode APNS = root.SelectSingleNode("DATA");
-                    XmlNode apn1 = APNS.FirstChild.FirstChild;
-                    XmlNode apn2 = APNS.FirstChild.FirstChild.NextSibling;
-                    XmlNode server1 = APNS.FirstChild.NextSibling.FirstChild;
-                    XmlNode server2 = APNS.FirstChild.NextSibling.FirstChild.NextSibling;
+                    XmlNode dataNode = root.SelectSingleNode("DATA");
+                    XmlNode apn1 = dataNode.FirstChild.FirstChild;
+                    XmlNode apn2 = dataNode.FirstChild.FirstChild.NextSibling;
+                    XmlNode server1 = dataNode.FirstChild.NextSibling.FirstChild;
+                    XmlNode server2 = dataNode.FirstChild.NextSibling.FirstChild.NextSibling;
 
                     DirectoryServerInformation serverInformation = new DirectoryServerInformation();
 
