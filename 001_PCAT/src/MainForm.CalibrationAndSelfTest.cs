@@ -140,13 +140,13 @@ namespace PCAT
 
                 // The device's reply to the high-cal command is logged and checked before the
                 // gauge moves on to the test pressure.
-                var szReadBit = OspreyCommandHelper.ReadResponse(_serialPort, 1000);
-                DeviceLogger.WriteLine(serialNumber, deviceType, szReadBit.Trim());
-                ScreenLogger.WriteLine(Strings.GeneralIncomingMessageFormat, szReadBit.Trim());
+                var response = OspreyCommandHelper.ReadResponse(_serialPort, 1000);
+                DeviceLogger.WriteLine(serialNumber, deviceType, response.Trim());
+                ScreenLogger.WriteLine(Strings.GeneralIncomingMessageFormat, response.Trim());
 
                 // The match ignores case. Throwing sends this case through the catch, so the
                 // result is false and the finally block still vents the gauge.
-                if (szReadBit.ToUpper().Contains("ALLOWED_VARIANCE_EXCEEDED"))
+                if (response.ToUpper().Contains("ALLOWED_VARIANCE_EXCEEDED"))
                     throw new Exception("Failed to set high cal on target device: ALLOWED_VARIANCE_EXCEEDED");
 
                 ScreenLogger.WriteLine("Setting pressure for test read... Please wait.");
@@ -212,7 +212,7 @@ namespace PCAT
                 // in the UI, even after a failed or thrown step. This leaves the bench
                 // unpressurised before the controls are re-enabled.
                 ScreenLogger.WriteLine("Setting pressure output to 0... Please wait.");
-                PressureGaugeHelper.SetOutputPressure(_gaugePort, _gaugeModel, gaugeModule, 0.00, 20000);
+                PressureGaugeHelper.SetOutputPressure(_gaugePort, _gaugeModel, gaugeModule, 0.00, ApplicationSettings.DEFAULT_PRESSURE_GAUGE_SET_PRESSURE_TIMEOUT);
                 PressureGaugeHelper.SetOutputControl(_gaugePort, _gaugeModel, gaugeModule, PressureGaugeOutputState.Off);
                 PressureGaugeHelper.SetModuleUnitOfMeasurement(_gaugePort, _gaugeModel, gaugeModule, this._pcatUnitOfMeasurement.SelectedUnit);
 

@@ -203,7 +203,7 @@ namespace PCAT
         {
             ThreadOperationWithCommandParameters args = parameter as ThreadOperationWithCommandParameters;
 
-            if (args == null || args == null)
+            if (args == null)
             {
                 ScreenLogger.WriteLine(Strings.GeneralInternalApplicationError);
                 _logger.Error("Could not convert thread proc parameter to required type");
@@ -229,9 +229,9 @@ namespace PCAT
                 _serialPort.DtrEnable = true;
                 _serialPort.WriteLine(args.TestCommand.CommandText);
 
-                // Despite its name, this is the moment the command went out. The loop and the
-                // timeout check below both measure a 50 second deadline from it.
-                DateTime endTime = DateTime.UtcNow;
+                // The moment the command went out. The loop and the timeout check below both
+                // measure a 50 second deadline from it.
+                DateTime startTime = DateTime.UtcNow;
 
                 // This method runs on a worker thread, so progress updates go through Invoke to
                 // the UI thread. Invoke blocks until UpdateProgress has run there.
@@ -268,13 +268,13 @@ namespace PCAT
                         break;
                     }
                 }
-                while (!response.Contains("CSS") && !response.Contains("FE6") && endTime.AddSeconds(50) >= DateTime.UtcNow);
+                while (!response.Contains("CSS") && !response.Contains("FE6") && startTime.AddSeconds(50) >= DateTime.UtcNow);
 
                 Invoke(new UpdateProgressDelegate(UpdateProgress), 100);
 
                 // This repeats the deadline test from the loop condition, so a timeout is reported
                 // whenever the 50 seconds have passed by now.
-                if (endTime.AddSeconds(50) < DateTime.UtcNow)
+                if (startTime.AddSeconds(50) < DateTime.UtcNow)
                 {
                     _logger.Error(Strings.GeneralRequestTimedOut);
                     DeviceLogger.WriteLine(args.DeviceSerial, DeviceType.Osprey, Strings.GeneralRequestTimedOut);

@@ -31,25 +31,25 @@ namespace PCAT
             // in lower case.
             if ((e.HitTestResult.ChartElementType == ChartElementType.DataPoint))
             {
-                string serie_name = e.HitTestResult.Series.Name.ToLower();
-                if (serie_name == "data" || serie_name == "actosp" || serie_name == "readingosp")
+                string seriesName = e.HitTestResult.Series.Name.ToLower();
+                if (seriesName == "data" || seriesName == "actosp" || seriesName == "readingosp")
                 {
-                    string fix_string = serie_name == "data"? "Expected Reading" : serie_name == "actosp" ? "Osprey Measured Reading" : "Osprey Live Reading";
+                    string label = seriesName == "data"? "Expected Reading" : seriesName == "actosp" ? "Osprey Measured Reading" : "Osprey Live Reading";
                     var datapoint = e.HitTestResult.Series.Points[e.HitTestResult.PointIndex];
-                    e.Text = string.Format(fix_string + ":\t{0}", datapoint.YValues[0]);
+                    e.Text = string.Format(label + ":\t{0}", datapoint.YValues[0]);
                 }
             }
         }
 		private void OnOspreyComPortClicked( object sender, EventArgs args )
 		{
 			// The current text is kept across repopulating so the selection survives a click.
-			string osprey = _ospreyComPort.Text;
+			string selectedPort = _ospreyComPort.Text;
 			_ospreyComPort.Items.Clear( );
 			foreach ( SerialPortInformation info in SerialPortInformation.GetInformation( ).Where( x => x.Type == SerialPortType.Vcp ) )
 			{
 				_ospreyComPort.Items.Add( info.FriendlyName );
 			}
-			_ospreyComPort.Text = osprey;
+			_ospreyComPort.Text = selectedPort;
 		}
 
 		private void _ospreyComPort_SelectionChangeCommitted( object sender, EventArgs args )
@@ -342,13 +342,13 @@ namespace PCAT
 
 		private void OnGaugeComPortClicked( object sender, EventArgs args )
 		{
-			string osprey = _gaugeComPort.Text;
+			string selectedPort = _gaugeComPort.Text;
 			_gaugeComPort.Items.Clear( );
 			foreach ( SerialPortInformation info in SerialPortInformation.GetInformation( ).Where( x => x.Type == SerialPortType.Hardware ) )
 			{
 				_gaugeComPort.Items.Add( info.FriendlyName );
 			}
-			_gaugeComPort.Text = osprey;
+			_gaugeComPort.Text = selectedPort;
 		}
 
 		private bool IsAdvancedTabSelected( )
@@ -617,7 +617,7 @@ namespace PCAT
 					foreach ( TabPage p in _tabControl.TabPages )
 					{
 						// Tabs come back only if a device is still connected.
-						p.Enabled = _deviceConnected ? true : false;
+						p.Enabled = _deviceConnected;
 					}
 
 					_ospreyComPort.Enabled = _gaugeComPort.Enabled = true;

@@ -179,7 +179,7 @@ namespace PCAT
 				_threadPort.Open();
 
 				Invoke(new UpdateProgressDelegate(UpdateProgress), 2);
-				string sResp = string.Empty, retRead = string.Empty;
+				string received = string.Empty, response = string.Empty;
 
 
 				string msgToSend = command.CommandText;
@@ -195,7 +195,7 @@ namespace PCAT
 				{
 					try
 					{
-						sResp = _threadPort.ReadLine();
+						received = _threadPort.ReadLine();
 					}
 					catch (TimeoutException)
 					{
@@ -204,12 +204,12 @@ namespace PCAT
 
 					// The check runs on the accumulated text, so the marker is found no matter
 					// which read delivered it.
-					retRead = retRead + sResp;
+					response = response + received;
 
-					if (!string.IsNullOrEmpty(sResp))
+					if (!string.IsNullOrEmpty(received))
 					{
 						// screen logger only logs non-empty lines
-						foreach (var line in sResp.Split(Constants.NEW_LINE_SPLIT_CHARACTERS))
+						foreach (var line in received.Split(Constants.NEW_LINE_SPLIT_CHARACTERS))
 						{
 							if (!string.IsNullOrEmpty(line))
 							{
@@ -220,7 +220,7 @@ namespace PCAT
 						Invoke(new UpdateProgressDelegate(UpdateProgress), 2);
 					}
 				}
-				while (retRead.Contains("FD9") == false);
+				while (response.Contains("FD9") == false);
 
 				ScreenLogger.WriteLine(Strings.MCAErrorLogCleared);
 				DeviceLogger.WriteLine(_mcaSerialNumberTextBox.Text, DeviceType.MCA, Strings.MCAErrorLogCleared);

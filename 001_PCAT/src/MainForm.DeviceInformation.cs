@@ -72,9 +72,8 @@ namespace PCAT
 				{
 					ScreenLogger.WriteLine("Connected unit {0} is using an out of date or unreleased firmware: V{1}", _selectedSerialNumber, firmwareRev);
 					ScreenLogger.WriteLine("The latest released version in config file is: V{0}", firmwareNumberLocalConfig);
-					string message = string.Empty;
 					string stringToInsertIntoMessage = Environment.NewLine + Environment.NewLine + "The latest released firmware version in config file is:V" + firmwareNumberLocalConfig + Environment.NewLine + "The firmware version in the unit is:V" + firmwareRev;
-					message = "Firmware out of date; update via MSP-Gang programmer!" + stringToInsertIntoMessage;
+					string message = "Firmware out of date; update via MSP-Gang programmer!" + stringToInsertIntoMessage;
 
 					MessageBox.Show(message, "Incorrect firmware version found");
 
@@ -112,15 +111,15 @@ namespace PCAT
 							OspreyCommandHelper.SendCommandToDeviceGetThreshold(_selectedSerialNumber, false, _serialPort);
 							OspreyCommandHelper.SendCommandToDeviceGetThreshold(_selectedSerialNumber, true, _serialPort);
 
-							SensorSchema SensorDetail = Program.SensorSchemas[deviceSensor.Address];
+							SensorSchema sensorSchema = Program.SensorSchemas[deviceSensor.Address];
 							var message = string.Format("Setting alert thresholds to [{0}, {1}] for CH=1"
-								, SensorDetail.AlertThresholds.Lower, SensorDetail.AlertThresholds.Upper);
+								, sensorSchema.AlertThresholds.Lower, sensorSchema.AlertThresholds.Upper);
 
 							ScreenLogger.WriteLine(message);
 							DeviceLogger.WriteLine(_selectedSerialNumber, DeviceType.Osprey, message);
 
-							OspreyCommandHelper.SendCommandToDeviceSetThreshold(_selectedSerialNumber, ThresholdType.Lower, 1, SensorDetail.AlertThresholds.Lower, _serialPort);
-							OspreyCommandHelper.SendCommandToDeviceSetThreshold(_selectedSerialNumber, ThresholdType.Upper, 1, SensorDetail.AlertThresholds.Upper,
+							OspreyCommandHelper.SendCommandToDeviceSetThreshold(_selectedSerialNumber, ThresholdType.Lower, 1, sensorSchema.AlertThresholds.Lower, _serialPort);
+							OspreyCommandHelper.SendCommandToDeviceSetThreshold(_selectedSerialNumber, ThresholdType.Upper, 1, sensorSchema.AlertThresholds.Upper,
 								_serialPort);
 
 							// The heading is written after the threshold messages, so the detail
@@ -171,8 +170,7 @@ namespace PCAT
 		{
 			try
 			{
-				string numericCheck = "";
-				numericCheck = _panelSerialNumber.Text.Trim();
+				string numericCheck = _panelSerialNumber.Text.Trim();
 
 				double val;
 
@@ -201,8 +199,7 @@ namespace PCAT
 		{
 			try
 			{
-				string numericCheck = "";
-				numericCheck = _ospreyHighCalPressureTextBox.Text.Trim();
+				string numericCheck = _ospreyHighCalPressureTextBox.Text.Trim();
 				double val;
 				// Clear raises this handler again with empty text, which passes the check.
 				if (numericCheck != "" && !double.TryParse(numericCheck, out val))
@@ -308,7 +305,7 @@ namespace PCAT
 			{
 				// Every control is enabled first. The two lines after this override the test-read
 				// and cal-and-test buttons from the gauge state, so they must stay after it.
-				bool enabled = _mcaCalAndTestButton.Enabled = _mcaClearMcaErrorLogButton.Enabled
+				_mcaCalAndTestButton.Enabled = _mcaClearMcaErrorLogButton.Enabled
 					= _mcaCustomerCalLowButton.Enabled = _mcaZeroOffsetButton.Enabled = _mcaSensorComboBox.Enabled
 					= _mcaOrientationCalButton.Enabled = _mcaSelfTestButton.Enabled = _mcaReadPressureButton.Enabled
 					= _mcaCalHighButton.Enabled = _mcaHighCalPressureTextBox.Enabled = _mcaProductionCalLowButton.Enabled
@@ -319,7 +316,7 @@ namespace PCAT
 			}
 			else
 			{
-				bool enabled = _mcaCalHighButton.Enabled = _mcaCalAndTestButton.Enabled = _mcaClearMcaErrorLogButton.Enabled
+				_mcaCalHighButton.Enabled = _mcaCalAndTestButton.Enabled = _mcaClearMcaErrorLogButton.Enabled
 					= _mcaCustomerCalLowButton.Enabled = _mcaZeroOffsetButton.Enabled = _mcaSensorComboBox.Enabled
 					= _mcaOrientationCalButton.Enabled = _mcaSelfTestButton.Enabled = _mcaReadPressureButton.Enabled
 					= _mcaHighCalPressureTextBox.Enabled = _mcaTestReadButton.Enabled = _mcaProductionCalLowButton.Enabled
@@ -605,7 +602,7 @@ namespace PCAT
 			string retValue = string.Empty;
 			// "CH=1" becomes the cal-info command followed by "1".
 			string getCmdSensorCalDetails = Commands_Osprey.Osprey_Cal_Info + channel.Replace("CH=", "");
-			string resultAddress = null;
+			string channelName = null;
 
 			try
 			{
@@ -649,7 +646,7 @@ namespace PCAT
 
 							// The match is exact string equality against the upper-cased, trimmed
 							// address text.
-							resultAddress = Globals.sensors.Sensors.Where(z => z.Address == addVal).Select(x => x.ChannelName).FirstOrDefault();
+							channelName = Globals.sensors.Sensors.Where(z => z.Address == addVal).Select(x => x.ChannelName).FirstOrDefault();
 						}
 
 						if (entry.ToUpper().Contains("RAW_COUNTS="))
@@ -660,15 +657,15 @@ namespace PCAT
 
 					// With summary set, only the channel name is returned, and only when one is
 					// found. Otherwise the full detail text is returned.
-					if (resultAddress != null)
+					if (channelName != null)
 					{
 						if (!summary)
 						{
-							retValue += " [" + resultAddress + "]";
+							retValue += " [" + channelName + "]";
 						}
 						else
 						{
-							retValue = resultAddress;
+							retValue = channelName;
 						}
 					}
 				}
@@ -923,7 +920,7 @@ namespace PCAT
 
 		}
 
-		private void SetCalImageStatus(bool? obj, int ch)
+		private void SetCalImageStatus(bool? calibrated, int channel)
 		{
 		}
 

@@ -394,7 +394,7 @@ namespace PCAT
             _returnsHighCalUnit.Text = pcatUnitOfMeasurement.Abbreviation;
 
             // The choice is saved at once, so it holds for the next start.
-            ApplicationSettingsManager.Instance.SelectedUnitOfMeasurement = (UnitOfMeasurementId)pcatUnitOfMeasurement.Id;
+            ApplicationSettingsManager.Instance.SelectedUnitOfMeasurement = pcatUnitOfMeasurement.Id;
             ApplicationSettingsManager.Instance.Save();
 
             _logger.InfoFormat("PCAT's unit of measurement set to: {0}", pcatUnitOfMeasurement.Abbreviation);
@@ -411,8 +411,8 @@ namespace PCAT
             // set, so that list must match the gauge's modules.
             if (_gaugeConnected)
             {
-                PressureGaugeHelper.SetUnitOfMeasurementForAllModules(_gaugePort, _gaugeModel, _gaugeModulesComboBox.Items.Count, (UnitOfMeasurementId)pcatUnitOfMeasurement.Id);
-                ScreenLogger.WriteLine("Pressure gauge unit of measurement set to: {0}", ((UnitOfMeasurementId)pcatUnitOfMeasurement.Id).GetAbbreviation());
+                PressureGaugeHelper.SetUnitOfMeasurementForAllModules(_gaugePort, _gaugeModel, _gaugeModulesComboBox.Items.Count, pcatUnitOfMeasurement.Id);
+                ScreenLogger.WriteLine("Pressure gauge unit of measurement set to: {0}", pcatUnitOfMeasurement.Id.GetAbbreviation());
             }
         }
 

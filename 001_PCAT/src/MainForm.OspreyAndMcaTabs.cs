@@ -60,10 +60,10 @@ namespace PCAT {
                 var command = Commands_Osprey.Osprey_Battery;
 
                 _serialPort.WriteLine(command);
-                _logger.InfoFormat(Strings.GeneralOutgoingMessageFormat, (string) command);
+                _logger.InfoFormat(Strings.GeneralOutgoingMessageFormat, command);
                 DeviceLogger.WriteLine(_selectedSerialNumber, DeviceType.Osprey, Strings.GeneralOutgoingMessageFormat,
-                    (string) command);
-                ScreenLogger.WriteLine(Strings.GeneralOutgoingMessageFormat, (string) command);
+                    command);
+                ScreenLogger.WriteLine(Strings.GeneralOutgoingMessageFormat, command);
                 string response = OspreyCommandHelper.ReadResponse(_serialPort, 1000);
 
                 _logger.Info(response);
@@ -451,7 +451,7 @@ namespace PCAT {
             // The channel number is appended directly to the command text; for example, channel 2
             // adds "2" at the end.
             var command = string.Concat(Commands_Osprey.Osprey_Cal_Info, channel);
-            var deviceType = (DeviceType)(channel == 1 ? DeviceType.Osprey : DeviceType.MCA);
+            var deviceType = (channel == 1 ? DeviceType.Osprey : DeviceType.MCA);
             var deviceId = deviceType == DeviceType.Osprey ? _selectedSerialNumber : _mcaSerialNumberTextBox.Text;
 
             DeviceLogger.WriteEmptyLine(deviceId, deviceType);
@@ -529,7 +529,7 @@ namespace PCAT {
         private void ConfirmMcaSensorTest(int channelNumber) {
             // Channel 1 is logged as Osprey under the selected serial number, matching
             // SendTalonTest.
-            var deviceType = (DeviceType)(channelNumber == 1 ? DeviceType.Osprey : DeviceType.MCA);
+            var deviceType = (channelNumber == 1 ? DeviceType.Osprey : DeviceType.MCA);
             var deviceId = channelNumber == 1 ? _selectedSerialNumber : _mcaSerialNumberTextBox.Text;
             DeviceLogger.WriteLine(deviceId, deviceType,
                 "{0} sensor test successful; channel={1}", deviceType, channelNumber);
@@ -662,7 +662,7 @@ namespace PCAT {
                 Invoke(new UpdateProgressDelegate(UpdateProgress), 2);
 
                 string str = string.Empty;
-                string completeFile = string.Empty;
+                string output = string.Empty;
                 string deviceCommand = command.CommandText;
 
                 _threadPort.WriteLine(deviceCommand);
@@ -681,7 +681,7 @@ namespace PCAT {
                         throw;
                     }
 
-                    completeFile += str;
+                    output += str;
 
                     if (!string.IsNullOrEmpty(str)) {
                         string[] tokens = str.Split(Constants.NEW_LINE_SPLIT_CHARACTERS);
@@ -696,12 +696,12 @@ namespace PCAT {
 
                         Invoke(new UpdateProgressDelegate(UpdateProgress), 2);
                     }
-                } while (!completeFile.Contains("FDA"));
+                } while (!output.Contains("FDA"));
 
                 // Case-insensitive search over the whole output: any "failed", "error" or "invalid
                 // command" fails the test.
-                if (completeFile.ToLower().Contains("failed") || completeFile.ToLower().Contains("error") ||
-                    completeFile.ToLower().Contains("invalid command")) {
+                if (output.ToLower().Contains("failed") || output.ToLower().Contains("error") ||
+                    output.ToLower().Contains("invalid command")) {
                     selfTestPassed = false;
                 }
 

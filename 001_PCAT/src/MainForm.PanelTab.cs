@@ -386,8 +386,7 @@ namespace PCAT
         {
             try
             {
-                // The result image is passed in, but the pass/fail image in StartFullTest is set
-                // on _panelFullTestResultImage directly.
+                // FullSelfTestThreadProc sets the pass/fail image on the picture box passed in.
                 ThreadOperationWithPictureBoxControl param = new ThreadOperationWithPictureBoxControl()
                 {
                     DeviceSerial = _selectedSerialNumber,

@@ -566,9 +566,6 @@ namespace PCAT
                     // perform range value
                     var value = double.Parse(highCalPressure);
 
-                    // do we need to convert unit of measurement?
-                    var converted = UnitOfMeasurementConverter.ConvertPressure(value, _pcatUnitOfMeasurement.SelectedUnit, sensorSchema.UnitOfMeasurement);
-
                     // Use the selected unit of measurement because once set the value will be converted
                     var convertedMillBar = UnitOfMeasurementConverter.ConvertPressure(value, _pcatUnitOfMeasurement.SelectedUnit, UnitOfMeasurementId.Millibar);
 
