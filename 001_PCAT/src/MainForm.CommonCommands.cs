@@ -535,7 +535,7 @@ namespace PCAT
 
         #region Read Information
 
-        void Common_ReadInternaSensorPressure(object sender, EventArgs args)
+        void Common_ReadInternalSensorPressure(object sender, EventArgs args)
         {
             DeviceLogger.WriteLine(_selectedSerialNumber, DeviceType.Osprey, Strings.OspreySendingInstantRead);
 

@@ -231,14 +231,14 @@ namespace PCAT
 
 		private void SetSelectedLocale( string locale )
 		{
-			for ( int i = 0; i < _finalLocalComboBox.Items.Count; i++ )
+			for ( int i = 0; i < _finalLocaleComboBox.Items.Count; i++ )
 			{
 				// The match ignores case. The same index is applied to the returns combo box, so
 				// both boxes must list locales in the same order. With no match, both selections
 				// stay unchanged.
-				if (String.Compare( _finalLocalComboBox.Items [ i ].ToString( ), locale, true ) == 0 )
+				if (String.Compare( _finalLocaleComboBox.Items [ i ].ToString( ), locale, true ) == 0 )
 				{
-					_finalLocalComboBox.SelectedIndex = i;
+					_finalLocaleComboBox.SelectedIndex = i;
 					_returnsLocaleComboBox.SelectedIndex = i;
 				}
 			}
@@ -255,12 +255,12 @@ namespace PCAT
 			_finalHighCalTextBox.Text = string.Empty;
 			_finalHighCalTextBox.Enabled = true;
 			_finalHighCalUnit.Enabled = true;
-			_finalLocalComboBox.Enabled = true;
+			_finalLocaleComboBox.Enabled = true;
 			_finalNewBatteryButton.Enabled = true;
 			_finalOrientationCalButton.Enabled = true;
 			_finalOrientationCalImage.Image = Images.TestFailed;
 			_finalTestReadButton.Enabled = true;
-			_finalZeroOffsetButton.Enabled = true;
+			_finalCalLowButton.Enabled = true;
 			_finalClearErrorLogButton.Enabled = true;
 			_finalFactoryModeOnButton.Enabled = true;
 			_finalPowerDownButton.Enabled = true;

@@ -161,7 +161,7 @@ namespace PCAT
             this._finalSerialPortReconnectButton = new System.Windows.Forms.Button();
             this._finalConfigurationGroupBox = new System.Windows.Forms.GroupBox();
             this._finalClearErrorLogButton = new System.Windows.Forms.Button();
-            this._finalLocalComboBox = new System.Windows.Forms.ComboBox();
+            this._finalLocaleComboBox = new System.Windows.Forms.ComboBox();
             this.label9 = new System.Windows.Forms.Label();
             this._finalFactoryModeOffButton = new System.Windows.Forms.Button();
             this._finalConfigureSettingsButton = new System.Windows.Forms.Button();
@@ -174,7 +174,7 @@ namespace PCAT
             this._finalCalAndTestImage = new System.Windows.Forms.PictureBox();
             this._finalHighCalButton = new System.Windows.Forms.Button();
             this._finalCalAndTestButton = new System.Windows.Forms.Button();
-            this._finalZeroOffsetButton = new System.Windows.Forms.Button();
+            this._finalCalLowButton = new System.Windows.Forms.Button();
             this._finalUnitTestsGroupBox = new System.Windows.Forms.GroupBox();
             this._finalOrientationCalButton = new System.Windows.Forms.Button();
             this._finalGPSTestButton = new System.Windows.Forms.Button();
@@ -1191,7 +1191,7 @@ namespace PCAT
             this._ospreyInstantReadButton.TabIndex = 2;
             this._ospreyInstantReadButton.Text = "Instant Read";
             this._ospreyInstantReadButton.UseVisualStyleBackColor = true;
-            this._ospreyInstantReadButton.Click += new System.EventHandler(this.Common_ReadInternaSensorPressure);
+            this._ospreyInstantReadButton.Click += new System.EventHandler(this.Common_ReadInternalSensorPressure);
             // 
             // label8
             // 
@@ -1568,7 +1568,7 @@ namespace PCAT
             // _finalConfigurationGroupBox
             // 
             this._finalConfigurationGroupBox.Controls.Add(this._finalClearErrorLogButton);
-            this._finalConfigurationGroupBox.Controls.Add(this._finalLocalComboBox);
+            this._finalConfigurationGroupBox.Controls.Add(this._finalLocaleComboBox);
             this._finalConfigurationGroupBox.Controls.Add(this.label9);
             this._finalConfigurationGroupBox.Controls.Add(this._finalFactoryModeOffButton);
             this._finalConfigurationGroupBox.Controls.Add(this._finalConfigureSettingsButton);
@@ -1590,14 +1590,14 @@ namespace PCAT
             this._finalClearErrorLogButton.UseVisualStyleBackColor = true;
             this._finalClearErrorLogButton.Click += new System.EventHandler(this.Common_ClearErrorLogButtonClicked);
             // 
-            // _finalLocalComboBox
+            // _finalLocaleComboBox
             // 
-            this._finalLocalComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._finalLocalComboBox.FormattingEnabled = true;
-            this._finalLocalComboBox.Location = new System.Drawing.Point(65, 26);
-            this._finalLocalComboBox.Name = "_finalLocalComboBox";
-            this._finalLocalComboBox.Size = new System.Drawing.Size(216, 21);
-            this._finalLocalComboBox.TabIndex = 2;
+            this._finalLocaleComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this._finalLocaleComboBox.FormattingEnabled = true;
+            this._finalLocaleComboBox.Location = new System.Drawing.Point(65, 26);
+            this._finalLocaleComboBox.Name = "_finalLocaleComboBox";
+            this._finalLocaleComboBox.Size = new System.Drawing.Size(216, 21);
+            this._finalLocaleComboBox.TabIndex = 2;
             // 
             // label9
             // 
@@ -1648,7 +1648,7 @@ namespace PCAT
             this._finalSensorTestsGroupBox.Controls.Add(this._finalCalAndTestImage);
             this._finalSensorTestsGroupBox.Controls.Add(this._finalHighCalButton);
             this._finalSensorTestsGroupBox.Controls.Add(this._finalCalAndTestButton);
-            this._finalSensorTestsGroupBox.Controls.Add(this._finalZeroOffsetButton);
+            this._finalSensorTestsGroupBox.Controls.Add(this._finalCalLowButton);
             this._finalSensorTestsGroupBox.Location = new System.Drawing.Point(19, 160);
             this._finalSensorTestsGroupBox.Name = "_finalSensorTestsGroupBox";
             this._finalSensorTestsGroupBox.Size = new System.Drawing.Size(792, 66);
@@ -1691,7 +1691,7 @@ namespace PCAT
             this._finalTestReadButton.TabIndex = 0;
             this._finalTestReadButton.Text = "Test Read";
             this._finalTestReadButton.UseVisualStyleBackColor = true;
-            this._finalTestReadButton.Click += new System.EventHandler(this.CommonTestReadButtonClicked);
+            this._finalTestReadButton.Click += new System.EventHandler(this.Common_TestReadButtonClicked);
             // 
             // _finalCalAndTestImage
             // 
@@ -1724,15 +1724,15 @@ namespace PCAT
             this._finalCalAndTestButton.UseVisualStyleBackColor = true;
             this._finalCalAndTestButton.Click += new System.EventHandler(this.Common_CalAndTestButtonClicked);
             // 
-            // _finalZeroOffsetButton
+            // _finalCalLowButton
             // 
-            this._finalZeroOffsetButton.Location = new System.Drawing.Point(13, 19);
-            this._finalZeroOffsetButton.Name = "_finalZeroOffsetButton";
-            this._finalZeroOffsetButton.Size = new System.Drawing.Size(120, 30);
-            this._finalZeroOffsetButton.TabIndex = 0;
-            this._finalZeroOffsetButton.Text = "Cal. Low";
-            this._finalZeroOffsetButton.UseVisualStyleBackColor = true;
-            this._finalZeroOffsetButton.Click += new System.EventHandler(this.Final_OnCalLowButtonClicked);
+            this._finalCalLowButton.Location = new System.Drawing.Point(13, 19);
+            this._finalCalLowButton.Name = "_finalCalLowButton";
+            this._finalCalLowButton.Size = new System.Drawing.Size(120, 30);
+            this._finalCalLowButton.TabIndex = 0;
+            this._finalCalLowButton.Text = "Cal. Low";
+            this._finalCalLowButton.UseVisualStyleBackColor = true;
+            this._finalCalLowButton.Click += new System.EventHandler(this.Final_OnCalLowButtonClicked);
             // 
             // _finalUnitTestsGroupBox
             // 
@@ -1992,7 +1992,7 @@ namespace PCAT
             this._returnsTestReadButton1.TabIndex = 6;
             this._returnsTestReadButton1.Text = "Test Read";
             this._returnsTestReadButton1.UseVisualStyleBackColor = true;
-            this._returnsTestReadButton1.Click += new System.EventHandler(this.CommonTestReadButtonClicked);
+            this._returnsTestReadButton1.Click += new System.EventHandler(this.Common_TestReadButtonClicked);
             // 
             // _returnsOrientationCalButton
             // 
@@ -2088,7 +2088,7 @@ namespace PCAT
             this._returnsTestReadButton2.TabIndex = 0;
             this._returnsTestReadButton2.Text = "Test Read";
             this._returnsTestReadButton2.UseVisualStyleBackColor = true;
-            this._returnsTestReadButton2.Click += new System.EventHandler(this.CommonTestReadButtonClicked);
+            this._returnsTestReadButton2.Click += new System.EventHandler(this.Common_TestReadButtonClicked);
             // 
             // _returnsCalAndTestImage
             // 
@@ -2173,7 +2173,7 @@ namespace PCAT
             this._returnsCurrentTestsButton.TabIndex = 8;
             this._returnsCurrentTestsButton.Text = "Returns Current Tests";
             this._returnsCurrentTestsButton.UseVisualStyleBackColor = true;
-            this._returnsCurrentTestsButton.Click += new System.EventHandler(this.Returns_PowerTestButtonClicked);
+            this._returnsCurrentTestsButton.Click += new System.EventHandler(this.Returns_CurrentTestsButtonClicked);
             // 
             // _returnsFactoryModeOnButton
             // 
@@ -2575,7 +2575,7 @@ namespace PCAT
             this.comboLiveOspreyChannels.Name = "comboLiveOspreyChannels";
             this.comboLiveOspreyChannels.Size = new System.Drawing.Size(169, 21);
             this.comboLiveOspreyChannels.TabIndex = 7;
-            this.comboLiveOspreyChannels.SelectedIndexChanged += new System.EventHandler(this.numericOsprey_ValueChangedPre);
+            this.comboLiveOspreyChannels.SelectedIndexChanged += new System.EventHandler(this.comboLiveOspreyChannels_SelectedIndexChanged);
             // 
             // chart1
             // 
@@ -2895,7 +2895,7 @@ namespace PCAT
             this.MinimizeBox = false;
             this.Name = "MainForm";
             this.Text = "PCAT";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormIsClosed);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.Load += new System.EventHandler(this.MainForm_Load);
             this._pcatMenu.ResumeLayout(false);
             this._pcatMenu.PerformLayout();

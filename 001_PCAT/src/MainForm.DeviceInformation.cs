@@ -144,7 +144,7 @@ namespace PCAT
 			}
 		}
 
-		private void FormIsClosed(object sender, FormClosingEventArgs args)
+		private void MainForm_FormClosing(object sender, FormClosingEventArgs args)
 		{
 			// Each port is disposed only when it is still open.
 			if (_threadPort.IsOpen)

@@ -85,7 +85,7 @@ namespace PCAT
         /// Both read images start as failed and only a true result from Common_TestRead turns them
         /// to passed. An exception leaves them failed.
         /// </summary>
-        private void CommonTestReadButtonClicked(object sender, EventArgs args)
+        private void Common_TestReadButtonClicked(object sender, EventArgs args)
         {
             _unitTestReadImage.Image = _finalTestReadImage.Image = Images.TestFailed;
             SetTestControlStates(true);
@@ -336,9 +336,9 @@ namespace PCAT
         /// Sets the unit's country from the final-test combo box and checks that the unit echoes it
         /// back.
         /// </summary>
-        private void Final_LocalSelectionChangeCommitted(object sender, EventArgs args)
+        private void Final_LocaleSelectionChangeCommitted(object sender, EventArgs args)
         {
-            string country = _finalLocalComboBox.SelectedItem.ToString();
+            string country = _finalLocaleComboBox.SelectedItem.ToString();
 
             // Only countries listed in the application settings are sent. Any other value is just
             // reported and no port is opened.
@@ -477,7 +477,7 @@ namespace PCAT
         /// Sends test_returns on a foreground thread as a panel test. A null command ends here
         /// silently.
         /// </summary>
-        private void Returns_PowerTestButtonClicked(object sender, EventArgs args)
+        private void Returns_CurrentTestsButtonClicked(object sender, EventArgs args)
         {
             try
             {
@@ -650,7 +650,7 @@ namespace PCAT
 
                     // Mirrors the choice into the final-test combo box. A programmatic change does
                     // not raise SelectionChangeCommitted, so the command is not sent twice.
-                    _finalLocalComboBox.SelectedItem = country;
+                    _finalLocaleComboBox.SelectedItem = country;
                 }
             }
             else
@@ -960,7 +960,7 @@ namespace PCAT
         /// The combo index starts at 0 and channels start at 1. Index 0 gives channel 1, and no
         /// selection (-1) gives channel 0.
         /// </summary>
-        private void numericOsprey_ValueChangedPre(object sender, EventArgs e)
+        private void comboLiveOspreyChannels_SelectedIndexChanged(object sender, EventArgs e)
         {
             int channel = this.comboLiveOspreyChannels.SelectedIndex + 1;
 

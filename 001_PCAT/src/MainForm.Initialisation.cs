@@ -304,19 +304,19 @@ namespace PCAT
             _finalOrientationCalButton.Enabled = false;
             _finalOrientationCalImage.Image = Images.TestFailed;
             _finalTestReadButton.Enabled = false;
-            _finalZeroOffsetButton.Enabled = false;
+            _finalCalLowButton.Enabled = false;
             _finalClearErrorLogButton.Enabled = false;
             // Same detach and reattach pattern as below: repeated calls never stack handlers.
-            _finalLocalComboBox.SelectionChangeCommitted -= new EventHandler(Final_LocalSelectionChangeCommitted);
-            _finalLocalComboBox.Items.Clear();
+            _finalLocaleComboBox.SelectionChangeCommitted -= new EventHandler(Final_LocaleSelectionChangeCommitted);
+            _finalLocaleComboBox.Items.Clear();
 
             foreach (string locale in ApplicationSettingsManager.Instance.Locales)
             {
-                _finalLocalComboBox.Items.Add(locale);
+                _finalLocaleComboBox.Items.Add(locale);
             }
 
-            _finalLocalComboBox.SelectionChangeCommitted += new EventHandler(Final_LocalSelectionChangeCommitted);
-            _finalLocalComboBox.Enabled = false;
+            _finalLocaleComboBox.SelectionChangeCommitted += new EventHandler(Final_LocaleSelectionChangeCommitted);
+            _finalLocaleComboBox.Enabled = false;
 
             _returnsFactoryModeOnButton.Enabled = false;
             _returnsTestGPSButton.Enabled = false;

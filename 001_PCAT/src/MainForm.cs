@@ -207,8 +207,8 @@ namespace PCAT
         private Button _finalTestReadButton;
         private Button _finalHighCalButton;
         private Button _finalCalAndTestButton;
-        private Button _finalZeroOffsetButton;
-        private ComboBox _finalLocalComboBox;
+        private Button _finalCalLowButton;
+        private ComboBox _finalLocaleComboBox;
         private Label label9;
         private Button _finalConfigureSettingsButton;
         private Label _finalHighCalUnit;

@@ -328,7 +328,7 @@ namespace PCAT.Tests
         public void LocaleChosenOnEitherTabIsSetOnTheUnitAndShownOnTheOther()
         {
             Connect();
-            var final = _bench.Get<ComboBox>("_finalLocalComboBox");
+            var final = _bench.Get<ComboBox>("_finalLocaleComboBox");
             var returns = _bench.Get<ComboBox>("_returnsLocaleComboBox");
 
             Assert.Contains("Sending: COUNTRY=USA", _bench.Choose(final, "USA"));

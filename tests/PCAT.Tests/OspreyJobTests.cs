@@ -237,7 +237,7 @@ namespace PCAT.Tests
             _bench.Connect();
             _bench.Device.Change(state => state["clock_offset"] = -86400);
 
-            _bench.Click("_finalZeroOffsetButton");
+            _bench.Click("_finalCalLowButton");
 
             Assert.Contains("Sending: CAL_LOW,CH=1,MBAR=0.0", _bench.Console);
             Assert.Contains("CH:1 Calibration successful Low Cal", _bench.Console);
